@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace Net.Raldevan.ApkIDE {
+    /// <summary>
+    /// APK程序包的信息
+    /// </summary>
+    public class ApkInfo
+    {
+        private System.IO.FileInfo fileInfo;
+        /// <summary>
+        /// 平台名称
+        /// </summary>
+        private string platformName;
+        /// <summary>
+        /// 程序版本号
+        /// </summary>
+        private string versionCode; 
+        /// <summary>
+        /// 程序显示的版本文本。 形如： 1.1.x 
+        /// </summary>
+        private string versionName;
+        /// <summary>
+        /// 包名。 形如：com.xxx.x.x
+        /// </summary>
+        private string packageName;
+        /// <summary>
+        /// 最低SDK版本
+        /// </summary>
+        private string sdkVersionCode;
+        /// <summary>
+        /// 目标Target版本
+        /// </summary>
+        private string targetVersionCode;
+        /// <summary>
+        /// APP支持屏幕大小
+        /// </summary>
+        private string[] supportScreens;
+        /// <summary>
+        /// APP支持屏幕密度 mpdi...
+        /// </summary>
+        private string[] supportDensities;
+        /// <summary>
+        /// APP功能操作权限
+        /// </summary>
+        private List<string> permissions;
+        /// <summary>
+        /// App所需功能
+        /// </summary>
+        private List<string> features;
+        private string apkLabel;
+
+        public ApkInfo() {
+        }
+        /// <summary>
+        /// 通过指定文件来加载ApkInfo
+        /// </summary>
+        /// <param name="apkFilePath"></param>
+        public ApkInfo(string apkFilePath)
+            : this() {
+            this.ApkPath = apkFilePath;
+        }
+
+        /// <summary>
+        /// 平台名称
+        /// </summary>
+        public string PlatformName {
+            get { return platformName; }
+            set { platformName = value; }
+        }
+        /// <summary>
+        /// APK程序的版本号
+        /// </summary>
+        public string VersionCode {
+            get { return versionCode; }
+            set { versionCode = value; }
+        }
+        /// <summary>
+        /// APK程序显示的版本文本。 形如： 1.1.x 
+        /// </summary>
+        public string VersionName {
+            get { return versionName; }
+            set { versionName = value; }
+        }
+        /// <summary>
+        /// APK程序的包名。 形如：com.xxx.x.x
+        /// </summary>
+        public string PackageName {
+            get { return packageName; }
+            set { packageName = value; }
+        }
+        /// <summary>
+        /// 最低SDK版本
+        /// </summary>
+        public string MinSdkVersion {
+            get { return sdkVersionCode; }
+            set { sdkVersionCode = value; }
+        }
+        /// <summary>
+        /// 目标Target版本
+        /// </summary>
+        public string TargetSdkVersion {
+            get { return targetVersionCode; }
+            set { targetVersionCode = value; }
+        }
+        /// <summary>
+        /// APP可支持的屏幕尺寸模式，如：
+        /// --screens: 'small', 
+        /// </summary>
+        public string[] SupportedScreens {
+            get { return supportScreens; }
+            set { supportScreens = value; }
+        }
+        /// <summary>
+        /// APP支持的显示模式，如：
+        /// --densities: '160', '240', '320'
+        /// </summary>
+        public string[] Densities {
+            get { return supportDensities; }
+            set { supportDensities = value; }
+        }
+        /// <summary>
+        /// 此程序所需的操作权限
+        /// </summary>
+        public List<string> Permissions {
+            get { return permissions; }
+            set { permissions = value; }
+        }
+        /// <summary>
+        /// 此程序需提供的功能
+        /// </summary>
+        public List<string> Features {
+            get { return features; }
+            set { features = value; }
+        }
+        /// <summary>
+        /// APK程序的显示名
+        /// </summary>
+        public string AppLabel {
+            get { return apkLabel; }
+            set { apkLabel = value; }
+        }
+        /// <summary>
+        /// 基础的程序包，形如：XXX.apk
+        /// </summary>
+        public string ApkPath {
+            get { return fileInfo.FullName; }
+            set { fileInfo = new System.IO.FileInfo(value); }
+        }
+        public System.IO.FileInfo ApkFile {
+            get { return this.fileInfo; }
+        }
+        public string ApkFileName {
+            get { return this.fileInfo.Name; }
+        }
+        public string ApkBaseName {
+            get {
+                string s = this.fileInfo.Name;
+                // The text before the last occurrence of the extension is kept, e.g. "app.apk"
+                // gives "app". With no extension, LastIndexOf("") returns the last index, so the
+                // final character is dropped.
+                int i = s.LastIndexOf(this.fileInfo.Extension);
+                return s.Substring(0, i);
+            }
+        }
+        public string ApkPathWithoutExtension {
+            get {
+                string s = this.fileInfo.FullName;
+                int i = s.LastIndexOf(this.fileInfo.Extension);
+                return s.Substring(0, i);
+            }
+        }
+
+        /// <summary>
+        /// 解析后的的配置摘要
+        /// </summary>
+        /// <returns></returns>
+        public string BuildSummary() {
+            // The format takes AppLabel, VersionName, VersionCode, PackageName, MinSdkVersion and
+            // TargetSdkVersion in that order, e.g. "Ver:1.2(12)".
+            string s = "{0}\r\n"
+                + "Ver:{1}({2})\r\n"
+                + "Package:{3}\r\n"
+                + "SDKVer:{4}\r\n"
+                + "TargetSDKVer:{5}";
+            s = string.Format(s, this.AppLabel, this.VersionName, this.VersionCode, this.PackageName, this.MinSdkVersion, this.TargetSdkVersion);
+            return s;
+        }
+        /// <summary>
+        /// 解析后的配置摘要
+        /// </summary>
+        /// <returns></returns>
+        public string BuildFullReport() {
+            System.Text.StringBuilder sb = new System.Text.StringBuilder();
+            sb.AppendLine(this.BuildSummary());
+            string baseInfo = 
+                "Support-Screens:{0}\r\n" +
+                "Densities:{1}\r\nFeatures:\r\n{2}\r\nPermissions:\r\n{3}";
+            // Screens and densities are joined on one line with spaces, while features and
+            // permissions are listed one per line with two spaces of indent.
+            baseInfo = string.Format(
+                baseInfo,
+                this.TowString(this.SupportedScreens, string.Empty, " "),
+                this.TowString(this.Densities, string.Empty, " "),
+                this.TowString(this.Features.ToArray(), "  ", Environment.NewLine),
+                this.TowString(this.Permissions.ToArray(), "  ", Environment.NewLine));
+            sb.Append(baseInfo);
+            return sb.ToString();
+        }
+        /// <summary>
+        /// Each item is written as prefix, item, separator, and the trailing whitespace is trimmed.
+        /// Null or empty input gives an empty string.
+        /// </summary>
+        private string TowString(object[] value, string newline, string split) {
+            if (value == null || value.Length == 0) return string.Empty;
+            System.Text.StringBuilder r = new System.Text.StringBuilder();
+            foreach (object item in value) {
+                r.Append(newline).Append(item.ToString()).Append(split);
+            }
+            return r.ToString().TrimEnd();
+        }
+    }
+}

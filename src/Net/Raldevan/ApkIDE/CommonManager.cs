@@ -1,0 +1,283 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+using System.IO;
+
+namespace Net.Raldevan.ApkIDE
+{
+    class AppSession
+    {
+        internal const string WorkDirName = "Work";
+        internal const string SourceDirName = "Worksrc";
+        internal const string JavaDirName = "Workjava";
+        internal const string ReferenceDirName = "Reference";
+        internal const string ConfigFileName = "Config.xml";
+        internal static ApkWorkspace openedWorkspace;
+        private static AppSettings settings;
+
+        internal static AppSettings Settings
+        {
+            get { return AppSession.settings; }
+            set { AppSession.settings = value; }
+        }
+
+        private static FileChangeWatcher _OpenFiles;
+
+        internal static FileChangeWatcher OpenFiles
+        {
+            get { return AppSession._OpenFiles; }
+            set { AppSession._OpenFiles = value; }
+        }
+
+        /// <summary>
+        /// Appends the trimmed JavaParameter setting after "java", so a blank setting yields just
+        /// "java" with no trailing space.
+        /// </summary>
+        internal static string GetJavaCommand()
+        {
+            string apk = Settings.JavaParameter.Trim();
+            if (apk.Length == 0)
+                return "java";
+            else
+                return "java" + " " + apk;
+        }
+
+        private static CommandRunner _Preferences;
+
+        internal static CommandRunner Preferences
+        {
+            get { return _Preferences; }
+            set { _Preferences = value; }
+        }
+
+        private static bool isBusy;
+
+        internal static bool IsBusy
+        {
+            get { return AppSession.isBusy; }
+            set { AppSession.isBusy = value; }
+        }
+
+        /// <summary>
+        /// 当前工作路径
+        /// </summary>
+        internal static string WorkspacePath
+        {
+            get {
+                // Returns an empty string while Settings has not been created yet, which happens
+                // before Initialize has run.
+                if (AppSession.Settings == null)
+                    return string.Empty;
+                return AppSession.Settings.WorkPath;
+            }
+            set {
+                AppSession.Settings.WorkPath = value;
+            }
+        }
+
+        internal static string JavaOutputPath
+        {
+            get { return AppSession.Settings.DefaultProject; }
+            set { AppSession.Settings.DefaultProject = value; }
+        }
+
+        internal static string NoIconPath
+        {
+            get {
+                return Path.Combine(Application.StartupPath, "Appres\\NOICON.png");
+            }
+        }
+        internal static bool UseJavaOutput
+        {
+            get { return Settings.ApkToolWriteMode; }
+        }
+
+        public static void Initialize()
+        {
+            AppSession.Settings = new AppSettings();
+            Settings.Open();
+            // An empty WorkPath, or one that fails the JDK check, is replaced with the application
+            // startup path.
+            if (string.IsNullOrEmpty(Settings.WorkPath) || !AppUtilities.HasJdkInstalled(Settings.WorkPath))
+                Settings.WorkPath = FileUtils.GetApplicationStartupPath();
+            // The watcher is created only after settings are loaded, so OpenFiles stays null until
+            // Initialize finishes.
+            AppSession.OpenFiles = new FileChangeWatcher();
+        }
+        public static void ReloadOpenEditors()
+        {
+            // Returns early when nothing has changed, without taking the lock.
+            if (AppSession.OpenFiles.ChangedFiles.Count == 0) return;
+            lock (AppSession.OpenFiles) {
+                List<FileEntry> saves = new List<FileEntry>();
+                EditorControlBase[] eds = MainLayout.Editor.Editors.OpenEditors;
+                // Walks backwards so that RemoveAt(i) does not shift entries that are still to be
+                // visited.
+                for (int i = AppSession.OpenFiles.ChangedFiles.Count - 1; i >= 0; i--) {
+                    string v = AppSession.OpenFiles.ChangedFiles[i];
+                    AppSession.OpenFiles.ChangedFiles.RemoveAt(i);
+                    foreach (EditorControlBase item in eds) {
+                        // Paths are compared case-insensitively; only the first open editor
+                        // showing the file is collected.
+                        if (item.Files.AbsolutePath.ToLower() == v.ToLower()) {
+                            saves.Add(item.Files);
+                            break;
+                        }
+                    }
+                }
+                // Each changed file is closed through its close button handler, then whichever
+                // editor becomes active is reloaded.
+                foreach (FileEntry v in saves) {
+                    MainLayout.Editor.Editors.OpenFilesCloseButtonClicked(v);
+                    MainLayout.Editor.Editors.ActiveEditor.Reload(true);
+                }
+            }
+        }
+        public static void PersistOpenFiles()
+        {
+            AppSession.OpenFiles.StopWatchers();
+        }
+    }
+
+    public class ApkWorkspace
+    {
+        private DirectoryInfo appWork;
+        private DirectoryInfo srcApp;
+        private DirectoryInfo buildFile;
+        private string smaliCommand;
+        private ApkInfo parentApk;
+        private String apkBuildFile;
+        private string exportApk;
+
+        public ApkWorkspace(string projectFile)
+        {
+            // This constructor always throws, so a workspace can only be built from an ApkInfo.
+            throw new Exception("JMS: Has not been supported.");
+        }
+
+        public ApkWorkspace(ApkInfo apk)
+        {
+            // Three folders named after the package are derived from the startup path:
+            // Work\<package> for the unpacked files (with a "build" subfolder), Worksrc\<package>
+            // and Workjava\<package>.
+            this.parentApk = apk;
+            this.ProjectName = apk.AppLabel;
+            string appPath = Application.StartupPath;
+            /*
+             * WORK/Apk/build
+             */
+            string appWork = Path.Combine(appPath, AppSession.WorkDirName + "\\" + apk.PackageName);
+            this.appWork = new DirectoryInfo(appWork);
+            this.smaliCommand = Path.Combine(appWork, "build");
+
+            /*Work Src*/
+            appWork = Path.Combine(appPath, AppSession.SourceDirName + "\\" + apk.PackageName);
+            this.srcApp = new DirectoryInfo(appWork);
+
+            /*WorkJava Src*/
+            appWork = Path.Combine(appPath, AppSession.JavaDirName + "\\" + apk.PackageName);
+            this.buildFile = new DirectoryInfo(appWork);
+
+            FileInfo xor = apk.ApkFile;
+            // The rebuilt package is placed next to the input file with an "ApkIDE_" prefix, e.g.
+            // C:\a\x.apk gives C:\a\ApkIDE_x.apk.
+            this.RebuiltApkPath = Path.Combine(xor.Directory.ToString(), "ApkIDE_" + xor.Name);
+        }
+
+        public string ProjectName
+        {
+            get { return exportApk; }
+            set { exportApk = value; }
+        }
+
+        public ApkInfo ParentApk
+        {
+            get { return parentApk; }
+        }
+        public string RebuiltApkPath
+        {
+            get { return apkBuildFile; }
+            set { apkBuildFile = value; }
+        }
+        /// <summary>
+        /// 反编译的build路径
+        /// </summary>
+        public string BuildDirPath
+        {
+            get { return smaliCommand; }
+        }
+        /// <summary>
+        /// 项目工作基础路径
+        /// </summary>
+        public string WorkDirPath
+        {
+            get { return appWork.FullName; }
+        }
+        public bool HasWorkDir
+        {
+            get { return Directory.Exists(WorkDirPath); }
+        }
+        /// <summary>
+        /// 项目输出文件夹
+        /// </summary>
+        public string SourceDirPath
+        {
+            get { return srcApp.FullName; }
+        }
+        /// <summary>
+        /// 反编译输出的JAVA路径
+        /// </summary>
+        public string JavaDirPath
+        {
+            get { return buildFile.FullName; }
+        }
+        /// <summary>
+        /// 项目输出文件夹是否存在
+        /// </summary>
+        public bool HasSourceDir
+        {
+            get { return Directory.Exists(SourceDirPath); }
+        }
+        /// <summary>
+        /// 项目输出的Java源文件夹是否存在
+        /// </summary>
+        public bool HasJavaDir
+        {
+            get { return Directory.Exists(this.JavaDirPath); }
+        }
+
+        /// <summary>
+        /// 将Smali文件映射为对应的Java或Class文件
+        /// </summary>
+        /// <param name="gFile">具体的文件</param>
+        /// <returns>返回对应的文件，不存在时返回null</returns>
+        public string FindCompiledOutput(FileEntry gFile)
+        {
+            // Only existing files of kind SMALI are mapped; directories, unknown paths and other
+            // kinds return null.
+            if (gFile.FileType == EntryKind.File) {
+                switch (gFile.FileStructType) {
+                    case FileKind.SMALI: {
+                        string ffile;
+                        FileInfo fi = new FileInfo(gFile.Path);
+
+                        DirectoryInfo di = new DirectoryInfo(Path.Combine(WorkDirPath, "smali"));
+                        //此处需要转化为对应目录
+                        bool isJava = (AppSession.UseJavaOutput ? this.HasJavaDir : false);
+                        // Swaps the Work\<package>\smali prefix for the output folder; a file
+                        // outside that folder keeps its original path.
+                        ffile = fi.FullName.Replace(di.FullName, isJava ? (this.JavaDirPath) : (this.SourceDirPath));
+                        // FileUtils.GetFileName's result gets ".java" or ".class" appended, and
+                        // null is returned when that file does not exist.
+                        ffile = FileUtils.GetFileName(ffile) + (isJava ? ".java" : ".class");
+                        if (!File.Exists(ffile)) return null;
+                        return ffile;
+                    }
+                    default:
+                        return null;
+                }
+            }
+            return null;
+        }
+    }
+}

@@ -1,0 +1,172 @@
+namespace Net.Raldevan.ApkIDE
+{
+    using System;
+    using System.ComponentModel;
+    using System.Windows.Forms;
+    using System.Collections.Generic;
+    using System.IO;
+
+    /// <summary>
+    ///  decompile the apk file.
+    /// </summary>
+    class DecompileWorker : ProgressWorkerBase
+    {
+        string apkFilePath;
+        string classDirPath;
+        string smaliDirPath;
+        string javaOutputDir;
+        List<string> frameworkList;
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+        /// <param name="progressbar">The progress bar to show the progress</param>
+        /// <param name="dEndWork">The delegate after the job done</param>
+        /// <param name="apkFilePathForDecompile">Source apk file path type in user</param>
+        /// <param name="smaliDirPathForOutput">File path of smali</param>
+        /// <param name="classDirPathForOutput">File path of class</param>
+        /// <param name="frameworkList">File List of Framework</param>
+        /// <param name="outputDirPathForJavaFiles">The outpout direcory of java files.</param>
+        public DecompileWorker(
+            ToolStripProgressBar progressbar, 
+            Action<WorkResult> dEndWork, 
+            string apkFilePathForDecompile, 
+            string smaliDirPathForOutput,
+            string classDirPathForOutput,
+            List<string> frameworkList,
+            string outputDirPathForJavaFiles)
+            : base(progressbar, dEndWork)
+        {
+            this.apkFilePath = apkFilePathForDecompile;
+            this.smaliDirPath = smaliDirPathForOutput;
+            this.classDirPath = classDirPathForOutput;
+            this.frameworkList = frameworkList;
+            this.javaOutputDir = outputDirPathForJavaFiles;
+        }
+
+        //The works to be done in the backgroup.
+        protected override void DoWork(DoWorkEventArgs e)
+        {
+            // Progress runs 10–20 for cleanup, 20–80 for smali, 80–90 or 100 for class files, and
+            // 90–100 for Java sources.
+            try
+            {
+                string progressMessage;
+
+                //Cleanup progress
+                if(Directory.Exists(this.smaliDirPath))
+                {
+                    progressMessage = LanguageStrings.smethod_0("sTipProjectsCleanup");
+                    backgroundWorker_0.ReportProgress(10, new ProgressInfo(progressMessage, LogPanel.LogStyle.PromptInline));
+
+                    FileHelper.smethod_14(new FileEntry(this.smaliDirPath));
+                    if (AppSession.gclass5_0.Boolean_1)
+                    {
+                        FileHelper.smethod_14(new FileEntry(this.classDirPath));                        
+                    }
+                    if (AppSession.gclass5_0.Boolean_2)
+                    {
+                        FileHelper.smethod_14(new FileEntry(AppSession.gclass5_0.String_5));
+                    }
+
+                    progressMessage = LanguageStrings.smethod_0("sTipProjectsCleanupSuccess");
+                    backgroundWorker_0.ReportProgress(20, new ProgressInfo(progressMessage, LogPanel.LogStyle.DetailLine));
+                }
+
+                //Apk file decompiling progress
+                progressMessage = LanguageStrings.smethod_0("sTipApkDecompiling");
+                backgroundWorker_0.ReportProgress(20, new ProgressInfo(progressMessage, LogPanel.LogStyle.PromptInline));
+                if (!Directory.Exists(this.smaliDirPath))
+                {
+                    Directory.CreateDirectory(this.smaliDirPath);
+                }
+
+                bool isDecompileSuccessfully; //flag value to sign whether the decompile progress is successfull
+                string rtnErrMsg; //return error message.
+                isDecompileSuccessfully = ApkToolRunner.DecompileApk(this.apkFilePath, this.smaliDirPath, this.frameworkList, out rtnErrMsg);
+                progressMessage = (isDecompileSuccessfully)
+                    ? LanguageStrings.smethod_0("sTipSuccessfully") : LanguageStrings.smethod_0("sTipFailedInfo") + rtnErrMsg;
+
+                //Show result of apk decompile
+                backgroundWorker_0.ReportProgress(80,
+                   new ProgressInfo(progressMessage, LogPanel.LogStyle.DetailLine));
+
+                gclass17_0 = new WorkResult(null, true);
+
+                if (!isDecompileSuccessfully)
+                {
+                    // Resets the bar to 0 when the smali step fails; the class and Java steps are
+                    // skipped.
+                    backgroundWorker_0.ReportProgress(0);
+                    return ;
+                }
+
+                //Extract class files and, when requested, java files
+                try
+                {
+                    bool hasSetJavaOutputDir = !string.IsNullOrEmpty(this.javaOutputDir);
+                    backgroundWorker_0.ReportProgress(80, new ProgressInfo(LanguageStrings.smethod_0("sTipDex2jaring"), LogPanel.LogStyle.PromptInline));
+
+                    isDecompileSuccessfully =
+                        ApkToolRunner.ExtractDexToJar(this.apkFilePath, this.classDirPath, out rtnErrMsg);
+                    progressMessage = ( isDecompileSuccessfully )
+                        ? LanguageStrings.smethod_0("sTipSuccessfully") : rtnErrMsg;
+
+                    // Without a Java output directory this step ends the work at 100.
+                    backgroundWorker_0.ReportProgress(( hasSetJavaOutputDir ) ? 90 : 100 , //Go on processing java-files when necessary.
+                        new ProgressInfo(progressMessage, LogPanel.LogStyle.DetailLine));
+
+                    if (!string.IsNullOrEmpty(this.javaOutputDir))
+                    {
+                        backgroundWorker_0.ReportProgress(90, new ProgressInfo(LanguageStrings.smethod_0("sTipClass2javaing"), LogPanel.LogStyle.PromptInline));
+                        ApkToolRunner.DecompileClassesToJava(classDirPath, this.javaOutputDir);
+                        // Success of the Java step is judged only by whether its output directory
+                        // exists afterwards.
+                        if (Directory.Exists(javaOutputDir))
+                        {
+                            backgroundWorker_0.ReportProgress(100 ,
+                                new ProgressInfo(LanguageStrings.smethod_0("sTipSuccessfully"), LogPanel.LogStyle.DetailLine));
+                        }
+                    }
+
+                }
+                catch (Exception ex)
+                {
+                    backgroundWorker_0.ReportProgress(0,
+                        new ProgressInfo(LanguageStrings.smethod_0("sTipFailedInfo") + ex.Message, LogPanel.LogStyle.DetailLine));
+                }
+
+            }
+            catch (Exception ex)
+            {
+                backgroundWorker_0.ReportProgress(0,
+                    new ProgressInfo(LanguageStrings.smethod_0("sTipFailedInfo") + ex.Message, LogPanel.LogStyle.DetailLine));
+
+                gclass17_0 = new WorkResult(null, false);
+            }
+        }
+
+        //After job done
+        protected override void RunWorkerCompleted(RunWorkerCompletedEventArgs e)
+        {
+            // BackgroundWorker runs this on the thread that started the work. Each output path is
+            // logged, with a fixed text in place of any class or Java directory that was not
+            // created.
+            LogPanel.AppendLog(
+                LanguageStrings.smethod_0("sTipSmaliOutputInfo") +
+                smaliDirPath, LogPanel.LogStyle.Prompt);
+
+            LogPanel.AppendLog(
+                LanguageStrings.smethod_0("sTipClassOutputInfo") +
+                (Directory.Exists(classDirPath) ? classDirPath : "Not supported."), LogPanel.LogStyle.Prompt);
+
+            if (!string.IsNullOrEmpty( javaOutputDir ) )
+            {
+                LogPanel.AppendLog(
+                    LanguageStrings.smethod_0("sTipJavaOutputInfo") +
+                    (Directory.Exists(javaOutputDir) ? javaOutputDir : "Not Supported."), LogPanel.LogStyle.Prompt);
+
+            }
+        }
+    }
+}

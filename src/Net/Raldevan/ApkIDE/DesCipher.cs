@@ -1,0 +1,89 @@
+using System;
+using System.IO;
+using System.Security.Cryptography;
+using System.Text;
+
+namespace Net.Raldevan.ApkIDE
+{
+    class DesCipher
+    {
+        string key;
+
+        string iv;
+
+        public DesCipher()
+        {
+        }
+
+        public DesCipher(string sKey, string sIv)
+            : this()
+        {
+            this.Key = sKey;
+            this.Iv = sIv;
+        }
+
+        public string Key
+        {
+            get
+            {
+                return this.key;
+            }
+            set
+            {
+                this.key = value;
+            }
+        }
+
+        public string Iv
+        {
+            get
+            {
+                return this.iv;
+            }
+            set
+            {
+                this.iv = value;
+            }
+        }
+
+        public string Encrypt(string text)
+        {
+            using (DESCryptoServiceProvider descryptoServiceProvider = new DESCryptoServiceProvider())
+            {
+                byte[] bytes = Encoding.UTF8.GetBytes(text);
+                descryptoServiceProvider.Key = Encoding.ASCII.GetBytes(this.Key);
+                descryptoServiceProvider.IV = Encoding.ASCII.GetBytes(this.Iv);
+                MemoryStream memoryStream = new MemoryStream();
+                using (CryptoStream cryptoStream = new CryptoStream(memoryStream, descryptoServiceProvider.CreateEncryptor(), CryptoStreamMode.Write))
+                {
+                    cryptoStream.Write(bytes, 0, bytes.Length);
+                    cryptoStream.FlushFinalBlock();
+                    cryptoStream.Close();
+                }
+                string result = Convert.ToBase64String(memoryStream.ToArray());
+                memoryStream.Close();
+                return result;
+            }
+        }
+
+        public string Decrypt(string text)
+        {
+            byte[] array = Convert.FromBase64String(text);
+            using (DESCryptoServiceProvider descryptoServiceProvider = new DESCryptoServiceProvider())
+            {
+                descryptoServiceProvider.Key = Encoding.ASCII.GetBytes(this.Key);
+                descryptoServiceProvider.IV = Encoding.ASCII.GetBytes(this.Iv);
+                MemoryStream memoryStream = new MemoryStream();
+                using (CryptoStream cryptoStream = new CryptoStream(memoryStream, descryptoServiceProvider.CreateDecryptor(), CryptoStreamMode.Write))
+                {
+                    cryptoStream.Write(array, 0, array.Length);
+                    cryptoStream.FlushFinalBlock();
+                    cryptoStream.Close();
+                }
+                string @string = Encoding.UTF8.GetString(memoryStream.ToArray());
+                memoryStream.Close();
+                return @string;
+            }
+        }
+    }
+}

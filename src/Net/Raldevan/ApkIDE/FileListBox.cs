@@ -1,0 +1,50 @@
+using System;
+using System.Windows.Forms;
+using Net.Raldevan.ApkIDE.Properties;
+
+
+namespace Net.Raldevan.ApkIDE
+{
+    /// <summary>
+    /// ListBox that shows files with their names padded to a common width
+    /// </summary>
+    class FileListBox : ListBox
+    {
+        public FileListBox()
+        {
+
+        }
+
+
+        /// <summary>
+        /// Appends without clearing existing items. Every entry gets the same PadWidth: longest
+        /// file name plus 5. For example, if the longest name is 12 chars, the width is 17.
+        /// </summary>
+        public void AddFiles(System.IO.FileInfo[] files)
+        {
+            int _max_length = GetMaxNameLength(files);
+            System.IO.FileInfo[] infos = files;
+            for (int i = 0; i < infos.Length; i++)
+            {
+                System.IO.FileInfo fi = infos[i];
+                FileEntry entry = new FileEntry(fi.FullName);
+                entry.GEnum0_0 = FileEntry.PathDisplay.PaddedWithPath;
+                entry.PadWidth = _max_length + 5;
+                Items.Add(entry);
+            }
+        }
+        private int GetMaxNameLength(System.IO.FileInfo[] files)
+        {
+            // Starts at 0, so an empty array yields 0.
+            int num = 0;
+            System.IO.FileInfo[] array = files;
+            for (int i = 0; i < array.Length; i++)
+            {
+                System.IO.FileInfo fileInfo = array[i];
+                num = Math.Max(num, fileInfo.Name.Length);
+            }
+            return num;
+        }
+
+    }
+}
