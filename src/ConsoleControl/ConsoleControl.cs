@@ -5,6 +5,13 @@ using System.Drawing;
 using System.Windows.Forms;
 namespace ConsoleControl
 {
+    /// <summary>
+    /// Anchors the toolbox bitmap to this assembly.
+    /// </summary>
+    internal class ReservedHolder
+    {
+    }
+
     [ToolboxBitmap(typeof(ReservedHolder), "ConsoleControl.ConsoleControl.bmp")]
     public partial class ConsoleControl : UserControl
     {

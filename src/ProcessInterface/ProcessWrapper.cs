@@ -8,6 +8,11 @@ namespace ProcessInterface
     using System.Threading;
 
     /// <summary>
+    /// Handles the output, error, message and exit events of a ProcessWrapper.
+    /// </summary>
+    public delegate void ProcessEventHandler(object sender, OutputEventArgs e);
+
+    /// <summary>
     /// Wraps the process class to allow easy running of command line apps.
     /// Listens and reports std out, std in, and std err
     /// </summary>

@@ -7,7 +7,7 @@ namespace Ude
 		private string charset;
 		private float confidence;
 
-		public CharsetDetector() : base(UniversalDetector.ALL)
+		public CharsetDetector() : base(UniversalDetector.FILTER_ALL)
 		{
 		}
 

@@ -55,7 +55,7 @@ namespace Net.Raldevan.ApkIDE
 		private void linkLabel3_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
 		{
 			string url = (sender as LinkLabel).Tag.ToString();
-			FileHelper.OpenLink(url);
+			FileHelper.ExecuteFile(url);
 		}
 
 		private void AboutDialog_Load(object sender, EventArgs e)
@@ -151,8 +151,8 @@ namespace Net.Raldevan.ApkIDE
 			// whatever text the language pass leaves. That text needs a {0} placeholder, and a
 			// stray brace makes Format throw.
 			LanguageStrings.ApplyLanguage(this, AppSession.Settings.Language, false);
-			lnkLangInfo.Text = string.Format(lnkLangInfo.Text, LanguageStrings.GetText("sLANG_AUTHOR_NAME"));
-			toolTip.SetToolTip(lnkLangInfo, LanguageStrings.GetText("sLANG_AUTHOR_EMAIL"));
+			lnkLangInfo.Text = string.Format(lnkLangInfo.Text, LanguageStrings.GetString("sLANG_AUTHOR_NAME"));
+			toolTip.SetToolTip(lnkLangInfo, LanguageStrings.GetString("sLANG_AUTHOR_EMAIL"));
 		}
 
 		/// <summary>
@@ -162,7 +162,7 @@ namespace Net.Raldevan.ApkIDE
 		{
 			try
 			{
-				FileHelper.OpenLink("mailto:" + LanguageStrings.GetText("sLANG_AUTHOR_EMAIL"));
+				FileHelper.ExecuteFile("mailto:" + LanguageStrings.GetString("sLANG_AUTHOR_EMAIL"));
 			}
 			catch
 			{

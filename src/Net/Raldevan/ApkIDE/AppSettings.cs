@@ -501,7 +501,7 @@ namespace Net.Raldevan.ApkIDE
 			string result;
 			try
 			{
-				result = DesCrypto.EncryptText(text, "");
+				result = new DesCipher("KEY_HERE", "_IV_HERE_".Substring(1, 8)).Encrypt(text);
 			}
 			catch
 			{
@@ -515,7 +515,7 @@ namespace Net.Raldevan.ApkIDE
 			string result;
 			try
 			{
-				result = DesCrypto.DecryptText(text, "");
+				result = new DesCipher("KEY_HERE", "_IV_HERE_".Substring(1, 8)).Decrypt(text);
 			}
 			catch
 			{

@@ -73,7 +73,7 @@ namespace Net.Raldevan.ApkIDE
 
         internal static string ReadFileContent(string filePath)
         {
-            return FileUtils.ReadAllText(filePath);
+            return FileHelper.ReadAllText(filePath);
         }
 
         /// <summary>

@@ -54,24 +54,24 @@ namespace Net.Raldevan.ApkIDE
             // Text that takes more bytes than characters in the system code page holds multibyte
             // characters, so it is saved as UTF-8 without a BOM. For example, two ASCII letters
             // and one CJK character in a double-byte code page are 3 chars and 4 bytes.
-            if (this.gclass7_0.TextEncoding != Encoding.UTF8 && 
+            if (this.currentFile.TextEncoding != Encoding.UTF8 && 
                 Encoding.Default.GetByteCount(code) > code.Length)
             {
                 // 根据文件大小的判断也不准，使用更准确的方法判断编码
-                this.gclass7_0.TextEncoding = new UTF8Encoding(false);
+                this.currentFile.TextEncoding = new UTF8Encoding(false);
             }
 
-            FileHelper.smethod_9(this.gclass7_0.Path, code, this.gclass7_0.TextEncoding);
+            FileHelper.ModifyString(this.currentFile.Path, code, this.currentFile.TextEncoding);
             base.IsDirty = true;
         }
 
         public override void Reload(bool isOutEdited=false)
         {
-            if (MessageBoxHelper.ShowQuestion(this, isOutEdited ? LanguageStrings.smethod_0("sTipExternalFileEdited") : LanguageStrings.smethod_0("sAskReloadTheFile"),
-                LanguageStrings.smethod_0("sTipConfirm") + ":" + this.gclass7_0.MFileName, MessageBoxButtons.YesNoCancel) == DialogResult.Yes)
+            if (MessageBoxHelper.ShowQuestion(this, isOutEdited ? LanguageStrings.GetString("sTipExternalFileEdited") : LanguageStrings.GetString("sAskReloadTheFile"),
+                LanguageStrings.GetString("sTipConfirm") + ":" + this.currentFile.MFileName, MessageBoxButtons.YesNoCancel) == DialogResult.Yes)
             {
                 // Only Yes reloads; No and Cancel keep the current buffer.
-                this.Open(this.gclass7_0, new object[] { this.originPath, this.originLanguage });
+                this.Open(this.currentFile, new object[] { this.originPath, this.originLanguage });
                 base.IsDirty = true;
             }
         }
@@ -123,7 +123,7 @@ namespace Net.Raldevan.ApkIDE
             if (findForm.Tag == null || findForm.Tag.ToString() != "true")
             {
                 // 第一次查找窗口需要设置
-                LanguageStrings.smethod_1(findForm, AppSession.Settings.String_6, false);
+                LanguageStrings.ApplyLanguage(findForm, AppSession.Settings.LanguageFilePath, false);
                 findForm.Tag = "true";
             }
             this.CodeEdit.FindReplace.ShowFind();
@@ -137,14 +137,14 @@ namespace Net.Raldevan.ApkIDE
         public override void Delete()
         {
             // Does nothing for an empty path or a file that is gone.
-            if (String.IsNullOrEmpty(this.gclass7_0.Path)) return;
-            if (!File.Exists(this.gclass7_0.Path)) return;
-            FileHelper.smethod_1(this.gclass7_0.Path);
+            if (String.IsNullOrEmpty(this.currentFile.Path)) return;
+            if (!File.Exists(this.currentFile.Path)) return;
+            FileHelper.OpenContainingFolder(this.currentFile.Path);
         }
 
         public override void Print()
         {
-            FileHelper.smethod_5(this.gclass7_0.Path);
+            FileHelper.ExecuteFile(this.currentFile.Path);
         }
 
         public override void OnOpened(params object[] object_0)
@@ -159,13 +159,13 @@ namespace Net.Raldevan.ApkIDE
             this.originLanguage = object_0[1].ToString();
 
             // If the file is missing, the editor stays empty and the encoding is left as it was.
-            if (File.Exists(this.gclass7_0.AbsolutePath))
+            if (File.Exists(this.currentFile.AbsolutePath))
             {
                 // The detected encoding is kept on the entry so Save writes the file back in it.
-                this.gclass7_0.TextEncoding = EncodingDetector.DetectEncoding(this.gclass7_0.AbsolutePath);
-                Encoding encoding_ = this.gclass7_0.TextEncoding;
+                this.currentFile.TextEncoding = EncodingDetector.DetectEncoding(this.currentFile.AbsolutePath);
+                Encoding encoding_ = this.currentFile.TextEncoding;
 
-                string str = FileHelper.smethod_8(this.gclass7_0.Path, encoding_);
+                string str = FileHelper.GetString(this.currentFile.Path, encoding_);
                 CodeEdit.ConfigurationManager.Language = originLanguage;
                 // The control holds its text as UTF-8 whatever the file's encoding. SelectText
                 // depends on this when it turns character offsets into byte offsets.

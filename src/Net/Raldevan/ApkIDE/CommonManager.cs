@@ -35,7 +35,7 @@ namespace Net.Raldevan.ApkIDE
         /// </summary>
         internal static string GetJavaCommand()
         {
-            string apk = Settings.JavaParameter.Trim();
+            string apk = Settings.JvmOptions.Trim();
             if (apk.Length == 0)
                 return "java";
             else
@@ -68,17 +68,17 @@ namespace Net.Raldevan.ApkIDE
                 // before Initialize has run.
                 if (AppSession.Settings == null)
                     return string.Empty;
-                return AppSession.Settings.WorkPath;
+                return AppSession.Settings.JavaSdkPath;
             }
             set {
-                AppSession.Settings.WorkPath = value;
+                AppSession.Settings.JavaSdkPath = value;
             }
         }
 
         internal static string JavaOutputPath
         {
-            get { return AppSession.Settings.DefaultProject; }
-            set { AppSession.Settings.DefaultProject = value; }
+            get { return AppSession.Settings.AndroidSdkPath; }
+            set { AppSession.Settings.AndroidSdkPath = value; }
         }
 
         internal static string NoIconPath
@@ -89,17 +89,17 @@ namespace Net.Raldevan.ApkIDE
         }
         internal static bool UseJavaOutput
         {
-            get { return Settings.ApkToolWriteMode; }
+            get { return Settings.JavaDecompilerUseJad; }
         }
 
         public static void Initialize()
         {
             AppSession.Settings = new AppSettings();
-            Settings.Open();
+            Settings.Load();
             // An empty WorkPath, or one that fails the JDK check, is replaced with the application
             // startup path.
-            if (string.IsNullOrEmpty(Settings.WorkPath) || !AppUtilities.HasJdkInstalled(Settings.WorkPath))
-                Settings.WorkPath = FileUtils.GetApplicationStartupPath();
+            if (string.IsNullOrEmpty(Settings.JavaSdkPath) || !AppUtilities.HasJdkInstalled(Settings.JavaSdkPath))
+                Settings.JavaSdkPath = FileHelper.GetApplicationStartupPath();
             // The watcher is created only after settings are loaded, so OpenFiles stays null until
             // Initialize finishes.
             AppSession.OpenFiles = new FileChangeWatcher();
@@ -110,7 +110,7 @@ namespace Net.Raldevan.ApkIDE
             if (AppSession.OpenFiles.ChangedFiles.Count == 0) return;
             lock (AppSession.OpenFiles) {
                 List<FileEntry> saves = new List<FileEntry>();
-                EditorControlBase[] eds = MainLayout.Editor.Editors.OpenEditors;
+                EditorControlBase[] eds = MainLayout.Editor.Editors.AllEditors;
                 // Walks backwards so that RemoveAt(i) does not shift entries that are still to be
                 // visited.
                 for (int i = AppSession.OpenFiles.ChangedFiles.Count - 1; i >= 0; i--) {
@@ -119,17 +119,16 @@ namespace Net.Raldevan.ApkIDE
                     foreach (EditorControlBase item in eds) {
                         // Paths are compared case-insensitively; only the first open editor
                         // showing the file is collected.
-                        if (item.Files.AbsolutePath.ToLower() == v.ToLower()) {
-                            saves.Add(item.Files);
+                        if (item.CurrentFile.AbsolutePath.ToLower() == v.ToLower()) {
+                            saves.Add(item.CurrentFile);
                             break;
                         }
                     }
                 }
-                // Each changed file is closed through its close button handler, then whichever
-                // editor becomes active is reloaded.
+                // Each changed file's tab is selected, and the editor it brings up is reloaded.
                 foreach (FileEntry v in saves) {
-                    MainLayout.Editor.Editors.OpenFilesCloseButtonClicked(v);
-                    MainLayout.Editor.Editors.ActiveEditor.Reload(true);
+                    MainLayout.Editor.Editors.SelectFile(v);
+                    MainLayout.Editor.Editors.SelectedEditor.Reload(true);
                 }
             }
         }
@@ -267,9 +266,9 @@ namespace Net.Raldevan.ApkIDE
                         // Swaps the Work\<package>\smali prefix for the output folder; a file
                         // outside that folder keeps its original path.
                         ffile = fi.FullName.Replace(di.FullName, isJava ? (this.JavaDirPath) : (this.SourceDirPath));
-                        // FileUtils.GetFileName's result gets ".java" or ".class" appended, and
+                        // FileHelper.GetFileName's result gets ".java" or ".class" appended, and
                         // null is returned when that file does not exist.
-                        ffile = FileUtils.GetFileName(ffile) + (isJava ? ".java" : ".class");
+                        ffile = FileHelper.GetFileName(ffile) + (isJava ? ".java" : ".class");
                         if (!File.Exists(ffile)) return null;
                         return ffile;
                     }

@@ -56,26 +56,26 @@ namespace Net.Raldevan.ApkIDE
                 //Cleanup progress
                 if(Directory.Exists(this.smaliDirPath))
                 {
-                    progressMessage = LanguageStrings.smethod_0("sTipProjectsCleanup");
-                    backgroundWorker_0.ReportProgress(10, new ProgressInfo(progressMessage, LogPanel.LogStyle.PromptInline));
+                    progressMessage = LanguageStrings.GetString("sTipProjectsCleanup");
+                    backgroundWorker.ReportProgress(10, new ProgressInfo(progressMessage, LogPanel.LogStyle.PromptInline));
 
-                    FileHelper.smethod_14(new FileEntry(this.smaliDirPath));
-                    if (AppSession.gclass5_0.Boolean_1)
+                    FileHelper.Recycle(new FileEntry(this.smaliDirPath));
+                    if (AppSession.openedWorkspace.HasSourceDir)
                     {
-                        FileHelper.smethod_14(new FileEntry(this.classDirPath));                        
+                        FileHelper.Recycle(new FileEntry(this.classDirPath));                        
                     }
-                    if (AppSession.gclass5_0.Boolean_2)
+                    if (AppSession.openedWorkspace.HasJavaDir)
                     {
-                        FileHelper.smethod_14(new FileEntry(AppSession.gclass5_0.String_5));
+                        FileHelper.Recycle(new FileEntry(AppSession.openedWorkspace.JavaDirPath));
                     }
 
-                    progressMessage = LanguageStrings.smethod_0("sTipProjectsCleanupSuccess");
-                    backgroundWorker_0.ReportProgress(20, new ProgressInfo(progressMessage, LogPanel.LogStyle.DetailLine));
+                    progressMessage = LanguageStrings.GetString("sTipProjectsCleanupSuccess");
+                    backgroundWorker.ReportProgress(20, new ProgressInfo(progressMessage, LogPanel.LogStyle.DetailLine));
                 }
 
                 //Apk file decompiling progress
-                progressMessage = LanguageStrings.smethod_0("sTipApkDecompiling");
-                backgroundWorker_0.ReportProgress(20, new ProgressInfo(progressMessage, LogPanel.LogStyle.PromptInline));
+                progressMessage = LanguageStrings.GetString("sTipApkDecompiling");
+                backgroundWorker.ReportProgress(20, new ProgressInfo(progressMessage, LogPanel.LogStyle.PromptInline));
                 if (!Directory.Exists(this.smaliDirPath))
                 {
                     Directory.CreateDirectory(this.smaliDirPath);
@@ -85,19 +85,19 @@ namespace Net.Raldevan.ApkIDE
                 string rtnErrMsg; //return error message.
                 isDecompileSuccessfully = ApkToolRunner.DecompileApk(this.apkFilePath, this.smaliDirPath, this.frameworkList, out rtnErrMsg);
                 progressMessage = (isDecompileSuccessfully)
-                    ? LanguageStrings.smethod_0("sTipSuccessfully") : LanguageStrings.smethod_0("sTipFailedInfo") + rtnErrMsg;
+                    ? LanguageStrings.GetString("sTipSuccessfully") : LanguageStrings.GetString("sTipFailedInfo") + rtnErrMsg;
 
                 //Show result of apk decompile
-                backgroundWorker_0.ReportProgress(80,
+                backgroundWorker.ReportProgress(80,
                    new ProgressInfo(progressMessage, LogPanel.LogStyle.DetailLine));
 
-                gclass17_0 = new WorkResult(null, true);
+                workResult = new WorkResult(null, true);
 
                 if (!isDecompileSuccessfully)
                 {
                     // Resets the bar to 0 when the smali step fails; the class and Java steps are
                     // skipped.
-                    backgroundWorker_0.ReportProgress(0);
+                    backgroundWorker.ReportProgress(0);
                     return ;
                 }
 
@@ -105,44 +105,44 @@ namespace Net.Raldevan.ApkIDE
                 try
                 {
                     bool hasSetJavaOutputDir = !string.IsNullOrEmpty(this.javaOutputDir);
-                    backgroundWorker_0.ReportProgress(80, new ProgressInfo(LanguageStrings.smethod_0("sTipDex2jaring"), LogPanel.LogStyle.PromptInline));
+                    backgroundWorker.ReportProgress(80, new ProgressInfo(LanguageStrings.GetString("sTipDex2jaring"), LogPanel.LogStyle.PromptInline));
 
                     isDecompileSuccessfully =
                         ApkToolRunner.ExtractDexToJar(this.apkFilePath, this.classDirPath, out rtnErrMsg);
                     progressMessage = ( isDecompileSuccessfully )
-                        ? LanguageStrings.smethod_0("sTipSuccessfully") : rtnErrMsg;
+                        ? LanguageStrings.GetString("sTipSuccessfully") : rtnErrMsg;
 
                     // Without a Java output directory this step ends the work at 100.
-                    backgroundWorker_0.ReportProgress(( hasSetJavaOutputDir ) ? 90 : 100 , //Go on processing java-files when necessary.
+                    backgroundWorker.ReportProgress(( hasSetJavaOutputDir ) ? 90 : 100 , //Go on processing java-files when necessary.
                         new ProgressInfo(progressMessage, LogPanel.LogStyle.DetailLine));
 
                     if (!string.IsNullOrEmpty(this.javaOutputDir))
                     {
-                        backgroundWorker_0.ReportProgress(90, new ProgressInfo(LanguageStrings.smethod_0("sTipClass2javaing"), LogPanel.LogStyle.PromptInline));
+                        backgroundWorker.ReportProgress(90, new ProgressInfo(LanguageStrings.GetString("sTipClass2javaing"), LogPanel.LogStyle.PromptInline));
                         ApkToolRunner.DecompileClassesToJava(classDirPath, this.javaOutputDir);
                         // Success of the Java step is judged only by whether its output directory
                         // exists afterwards.
                         if (Directory.Exists(javaOutputDir))
                         {
-                            backgroundWorker_0.ReportProgress(100 ,
-                                new ProgressInfo(LanguageStrings.smethod_0("sTipSuccessfully"), LogPanel.LogStyle.DetailLine));
+                            backgroundWorker.ReportProgress(100 ,
+                                new ProgressInfo(LanguageStrings.GetString("sTipSuccessfully"), LogPanel.LogStyle.DetailLine));
                         }
                     }
 
                 }
                 catch (Exception ex)
                 {
-                    backgroundWorker_0.ReportProgress(0,
-                        new ProgressInfo(LanguageStrings.smethod_0("sTipFailedInfo") + ex.Message, LogPanel.LogStyle.DetailLine));
+                    backgroundWorker.ReportProgress(0,
+                        new ProgressInfo(LanguageStrings.GetString("sTipFailedInfo") + ex.Message, LogPanel.LogStyle.DetailLine));
                 }
 
             }
             catch (Exception ex)
             {
-                backgroundWorker_0.ReportProgress(0,
-                    new ProgressInfo(LanguageStrings.smethod_0("sTipFailedInfo") + ex.Message, LogPanel.LogStyle.DetailLine));
+                backgroundWorker.ReportProgress(0,
+                    new ProgressInfo(LanguageStrings.GetString("sTipFailedInfo") + ex.Message, LogPanel.LogStyle.DetailLine));
 
-                gclass17_0 = new WorkResult(null, false);
+                workResult = new WorkResult(null, false);
             }
         }
 
@@ -153,17 +153,17 @@ namespace Net.Raldevan.ApkIDE
             // logged, with a fixed text in place of any class or Java directory that was not
             // created.
             LogPanel.AppendLog(
-                LanguageStrings.smethod_0("sTipSmaliOutputInfo") +
+                LanguageStrings.GetString("sTipSmaliOutputInfo") +
                 smaliDirPath, LogPanel.LogStyle.Prompt);
 
             LogPanel.AppendLog(
-                LanguageStrings.smethod_0("sTipClassOutputInfo") +
+                LanguageStrings.GetString("sTipClassOutputInfo") +
                 (Directory.Exists(classDirPath) ? classDirPath : "Not supported."), LogPanel.LogStyle.Prompt);
 
             if (!string.IsNullOrEmpty( javaOutputDir ) )
             {
                 LogPanel.AppendLog(
-                    LanguageStrings.smethod_0("sTipJavaOutputInfo") +
+                    LanguageStrings.GetString("sTipJavaOutputInfo") +
                     (Directory.Exists(javaOutputDir) ? javaOutputDir : "Not Supported."), LogPanel.LogStyle.Prompt);
 
             }

@@ -66,8 +66,13 @@ namespace Net.Raldevan.ApkIDE
             }
         }
 
+        /// <summary>
+        /// Nothing stored yet decrypts to an empty text.
+        /// </summary>
         public string Decrypt(string text)
         {
+            if (string.IsNullOrEmpty(text))
+                return string.Empty;
             byte[] array = Convert.FromBase64String(text);
             using (DESCryptoServiceProvider descryptoServiceProvider = new DESCryptoServiceProvider())
             {

@@ -445,14 +445,14 @@ namespace Net.Raldevan.ApkIDE
 			// Editors
 			// 
 			this.Editors.ContextMenuStrip = this.contextMenuStrip1;
-			this.Editors.EditorSaved = null;
+			this.Editors.EditorAdded = null;
 			this.Editors.Dock = System.Windows.Forms.DockStyle.Fill;
-			this.Editors.ContentChanged = null;
+			this.Editors.ContentEdited = null;
 			this.Editors.DrawMode = System.Windows.Forms.TabDrawMode.OwnerDrawFixed;
 			this.Editors.Location = new System.Drawing.Point(0, 25);
 			this.Editors.Name = "Editors";
 			this.Editors.SelectedIndex = 0;
-			this.Editors.SelectedEditorChanged = null;
+			this.Editors.SelectionChanged = null;
 			this.Editors.ShowToolTips = true;
 			this.Editors.Size = new System.Drawing.Size(551, 334);
 			this.Editors.TabIndex = 8;

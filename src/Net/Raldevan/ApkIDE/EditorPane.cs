@@ -27,21 +27,21 @@ namespace Net.Raldevan.ApkIDE
 			tcbxEncoding.Items.AddRange(encodings2);
 			
 			// The Save button tracks the dirty state. An edit enables it and a save disables it.
-			Editors.ContentChanged = delegate(EventArgs e)
+			Editors.ContentEdited = delegate(EventArgs e)
 			{
 				tbtnSave.Enabled = true;
 			};
-			Editors.EditorSaved = delegate(object o)
+			Editors.EditorAdded = delegate(object o)
 			{
 				tbtnSave.Enabled = false;
 			};
 			
 			// Runs on every tab switch and resyncs toolbar state, encoding and tree selection with
 			// the new current editor.
-			Editors.SelectedEditorChanged = delegate(object o)
+			Editors.SelectionChanged = delegate(object o)
 			{
 				// 刷新工具栏按钮与下述设置保持一致
-				EditorControlBase editor = Editors.CurrentEditor;	// 获取当前编辑框
+				EditorControlBase editor = Editors.SelectedEditor;	// 获取当前编辑框
 				// With no editor open, the whole toolbar is disabled, matching its disabled start
 				// state in the designer.
 				Toolbar.Enabled = editor != null;
@@ -54,28 +54,28 @@ namespace Net.Raldevan.ApkIDE
 
 				// Membership is tested with EncodingItem's own equality. An encoding not in the
 				// list falls back to Encoding.Default, so the combo always shows an entry.
-				EncodingItem ei = new EncodingItem(editor.FileItem.Encoding);
+				EncodingItem ei = new EncodingItem(editor.CurrentFile.TextEncoding);
 				if (!tcbxEncoding.Items.Contains(ei))
 					ei.Encoding = Encoding.Default;
 				// Changing SelectedItem can raise SelectedIndexChanged, which writes the encoding
 				// back to the current file.
 				tcbxEncoding.SelectedItem = ei;
 				tbtnSave.Enabled = !editor.IsDirty;
-				tbtnOpenJavaSrc.Enabled = (editor is CodeEditor) && ((editor as CodeEditor).HasJavaSource);
+				tbtnOpenJavaSrc.Enabled = (editor is CodeEditor) && ((editor as CodeEditor).IsDirty);
 				
 				// 在项目树中定位当前文件
-				string text1 = editor.FileItem.FullPath;
+				string text1 = editor.CurrentFile.Path;
 				// The tree is only reselected when its selection differs from the active file, so
 				// a file already highlighted is left alone.
 				FileNode treeNode = MainLayout.ProjectExplorer.CategoryTree.SelectedFileNode;
-				if (treeNode == null || treeNode.FileItem.FullPath != text1) {
+				if (treeNode == null || treeNode.Entry.Path != text1) {
 					ApkWorkspace project = MainLayout.ProjectExplorer.Workspace;
 					if (project != null) {
-						// Maps a work-directory path into the project directory by removing
-						// WorkDirPath. For example, WorkDirPath "C:\w", file "C:\w\smali\A.smali"
-						// and ProjectDir "D:\p" give "D:\p\smali\A.smali". Replace removes every
-						// occurrence, not just the prefix.
-						text1 = project.ProjectInfo.ProjectDir + text1.Replace(project.WorkDirPath, string.Empty);
+						// Maps a work-directory path to a tree path that starts at the root folder's
+						// name. For example, WorkDirPath "C:\w\pkg" and file "C:\w\pkg\smali\A.smali"
+						// give "pkg\smali\A.smali". Replace removes every occurrence, not just the
+						// prefix.
+						text1 = System.IO.Path.GetFileName(project.WorkDirPath) + text1.Replace(project.WorkDirPath, string.Empty);
 						MainLayout.ProjectExplorer.CategoryTree.SelectPath(new FilePath(text1));
 					}
 				}
@@ -136,7 +136,7 @@ namespace Net.Raldevan.ApkIDE
 	
 		void tbtnSave_Click(object sender, EventArgs e)
 		{
-			EditorControlBase gControl = Editors.CurrentEditor;
+			EditorControlBase gControl = Editors.SelectedEditor;
 			if (gControl != null)
 			{
 				gControl.Save();
@@ -159,7 +159,7 @@ namespace Net.Raldevan.ApkIDE
 		
 		void tbtnReload_Click(object sender, EventArgs e)
 		{
-			EditorControlBase gControl = Editors.CurrentEditor;
+			EditorControlBase gControl = Editors.SelectedEditor;
 			if (gControl != null)
 			{
 				gControl.Reload(false);
@@ -169,83 +169,83 @@ namespace Net.Raldevan.ApkIDE
 		
 		void tbtnCopy_Click(object sender, EventArgs e)
 		{
-			if (Editors.CurrentEditor != null)
+			if (Editors.SelectedEditor != null)
 			{
-				Editors.CurrentEditor.Undo();
+				Editors.SelectedEditor.Undo();
 			}
 		}
 		
 		void tbtnCut_Click(object sender, EventArgs e)
 		{
-			if (Editors.CurrentEditor != null)
+			if (Editors.SelectedEditor != null)
 			{
-				Editors.CurrentEditor.Redo();
+				Editors.SelectedEditor.Redo();
 			}
 		}
 		
 		void tbtnPaste_Click(object sender, EventArgs e)
 		{
-			if (Editors.CurrentEditor != null)
+			if (Editors.SelectedEditor != null)
 			{
-				Editors.CurrentEditor.Cut();
+				Editors.SelectedEditor.Cut();
 			}
 		}
 		
 		void tbtnUndo_Click(object sender, EventArgs e)
 		{
-			if (Editors.CurrentEditor != null)
+			if (Editors.SelectedEditor != null)
 			{
-				Editors.CurrentEditor.Copy();
+				Editors.SelectedEditor.Copy();
 			}
 		}
 		
 		void tbtnRedo_Click(object sender, EventArgs e)
 		{
-			if (Editors.CurrentEditor != null)
+			if (Editors.SelectedEditor != null)
 			{
-				Editors.CurrentEditor.Paste();
+				Editors.SelectedEditor.Paste();
 			}
 		}
 		
 		void tbtnFind_Click(object sender, EventArgs e)
 		{
-			if (Editors.CurrentEditor != null)
+			if (Editors.SelectedEditor != null)
 			{
-				Editors.CurrentEditor.ShowFindAndReplaceDialog();
+				Editors.SelectedEditor.ShowFindAndReplaceDialog();
 			}
 		}
 		
 		void tbtnOpenFolder_Click(object sender, EventArgs e)
 		{
-			if (Editors.CurrentEditor != null)
+			if (Editors.SelectedEditor != null)
 			{
-				Editors.CurrentEditor.Delete();
+				Editors.SelectedEditor.Delete();
 			}
 		}
 		
 		void tbtnOpenJavaSrc_Click(object sender, EventArgs e)
 		{
-			EditorControlBase gControl = Editors.CurrentEditor;
+			EditorControlBase gControl = Editors.SelectedEditor;
 			if (gControl != null && (gControl is CodeEditor))
 			{
-				(gControl as CodeEditor).OpenJavaSource();
+				(gControl as CodeEditor).ViewAsJava();
 			}
 		}
 
 		void tbtnOpenInSysEditor_Click(object sender, EventArgs e)
 		{
-			if (Editors.CurrentEditor != null)
+			if (Editors.SelectedEditor != null)
 			{
-				Editors.CurrentEditor.Print();
+				Editors.SelectedEditor.Print();
 			}
 		}
 		
 		void tcbxEncoding_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			EditorControlBase gControl = Editors.CurrentEditor;
+			EditorControlBase gControl = Editors.SelectedEditor;
 			if (gControl != null)
 			{
-				gControl.FileItem.Encoding = (tcbxEncoding.SelectedItem as EncodingItem).Encoding;
+				gControl.CurrentFile.TextEncoding = (tcbxEncoding.SelectedItem as EncodingItem).Encoding;
 			}
 		}
 		
@@ -317,10 +317,10 @@ namespace Net.Raldevan.ApkIDE
 		
 		void tbtnSendToSearch_Click(object sender, EventArgs e)
 		{
-			if (Editors.CurrentEditor != null)
+			if (Editors.SelectedEditor != null)
 			{
-				MainLayout.SearchView.SearchText = Editors.CurrentEditor.GetSelectedText();
-				MainLayout.SearchView.PerformSearch();
+				MainLayout.SearchView.SearchTermText = Editors.SelectedEditor.GetSelectedText();
+				MainLayout.SearchView.TriggerSearch();
 			}
 		}
 		
@@ -345,9 +345,9 @@ namespace Net.Raldevan.ApkIDE
 		
 		void miGotoLine_Click(object sender, EventArgs e)
 		{
-			if (Editors.CurrentEditor != null)
+			if (Editors.SelectedEditor != null)
 			{
-				Editors.CurrentEditor.ShowGotoLineDialog();
+				Editors.SelectedEditor.ShowGotoLineDialog();
 			}
 		}
 		
@@ -357,9 +357,9 @@ namespace Net.Raldevan.ApkIDE
 		/// </summary>
 		void tmiSchConvertToUnicode_Click(object sender, EventArgs e)
 		{
-			if (Editors.CurrentEditor == null)
+			if (Editors.SelectedEditor == null)
 				return;
-			string selText = Editors.CurrentEditor.GetSelectedText();
+			string selText = Editors.SelectedEditor.GetSelectedText();
 			
 			if (selText.Trim().Length == 0)
 				return;
@@ -367,13 +367,13 @@ namespace Net.Raldevan.ApkIDE
 			{
 				if (sender == tmiSchConvertToAscII || sender == miConvertToAscII)
 				{
-					selText = TextConverter.ConvertToAscii(selText);
-					Editors.CurrentEditor.SetSelectedText(selText);
+					selText = TextConverter.ToAscii(selText);
+					Editors.SelectedEditor.SetSelectedText(selText);
 				}
 				else if (sender == tmiSchConvertToUnicode || sender == miConvertToUnicode)
 				{
-					selText = TextConverter.ConvertToUnicode(selText);
-					Editors.CurrentEditor.SetSelectedText(selText);
+					selText = TextConverter.ToUnicode(selText);
+					Editors.SelectedEditor.SetSelectedText(selText);
 				}
 			}
 		}
@@ -383,16 +383,16 @@ namespace Net.Raldevan.ApkIDE
 		/// </summary>
 		void tmiSendToSearchBox_Click(object sender, EventArgs e)
 		{
-			if (Editors.CurrentEditor == null)
+			if (Editors.SelectedEditor == null)
 				return;
-			MainLayout.SearchView.SearchText = Editors.CurrentEditor.GetSelectedText();
+			MainLayout.SearchView.SearchTermText = Editors.SelectedEditor.GetSelectedText();
 		}
 		
 		void tmiSelectAll_Click(object sender, EventArgs e)
 		{
-			if (Editors.CurrentEditor == null)
+			if (Editors.SelectedEditor == null)
 				return;
-			Editors.CurrentEditor.SelectAll();
+			Editors.SelectedEditor.SelectAll();
 		}
 	}
 }

@@ -4,6 +4,11 @@ using System.Windows.Forms;
 
 namespace Net.Raldevan.ApkIDE
 {
+    public enum EditorKind
+    {
+        Code
+    }
+
     /// <summary>
     /// One tab per file path. Tab index i matches listOpenFile[i], and dicOpenFile maps that path
     /// to its editor. AddEditor and CloseTab change both so they stay in step.
@@ -80,8 +85,8 @@ namespace Net.Raldevan.ApkIDE
             CodeEditor codeEditor = new CodeEditor();
             // The tab page is added to Controls before the path is recorded, so a selection event
             // raised here sees a shorter listOpenFile.
-            editorKind = EditorKind.const_0;
-            codeEditor.Open(file, new object[] { javaSourcePath, GetEditorType(file.GEnum2_0) });
+            editorKind = EditorKind.Code;
+            codeEditor.Open(file, new object[] { javaSourcePath, GetEditorType(file.FileStructType) });
 
             var tabtitle = file.MFileName + " ";
             var tp = new TabPage(tabtitle);
@@ -152,10 +157,10 @@ namespace Net.Raldevan.ApkIDE
                 if (!codeEditor.IsDirty)
                 {
                     // Selects the tab being closed, so the prompt is shown over the file it names.
-                    this.SelectedIndex = this.listOpenFile.IndexOf(editor.GClass7_0.Path);
-                    var txt = LanguageStrings.smethod_0("sAskSaveFile");
-                    txt = string.Format(txt, editor.GClass7_0.Path);
-                    if (MessageBoxHelper.ShowAlert(this, txt, LanguageStrings.smethod_0("sTipSaveFile"),
+                    this.SelectedIndex = this.listOpenFile.IndexOf(editor.CurrentFile.Path);
+                    var txt = LanguageStrings.GetString("sAskSaveFile");
+                    txt = string.Format(txt, editor.CurrentFile.Path);
+                    if (MessageBoxHelper.ShowAlert(this, txt, LanguageStrings.GetString("sTipSaveFile"),
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question) ==
                             System.Windows.Forms.DialogResult.Yes)
                     {
@@ -186,24 +191,24 @@ namespace Net.Raldevan.ApkIDE
         {
             switch (fileKind)
             {
-                case FileKind.const_1: return CodeEditor.LangSmali;
+                case FileKind.Unknown: return CodeEditor.LangSmali;
 
-                case FileKind.const_6: return CodeEditor.LangCSharp;
-                case FileKind.const_20: return CodeEditor.LangCSharp;
+                case FileKind.JAVA: return CodeEditor.LangCSharp;
+                case FileKind.JSP: return CodeEditor.LangCSharp;
 
-                case FileKind.const_7: return CodeEditor.LangSmali;
+                case FileKind.SMALI: return CodeEditor.LangSmali;
 
-                case FileKind.const_8: return CodeEditor.LangXml;
+                case FileKind.XML: return CodeEditor.LangXml;
 
-                case FileKind.const_15: return CodeEditor.LangHtml;
-                case FileKind.const_16: return CodeEditor.LangHtml;
-                case FileKind.const_17: return CodeEditor.LangHtml;
+                case FileKind.TXT: return CodeEditor.LangHtml;
+                case FileKind.HTM: return CodeEditor.LangHtml;
+                case FileKind.HTML: return CodeEditor.LangHtml;
 
-                case FileKind.const_18: return CodeEditor.LangJs;
+                case FileKind.JS: return CodeEditor.LangJs;
 
-                case FileKind.const_19: return CodeEditor.LangVbscript;
+                case FileKind.ASP: return CodeEditor.LangVbscript;
 
-                case FileKind.const_22: return CodeEditor.LangMssql;
+                case FileKind.SQL: return CodeEditor.LangMssql;
 
                 default: return CodeEditor.LangSmali;
             }

@@ -204,7 +204,7 @@ namespace Net.Raldevan.ApkIDE {
             string template;
             if (noEscape) template = reg;
             else template = WriteRegexText(reg);
-            string txt = FileUtils.GetString(this.Path, this.TextEncoding);
+            string txt = FileHelper.GetString(this.Path, this.TextEncoding);
             bool isMatch;
             if (noEscape) isMatch = Regex.Match(txt, template).Success;
             else isMatch = OnRegexMatch(template, txt, ignore, findall);
@@ -214,7 +214,7 @@ namespace Net.Raldevan.ApkIDE {
             string template;
             if (noEscape) template = reg;
             else template = WriteRegexText(reg);
-            string txt = FileUtils.GetString(this.Path, this.TextEncoding);
+            string txt = FileHelper.GetString(this.Path, this.TextEncoding);
             string[] lines; List<SearchMatch> reslist;
             int[] ints_index;
             MatchCollection matchCollection;
@@ -324,7 +324,7 @@ namespace Net.Raldevan.ApkIDE {
                 template = WriteRegexText(reg);
             }
             OnReplaceRegex(template, out okReg, out regexOptions, ignore, findAll);
-            string txt = FileUtils.GetString(this.Path, this.TextEncoding);
+            string txt = FileHelper.GetString(this.Path, this.TextEncoding);
             txt = Regex.Replace(txt, okReg, NEW, regexOptions);
             // If the text was not read as UTF-8 and now has characters that take more than one
             // byte in the system default code page, the file is rewritten as UTF-8 without a BOM.
@@ -335,7 +335,7 @@ namespace Net.Raldevan.ApkIDE {
             }
             try {
                 // Write failures are swallowed and reported only as a false return.
-                FileUtils.ModifyString(this.Path, txt, this.TextEncoding);
+                FileHelper.ModifyString(this.Path, txt, this.TextEncoding);
                 return true;
             } catch {
                 return false;

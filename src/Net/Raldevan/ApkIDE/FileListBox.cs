@@ -28,7 +28,7 @@ namespace Net.Raldevan.ApkIDE
             {
                 System.IO.FileInfo fi = infos[i];
                 FileEntry entry = new FileEntry(fi.FullName);
-                entry.GEnum0_0 = FileEntry.PathDisplay.PaddedWithPath;
+                entry.Display = FileEntry.PathDisplay.PaddedWithPath;
                 entry.PadWidth = _max_length + 5;
                 Items.Add(entry);
             }

@@ -55,7 +55,7 @@ namespace Net.Raldevan.ApkIDE{
 		{
 			get
 			{
-				return this.entry.GEnum1_0 == EntryKind.Unknow;
+				return this.entry.FileType == EntryKind.File;
 			}
 		}
 
@@ -63,7 +63,7 @@ namespace Net.Raldevan.ApkIDE{
 		{
 			get
 			{
-				return this.entry.GEnum1_0 == EntryKind.Directory;
+				return this.entry.FileType == EntryKind.Directory;
 			}
 		}
 
@@ -109,8 +109,8 @@ namespace Net.Raldevan.ApkIDE{
 		public FileNode AddChild(FileEntry childEntry)
 		{
 			FileNode node = new FileNode(childEntry);
-			node.ImageIndex = (node.SelectedImageIndex = FileNode.GetIconIndex(childEntry.GEnum2_0));
-			if (node.Entry.GEnum1_0 == EntryKind.Directory)
+			node.ImageIndex = (node.SelectedImageIndex = FileNode.GetIconIndex(childEntry.FileStructType));
+			if (node.Entry.FileType == EntryKind.Directory)
 			{
 				node.AddPlaceholder();
 			}
@@ -124,8 +124,8 @@ namespace Net.Raldevan.ApkIDE{
 			for (int i = 0; i < array.Length; i++)
 			{
 				array[i] = new FileNode(childEntries[i]);
-				array[i].ImageIndex = (array[i].SelectedImageIndex = FileNode.GetIconIndex(array[i].Entry.GEnum2_0));
-				if (array[i].Entry.GEnum1_0 == EntryKind.Directory)
+				array[i].ImageIndex = (array[i].SelectedImageIndex = FileNode.GetIconIndex(array[i].Entry.FileStructType));
+				if (array[i].Entry.FileType == EntryKind.Directory)
 				{
 					array[i].AddPlaceholder();
 				}
@@ -148,7 +148,7 @@ namespace Net.Raldevan.ApkIDE{
 			FileNode node = this;
 			while ((node = node.ParentFileNode) != null)
 			{
-				if (node.Entry.GEnum1_0 == EntryKind.Directory)
+				if (node.Entry.FileType == EntryKind.Directory)
 				{
 					return node;
 				}

@@ -54,7 +54,7 @@ namespace Net.Raldevan.ApkIDE
 			base.Nodes.Clear();
 			FileNode root = new FileNode(entry);
 			root.SelectedImageIndex = (root.ImageIndex = imageIndex);
-			if (entry.GEnum1_0 == EntryKind.Directory)
+			if (entry.FileType == EntryKind.Directory)
 			{
 				root.AddPlaceholder();
 			}

@@ -23,7 +23,7 @@ namespace Net.Raldevan.ApkIDE
 
         private int adIndex;
 
-        private List<AdItem> adItems;
+        private List<RegexEntry> adItems;
 
         private ToolStripMenuItem selectedLanguageItem;
 
@@ -244,7 +244,7 @@ namespace Net.Raldevan.ApkIDE
         public FormApkIDE()
         {
             this.adIndex = -1;
-            this.adItems = new List<AdItem>();
+            this.adItems = new List<RegexEntry>();
             this.splashForm = new SplashForm();
             this.splashForm.Show();
             this.InitializeComponent();
@@ -253,9 +253,9 @@ namespace Net.Raldevan.ApkIDE
             // The first flag on OpenFiles follows window focus. It is cleared and the editors are
             // reloaded on activation, and it is set again on deactivation.
             Activated += delegate(object sender, EventArgs e)
-                { AppSession.OpenFiles.Boolean_0 = false; AppSession.ReloadOpenEditors(); };
+                { AppSession.OpenFiles.IsWatching = false; AppSession.ReloadOpenEditors(); };
             Deactivate += delegate(object sender, EventArgs e)
-                { AppSession.OpenFiles.Boolean_0 = true; };
+                { AppSession.OpenFiles.IsWatching = true; };
             FormClosed += delegate(object sender, FormClosedEventArgs e)
                 { AppSession.PersistOpenFiles(); };
         }
@@ -275,8 +275,8 @@ namespace Net.Raldevan.ApkIDE
             this.selectedSkinItem = (ToolStripMenuItem) sender;
             this.skinEngine.AttachEx(this.selectedSkinItem.Tag.ToString(), string.Empty);
             this.selectedSkinItem.Checked = true;
-            AppSession.Settings.Boolean_1 = true;
-            AppSession.Settings.String_2 = this.selectedSkinItem.Tag.ToString();
+            AppSession.Settings.SkinEnabled = true;
+            AppSession.Settings.SkinName = this.selectedSkinItem.Tag.ToString();
         }
 
         private void LoadSkins()
@@ -292,7 +292,7 @@ namespace Net.Raldevan.ApkIDE
                 string[] array = files;
                 foreach (string text in array)
                 {
-                    string text2 = FileUtils.smethod_11(text);
+                    string text2 = FileHelper.GetFileTitle(text);
                     ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(text2);
                     toolStripMenuItem.Tag = text;
                     toolStripMenuItem.Click += SkinMenuItem_Click;
@@ -302,8 +302,8 @@ namespace Net.Raldevan.ApkIDE
                         // The flag makes sure only the first skin matching the saved path is
                         // applied. The inner catch keeps one failing skin from stopping the rest
                         // of the menu from being built.
-                        if (!flag && AppSession.Settings.Boolean_1 &&
-                            text == AppSession.Settings.String_2)
+                        if (!flag && AppSession.Settings.SkinEnabled &&
+                            text == AppSession.Settings.SkinName)
                         {
                             // PerformClick goes through SkinMenuItem_Click, which also writes the
                             // same skin back to settings.
@@ -317,7 +317,7 @@ namespace Net.Raldevan.ApkIDE
                 }
                 // The Aero item starts unchecked, so this click toggles it on and stores true
                 // again.
-                if (AppSession.Settings.Boolean_0)
+                if (AppSession.Settings.SkinAero)
                 {
                     this.miEnableAreoSkin.PerformClick();
                 }
@@ -330,8 +330,8 @@ namespace Net.Raldevan.ApkIDE
         private void miEnableAreoSkin_Click(object sender, EventArgs e)
         {
             this.miEnableAreoSkin.Checked = !this.miEnableAreoSkin.Checked;
-            AppSession.Settings.Boolean_0 = this.miEnableAreoSkin.Checked;
-            if (AppSession.Settings.Boolean_0)
+            AppSession.Settings.SkinAero = this.miEnableAreoSkin.Checked;
+            if (AppSession.Settings.SkinAero)
             {
                 // Aero is switched on at 50 and off at 0.
                 this.skinEngine.SetAero(50);
@@ -417,13 +417,13 @@ namespace Net.Raldevan.ApkIDE
         {
             if (Application.StartupPath.Contains(" "))
             {
-                MessageBoxHelper.ShowMessage(Localizer.smethod_0("sTipInstallPathContainsSpaces"));
+                MessageBoxHelper.ShowMessage(LanguageStrings.GetString("sTipInstallPathContainsSpaces"));
             }
             if (!string.IsNullOrEmpty(AppSession.WorkspacePath) &&
                 !AppUtilities.IsFileVersionCompatible(Path.Combine(AppSession.WorkspacePath, "bin\\java.exe"),
-                    AppSession.Settings.Int32_0))
+                    AppSession.Settings.ApkToolVersion))
             {
-                MessageBoxHelper.ShowMessage(Localizer.smethod_0("sTipApktoolV2NeedJDK7"));
+                MessageBoxHelper.ShowMessage(LanguageStrings.GetString("sTipApktoolV2NeedJDK7"));
             }
             if (!string.IsNullOrEmpty(this.InitialFile) && File.Exists(this.InitialFile))
             {
@@ -433,7 +433,7 @@ namespace Net.Raldevan.ApkIDE
 
         private void LoadCleanupMenu()
         {
-            DirectoryInfo[] array = DirectoryScanner.smethod_0(new DirectoryInfo("Work"), false);
+            DirectoryInfo[] array = FileFinder.ListDirectories(new DirectoryInfo("Work"), false);
             foreach (DirectoryInfo directoryInfo in array)
             {
                 ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(directoryInfo.Name,
@@ -448,7 +448,7 @@ namespace Net.Raldevan.ApkIDE
         private void LoadRecentApks()
         {
             // Paths whose files no longer exist get no menu item, but they stay in the saved list.
-            foreach (string text in AppSession.Settings.List_0)
+            foreach (string text in AppSession.Settings.RecentApks)
             {
                 if (File.Exists(text))
                 {
@@ -461,15 +461,15 @@ namespace Net.Raldevan.ApkIDE
         {
             List<string> list = new List<string>();
             list.Add(".xml");
-            FileInfo[] array = DirectoryScanner.smethod_1(new DirectoryInfo("Langs"), false, list);
+            FileInfo[] array = FileFinder.ListFiles(new DirectoryInfo("Langs"), false, list);
             foreach (FileInfo fileInfo in array)
             {
                 ToolStripMenuItem toolStripMenuItem =
-                    new ToolStripMenuItem(FileUtils.smethod_11(fileInfo.FullName));
+                    new ToolStripMenuItem(FileHelper.GetFileTitle(fileInfo.FullName));
                 toolStripMenuItem.Tag = fileInfo.Name;
                 toolStripMenuItem.Click += LanguageItem_Click;
                 this.miLanguages.DropDownItems.Add(toolStripMenuItem);
-                if (AppSession.Settings.String_7 == fileInfo.Name)
+                if (AppSession.Settings.Language == fileInfo.Name)
                 {
                     this.selectedLanguageItem = toolStripMenuItem;
                 }
@@ -478,16 +478,16 @@ namespace Net.Raldevan.ApkIDE
 
         private void LoadReferences()
         {
-            FileInfo[] array = DirectoryScanner.smethod_1(new DirectoryInfo("Reference"), false, null);
+            FileInfo[] array = FileFinder.ListFiles(new DirectoryInfo("Reference"), false, null);
             foreach (FileInfo fileInfo in array)
             {
                 ToolStripMenuItem toolStripMenuItem =
-                    new ToolStripMenuItem(FileUtils.smethod_11(fileInfo.FullName));
+                    new ToolStripMenuItem(FileHelper.GetFileTitle(fileInfo.FullName));
                 toolStripMenuItem.Tag = fileInfo.FullName;
                 toolStripMenuItem.Click += delegate(object sender, EventArgs e)
                 {
                     ToolStripMenuItem toolStripMenuItem2 = sender as ToolStripMenuItem;
-                    FileUtils.smethod_5(toolStripMenuItem2.Tag.ToString());
+                    FileHelper.ExecuteFile(toolStripMenuItem2.Tag.ToString());
                 };
                 this.meuReferences.DropDownItems.Add(toolStripMenuItem);
             }
@@ -500,17 +500,17 @@ namespace Net.Raldevan.ApkIDE
         private void InitializeFileIcons()
         {
             Dictionary<FileKind, int> dictionary = new Dictionary<FileKind, int>();
-            dictionary.Add(FileKind.const_0, 1);
-            dictionary.Add(FileKind.const_1, 2);
-            dictionary.Add(FileKind.const_2, 0);
+            dictionary.Add(FileKind.Directory, 1);
+            dictionary.Add(FileKind.Unknown, 2);
+            dictionary.Add(FileKind.APK, 0);
             FileKind[] array = new FileKind[]
             {
-                FileKind.const_13,
-                FileKind.const_12,
-                FileKind.const_14,
-                FileKind.const_11,
-                FileKind.const_10,
-                FileKind.const_9
+                FileKind.BMP,
+                FileKind.GIF,
+                FileKind.ICO,
+                FileKind.JPEG,
+                FileKind.JPG,
+                FileKind.PNG
             };
             foreach (FileKind key in array)
             {
@@ -518,9 +518,9 @@ namespace Net.Raldevan.ApkIDE
             }
             array = new FileKind[]
             {
-                FileKind.const_24,
-                FileKind.const_25,
-                FileKind.const_26
+                FileKind.MP3,
+                FileKind.WAV,
+                FileKind.MID
             };
             foreach (FileKind key2 in array)
             {
@@ -528,10 +528,10 @@ namespace Net.Raldevan.ApkIDE
             }
             array = new FileKind[]
             {
-                FileKind.const_15,
-                FileKind.const_8,
-                FileKind.const_16,
-                FileKind.const_17
+                FileKind.TXT,
+                FileKind.XML,
+                FileKind.HTM,
+                FileKind.HTML
             };
             foreach (FileKind key3 in array)
             {
@@ -539,15 +539,15 @@ namespace Net.Raldevan.ApkIDE
             }
             array = new FileKind[]
             {
-                FileKind.const_5,
-                FileKind.const_4,
-                FileKind.const_3
+                FileKind.DLL,
+                FileKind.LIB,
+                FileKind.SO
             };
             foreach (FileKind key4 in array)
             {
                 dictionary.Add(key4, 4);
             }
-            dictionary.Add(FileKind.const_7, 5);
+            dictionary.Add(FileKind.SMALI, 5);
             FileNode.SetIconMap(dictionary, 2);
         }
 
@@ -573,23 +573,23 @@ namespace Net.Raldevan.ApkIDE
         {
             if (string.IsNullOrEmpty(AppSession.WorkspacePath))
             {
-                MessageBoxHelper.ShowMessage(Localizer.smethod_0("sTipConfigSDKFirst"));
+                MessageBoxHelper.ShowMessage(LanguageStrings.GetString("sTipConfigSDKFirst"));
                 this.miSDKConfig.PerformClick();
             }
             else if (this.openApkFileDialog.ShowDialog(this) == DialogResult.OK)
             {
                 string fileName = this.openApkFileDialog.FileName;
-                // The check runs on the name returned by FileUtils.smethod_11. A rejected name
+                // The check runs on the name returned by FileHelper.GetFileTitle. A rejected name
                 // shows an error and opens nothing.
-                if (!FileUtils.smethod_10(FileUtils.smethod_11(fileName)))
+                if (!FileHelper.IsValidFileName(FileHelper.GetFileTitle(fileName)))
                 {
-                    MessageBoxHelper.ShowAlert(this, Localizer.smethod_0("sTipInvalidApkFileName"),
-                        Localizer.smethod_0("sTipError"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBoxHelper.ShowAlert(this, LanguageStrings.GetString("sTipInvalidApkFileName"),
+                        LanguageStrings.GetString("sTipError"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
                 else
                 {
-                    // Editors.method_4 is called before any new APK is opened.
-                    MainLayout.Editor.Editors.method_4();
+                    // Editors.CloseAllTabs is called before any new APK is opened.
+                    MainLayout.Editor.Editors.CloseAllTabs();
                     string text = fileName;
                     this.OpenApk(text);
                     this.AddRecentApk(text, true);
@@ -604,7 +604,7 @@ namespace Net.Raldevan.ApkIDE
         /// </summary>
         private void AddRecentApk(string apkPath, bool skipIfKnown = true, bool append = false)
         {
-            if (AppSession.Settings.List_0.Contains(apkPath))
+            if (AppSession.Settings.RecentApks.Contains(apkPath))
             {
                 if (skipIfKnown)
                 {
@@ -613,7 +613,7 @@ namespace Net.Raldevan.ApkIDE
             }
             else
             {
-                AppSession.Settings.List_0.Add(apkPath);
+                AppSession.Settings.RecentApks.Add(apkPath);
             }
             // Items are still added while the count is 10, so the menu can hold up to 11 entries.
             // The saved list itself has no such limit.
@@ -623,7 +623,7 @@ namespace Net.Raldevan.ApkIDE
                 toolStripMenuItem.Click += delegate(object sender, EventArgs e)
                 {
                     this.meuProject.Enabled = false;
-                    MainLayout.Editor.Editors.method_4();
+                    MainLayout.Editor.Editors.CloseAllTabs();
                     string path = toolStripMenuItem.Text;
                     this.OpenApk(path);
                 };
@@ -645,15 +645,15 @@ namespace Net.Raldevan.ApkIDE
             this.DisableProjectActions();
             this.miCancelCompile.Enabled = true;
             this.tabInAndOut.SelectedIndex = 0;
-            new CompileTask(this.spbProgress, OnCompileFinished, AppSession.gclass5_0.WorkDirPath,
-                    AppSession.gclass5_0.RebuiltApkPath, this.GetFrameworkPaths())
+            new ApkBuildWorker(this.spbProgress, OnCompileFinished, AppSession.openedWorkspace.WorkDirPath,
+                    AppSession.openedWorkspace.RebuiltApkPath, this.GetFrameworkPaths())
                 {
-                    Boolean_1 = AppSession.Settings.Boolean_3,
-                    String_0 = AppSession.Settings.String_8,
-                    String_1 = AppSession.Settings.String_9,
-                    String_2 = AppSession.Settings.String_11,
-                    String_3 = AppSession.Settings.String_10
-                }.method_0();
+                    IsDebugSigned = AppSession.Settings.UseJarsigner,
+                    KeystorePath = AppSession.Settings.KeystoreFile,
+                    StorePassword = AppSession.Settings.KeystorePassword,
+                    KeyAlias = AppSession.Settings.KeyAlias,
+                    KeyPassword = AppSession.Settings.KeyPassword
+                }.Start();
         }
 
         private void OpenApk(string apkPath)
@@ -663,43 +663,43 @@ namespace Net.Raldevan.ApkIDE
             ApkInfo apkInfo = new ApkInfo(apkPath);
             try
             {
-                ApkLoader.smethod_0(apkInfo);
+                ApkLoader.Load(apkInfo);
                 if (string.IsNullOrEmpty(apkInfo.PackageName))
                 {
-                    MessageBoxHelper.ShowMessage(Localizer.smethod_0("sTipErrorInfo") +
-                                                 Localizer.smethod_0("sNotApkFile"));
+                    MessageBoxHelper.ShowMessage(LanguageStrings.GetString("sTipErrorInfo") +
+                                                 LanguageStrings.GetString("sNotApkFile"));
                     this.meuProject.Enabled = true;
                     return;
                 }
             }
             catch (Exception ex)
             {
-                MessageBoxHelper.ShowMessage(Localizer.smethod_0("sTipErrorInfo") + ex.Message);
+                MessageBoxHelper.ShowMessage(LanguageStrings.GetString("sTipErrorInfo") + ex.Message);
                 this.meuProject.Enabled = true;
                 return;
             }
             // The log, open files and the workspace are replaced only after the APK has loaded
             // successfully.
             LogPanel.ClearLog();
-            AppSession.OpenFiles.method_0();
-            AppSession.gclass5_0 = new ApkWorkspace(apkInfo);
-            this.pnProject.method_0(AppSession.gclass5_0);
-            if (AppSession.gclass5_0.HasWorkDir)
+            AppSession.OpenFiles.StopWatchers();
+            AppSession.openedWorkspace = new ApkWorkspace(apkInfo);
+            this.pnProject.SetWorkspace(AppSession.openedWorkspace);
+            if (AppSession.openedWorkspace.HasWorkDir)
             {
-                string message = string.Format(Localizer.smethod_0("sAskWorkdirExists"),
-                    AppSession.gclass5_0.WorkDirPath);
+                string message = string.Format(LanguageStrings.GetString("sAskWorkdirExists"),
+                    AppSession.openedWorkspace.WorkDirPath);
                 if (MessageBoxHelper.ShowAlert(this, message,
-                    Localizer.smethod_0("sTipWorkdirExists"), MessageBoxButtons.YesNo,
+                    LanguageStrings.GetString("sTipWorkdirExists"), MessageBoxButtons.YesNo,
                     MessageBoxIcon.Question) == DialogResult.No)
                 {
-                    this.pnProject.method_1();
-                    this.pnProject.method_2();
+                    this.pnProject.LoadTree();
+                    this.pnProject.ShowProjectInfo();
                     this.tbtnCompile.Enabled = true;
                     MainLayout.SearchView.SearchButtonsEnabled = true;
                     // Install and get-APK are only enabled when a rebuilt APK from an earlier
                     // build is on disk.
                     this.tbtnInstallApk.Enabled = this.tbtnGetCompiledApk.Enabled =
-                        File.Exists(AppSession.gclass5_0.RebuiltApkPath);
+                        File.Exists(AppSession.openedWorkspace.RebuiltApkPath);
                     this.LoadProjectFiles();
                     this.meuProject.Enabled = true;
                     return;
@@ -712,20 +712,20 @@ namespace Net.Raldevan.ApkIDE
         {
             this.DisableProjectActions();
             this.tabInAndOut.SelectedIndex = 0;
-            RebuildTask task = new RebuildTask(this.spbProgress,
+            DecompileWorker task = new DecompileWorker(this.spbProgress,
                 OnDecompileFinished,
-                AppSession.gclass5_0.GClass6_0.ApkPath,
-                AppSession.gclass5_0.WorkDirPath,
-                AppSession.gclass5_0.SourceDirPath,
+                AppSession.openedWorkspace.ParentApk.ApkPath,
+                AppSession.openedWorkspace.WorkDirPath,
+                AppSession.openedWorkspace.SourceDirPath,
                 this.GetFrameworkPaths(),
-                AppSession.Settings.Boolean_4 ? AppSession.gclass5_0.JavaDirPath : null);
-            task.method_0();
+                AppSession.Settings.JavaDecompilerUseJad ? AppSession.openedWorkspace.JavaDirPath : null);
+            task.Start();
         }
 
         private void LoadProjectFiles()
         {
-            AppSession.OpenFiles.method_1(AppSession.gclass5_0.WorkDirPath, "*.smali", true, false);
-            AppSession.OpenFiles.method_1(AppSession.gclass5_0.WorkDirPath, "*.xml", true, false);
+            AppSession.OpenFiles.AddWatcher(AppSession.openedWorkspace.WorkDirPath, "*.smali", true, false);
+            AppSession.OpenFiles.AddWatcher(AppSession.openedWorkspace.WorkDirPath, "*.xml", true, false);
         }
 
         /// <summary>
@@ -814,19 +814,19 @@ namespace Net.Raldevan.ApkIDE
             if (sender == this.miStartAVDManager)
             {
                 string avdManagerPath = Path.Combine(AppSession.JavaOutputPath, "AVD Manager.exe");
-                FileUtils.smethod_5(avdManagerPath);
+                FileHelper.ExecuteFile(avdManagerPath);
                 return;
             }
             if (sender == this.miStartSDKManager)
             {
                 string sdkManagerPath = Path.Combine(AppSession.JavaOutputPath, "SDK Manager.exe");
-                FileUtils.smethod_5(sdkManagerPath);
+                FileHelper.ExecuteFile(sdkManagerPath);
                 return;
             }
             if (sender == this.miAndroidDdms)
             {
                 string ddmsPath = Path.Combine(AppSession.JavaOutputPath, "tools\\ddms.bat");
-                FileUtils.smethod_5(ddmsPath);
+                FileHelper.ExecuteFile(ddmsPath);
             }
         }
 
@@ -844,11 +844,11 @@ namespace Net.Raldevan.ApkIDE
         private void FormApkIDE_FormClosing(object sender, FormClosingEventArgs e)
         {
             this.adTimer.Enabled = false;
-            AppSession.Settings.List_1.Clear();
-            AppSession.Settings.List_1.AddRange(MainLayout.SearchView.GetSearchHistory());
-            AppSession.Settings.List_2.Clear();
-            AppSession.Settings.List_2.AddRange(MainLayout.SearchView.GetReplaceHistory());
-            AppSession.Settings.method_1();
+            AppSession.Settings.SearchLog.Clear();
+            AppSession.Settings.SearchLog.AddRange(MainLayout.SearchView.GetSearchHistory());
+            AppSession.Settings.ReplaceLog.Clear();
+            AppSession.Settings.ReplaceLog.AddRange(MainLayout.SearchView.GetReplaceHistory());
+            AppSession.Settings.Save();
         }
 
         /// <summary>
@@ -866,49 +866,49 @@ namespace Net.Raldevan.ApkIDE
             this.tabInAndOut.SelectedIndex = 2;
             if (sender == this.miInstallApk || sender == this.tbtnInstallApk)
             {
-                if (AppSession.gclass5_0 != null &&
-                    !string.IsNullOrEmpty(AppSession.gclass5_0.RebuiltApkPath) &&
-                    File.Exists(AppSession.gclass5_0.RebuiltApkPath))
+                if (AppSession.openedWorkspace != null &&
+                    !string.IsNullOrEmpty(AppSession.openedWorkspace.RebuiltApkPath) &&
+                    File.Exists(AppSession.openedWorkspace.RebuiltApkPath))
                 {
                     // The -r flag makes adb reinstall over an existing install. Nothing is queued
                     // when there is no rebuilt APK on disk.
                     string[] array = new string[]
                     {
-                        string.Format("adb install -r \"{0}\"", AppSession.gclass5_0.RebuiltApkPath)
+                        string.Format("adb install -r \"{0}\"", AppSession.openedWorkspace.RebuiltApkPath)
                     };
                     foreach (string value in array)
                     {
-                        this.pnCommand.Commander.method_7(value, Color.White, true);
+                        this.pnCommand.Commander.SendCommand(value, Color.White, true);
                     }
                 }
             }
             if (sender == this.miUninstallApk)
             {
-                string packageName = AppSession.gclass5_0.GClass6_0.PackageName;
+                string packageName = AppSession.openedWorkspace.ParentApk.PackageName;
                 if (IsSafePackageName(packageName))
                 {
-                    this.pnCommand.Commander.method_7(
+                    this.pnCommand.Commander.SendCommand(
                         string.Format("adb uninstall \"{0}\"", packageName), Color.White, true);
                 }
             }
             if (sender == this.miAdbLogcat)
             {
-                this.pnCommand.Commander.method_7("adb logcat", Color.White, true);
+                this.pnCommand.Commander.SendCommand("adb logcat", Color.White, true);
             }
             if (sender == this.miAdbLogcatApp)
             {
-                string packageName = AppSession.gclass5_0.GClass6_0.PackageName;
+                string packageName = AppSession.openedWorkspace.ParentApk.PackageName;
                 if (IsSafePackageName(packageName))
                 {
                     // The filter shows this package's tag at Info level and silences all other
                     // tags (*:S).
-                    this.pnCommand.Commander.method_7(
+                    this.pnCommand.Commander.SendCommand(
                         string.Format("adb -d logcat {0}:I *:S", packageName), Color.White, true);
                 }
             }
             if (sender == this.miAdbShell)
             {
-                this.pnCommand.Commander.method_7("adb shell", Color.White, true);
+                this.pnCommand.Commander.SendCommand("adb shell", Color.White, true);
             }
             if (sender == this.miRestartAdb)
             {
@@ -922,29 +922,29 @@ namespace Net.Raldevan.ApkIDE
                 };
                 foreach (string value2 in array)
                 {
-                    this.pnCommand.Commander.method_7(value2, Color.White, true);
+                    this.pnCommand.Commander.SendCommand(value2, Color.White, true);
                 }
             }
         }
 
         private void tbtnGetCompiledApk_Click(object sender, EventArgs e)
         {
-            FileUtils.smethod_1(AppSession.gclass5_0.RebuiltApkPath);
+            FileHelper.OpenContainingFolder(AppSession.openedWorkspace.RebuiltApkPath);
         }
 
         private void miCreateAppQRCode_Click(object sender, EventArgs e)
         {
             QRCodeBuilderDialog qrcodeBuilderDialog = new QRCodeBuilderDialog();
-            if (AppSession.gclass5_0 != null &&
-                !string.IsNullOrEmpty(AppSession.gclass5_0.GClass6_0.PlatformName))
+            if (AppSession.openedWorkspace != null &&
+                !string.IsNullOrEmpty(AppSession.openedWorkspace.ParentApk.PlatformName))
             {
                 // The icon path is the work directory joined with PlatformName, with forward
                 // slashes turned into backslashes.
-                qrcodeBuilderDialog.method_0(AppSession.gclass5_0.WorkDirPath + "\\" +
-                                             AppSession.gclass5_0.GClass6_0.PlatformName.Replace("/", "\\"));
+                qrcodeBuilderDialog.SetImageIconPath(AppSession.openedWorkspace.WorkDirPath + "\\" +
+                                             AppSession.openedWorkspace.ParentApk.PlatformName.Replace("/", "\\"));
             }
-            qrcodeBuilderDialog.String_0 = Localizer.smethod_0("sTipAppIconInfo");
-            qrcodeBuilderDialog.String_1 = Localizer.smethod_0("sTipAppDownlinkInfo");
+            qrcodeBuilderDialog.ImageIconLabelText = LanguageStrings.GetString("sTipAppIconInfo");
+            qrcodeBuilderDialog.MessageLabelText = LanguageStrings.GetString("sTipAppDownlinkInfo");
             qrcodeBuilderDialog.Icon = this.Icon;
             qrcodeBuilderDialog.Show();
         }
@@ -954,29 +954,29 @@ namespace Net.Raldevan.ApkIDE
             // Install and uninstall follow the get-APK button, so they need a rebuilt APK.
             this.miInstallApk.Enabled = this.miUninstallApk.Enabled =
                 this.tbtnGetCompiledApk.Enabled;
-            this.miAdbLogcatApp.Enabled = AppSession.gclass5_0 != null &&
-                                          AppSession.gclass5_0.GClass6_0 != null;
+            this.miAdbLogcatApp.Enabled = AppSession.openedWorkspace != null &&
+                                          AppSession.openedWorkspace.ParentApk != null;
         }
 
         private void meuBuild_DropDownOpening(object sender, EventArgs e)
         {
             this.miCompile.Enabled = this.tbtnCompile.Enabled;
             this.miGetCompiledApk.Enabled = this.tbtnGetCompiledApk.Enabled;
-            this.miCreateAppQRCode.Enabled = !(AppSession.gclass5_0 == null);
+            this.miCreateAppQRCode.Enabled = !(AppSession.openedWorkspace == null);
         }
 
         private void miCancelCompile_Click(object sender, EventArgs e)
         {
-            // Cancelling only acts when Preferences is set and its Boolean_1 is false. Preferences
+            // Cancelling only acts when Preferences is set and its HasExited is false. Preferences
             // is set to null afterwards, so a second click does nothing.
-            if (AppSession.Preferences != null && !AppSession.Preferences.Boolean_1)
+            if (AppSession.Preferences != null && !AppSession.Preferences.HasExited)
             {
-                AppSession.Preferences.method_0();
+                AppSession.Preferences.Cancel();
                 AppSession.Preferences = null;
                 this.EnableProjectActions();
                 this.spbProgress.Value = 0;
                 this.miCancelCompile.Enabled = false;
-                LogPanel.AppendLog(Localizer.smethod_0("sCancelCompiling"),
+                LogPanel.AppendLog(LanguageStrings.GetString("sCancelCompiling"),
                     LogPanel.LogStyle.DetailLine);
             }
         }
@@ -989,19 +989,19 @@ namespace Net.Raldevan.ApkIDE
 
         private void miUpdateJdGui_Click(object sender, EventArgs e)
         {
-            string text = Localizer.smethod_0("sTipUpdateTool");
+            string text = LanguageStrings.GetString("sTipUpdateTool");
             MessageBoxHelper.ShowMessage(text);
             if (sender == this.miUpdateApkTool)
             {
-                FileUtils.smethod_5("http://code.google.com/p/android-apktool/downloads/list");
+                FileHelper.ExecuteFile("http://code.google.com/p/android-apktool/downloads/list");
             }
             else if (sender == this.miUpdateDex2jar)
             {
-                FileUtils.smethod_5("http://code.google.com/p/dex2jar/downloads/list");
+                FileHelper.ExecuteFile("http://code.google.com/p/dex2jar/downloads/list");
             }
             else if (sender == this.miUpdateJdGui)
             {
-                FileUtils.smethod_5("http://java.decompiler.free.fr/?q=jdgui");
+                FileHelper.ExecuteFile("http://java.decompiler.free.fr/?q=jdgui");
             }
         }
 
@@ -1009,23 +1009,23 @@ namespace Net.Raldevan.ApkIDE
         {
             if (sender == this.miHelp || sender == this.tbtnHelp)
             {
-                FileUtils.smethod_5(Resources.ApkIdeHelpUrl);
+                FileHelper.ExecuteFile(Resources.ApkIdeHelpUrl);
             }
             else if (sender == this.miWeibo || sender == this.tbtnWeibo)
             {
-                FileUtils.smethod_5(Resources.WeiboUrl);
+                FileHelper.ExecuteFile(Resources.WeiboUrl);
             }
             else if (sender == this.miHomeSite || sender == this.tbtnHomeSite)
             {
-                FileUtils.smethod_5(Resources.HomeSiteUrl);
+                FileHelper.ExecuteFile(Resources.HomeSiteUrl);
             }
             else if (sender == this.miUpdateApkIDE)
             {
-                FileUtils.smethod_5(Resources.ApkIdeDownloadUrl);
+                FileHelper.ExecuteFile(Resources.ApkIdeDownloadUrl);
             }
             else if (sender == this.miReportBug || sender == this.tbtnReportBug)
             {
-                FileUtils.smethod_5(Resources.ApkIdeReportBugUrl);
+                FileHelper.ExecuteFile(Resources.ApkIdeReportBugUrl);
             }
         }
 
@@ -1059,15 +1059,15 @@ namespace Net.Raldevan.ApkIDE
         {
             this.WriteStartPage(true);
             FileEntry entry = new FileEntry("Appres\\Start.java");
-            if (!MainLayout.Editor.Editors.method_1(entry))
+            if (!MainLayout.Editor.Editors.ContainsFile(entry))
             {
-                MainLayout.Editor.Editors.method_0(entry, null);
+                MainLayout.Editor.Editors.AddEditor(entry, null);
             }
         }
 
         private void WriteStartPage(bool overwrite = false)
         {
-            string text = "Appres1\\Start.java";
+            string text = "Appres\\Start.java";
             // With overwrite false, an existing start page is kept.
             if (overwrite || !File.Exists(text))
             {
@@ -1077,7 +1077,7 @@ namespace Net.Raldevan.ApkIDE
                 {
                     try
                     {
-                        FileUtils.smethod_9(text, Resources.StartEnText, Encoding.UTF8);
+                        FileHelper.ModifyString(text, Resources.StartEnText, Encoding.UTF8);
                     }
                     catch
                     {
@@ -1087,7 +1087,7 @@ namespace Net.Raldevan.ApkIDE
                 {
                     try
                     {
-                        FileUtils.smethod_9(text, Resources.StartChsText, Encoding.UTF8);
+                        FileHelper.ModifyString(text, Resources.StartChsText, Encoding.UTF8);
                     }
                     catch
                     {
@@ -1099,12 +1099,12 @@ namespace Net.Raldevan.ApkIDE
         private void tlblAd_Click(object sender, EventArgs e)
         {
             // Tag holds the URL of the entry currently shown, which adTimer_Tick updates.
-            FileUtils.smethod_5(this.tlblAd.Tag.ToString());
+            FileHelper.ExecuteFile(this.tlblAd.Tag.ToString());
         }
 
         private void miOpenProjectsDirectory_Click(object sender, EventArgs e)
         {
-            FileUtils.smethod_3("Work");
+            FileHelper.OpenFolder("Work");
         }
 
         private void InitializeComponent()
@@ -1823,7 +1823,7 @@ namespace Net.Raldevan.ApkIDE
             this.pnProject.Dock = DockStyle.Fill;
             this.pnProject.Location = new Point(1, 28);
             this.pnProject.Name = "pnProject";
-            this.pnProject.GClass14_0 = null;
+            this.pnProject.SelectedFileNode = null;
             this.pnProject.Size = new Size(208, 503);
             this.pnProject.TabIndex = 0;
             this.tbrMain.Dock = DockStyle.None;
@@ -1968,17 +1968,17 @@ namespace Net.Raldevan.ApkIDE
             // Both flags stay set for the whole replace run, and OnReplaceCompleted clears the
             // second one. Activated clears the first, so focus changes during a replace can change
             // it.
-            AppSession.OpenFiles.Boolean_0 = true;
-            AppSession.OpenFiles.Boolean_1 = true;
+            AppSession.OpenFiles.IsWatching = true;
+            AppSession.OpenFiles.IsSuspended = true;
         }
 
         private void OnReplaceCompleted(object state)
         {
-            AppSession.OpenFiles.Boolean_1 = false;
+            AppSession.OpenFiles.IsSuspended = false;
             // Being unfocused when the replace finishes is treated like a deactivation, matching
             // the Activated and Deactivate handlers in the constructor. The open editors are then
             // reloaded so they show the replaced text.
-            AppSession.OpenFiles.Boolean_0 = !this.Focused;
+            AppSession.OpenFiles.IsWatching = !this.Focused;
             AppSession.ReloadOpenEditors();
         }
 
@@ -2034,22 +2034,22 @@ namespace Net.Raldevan.ApkIDE
         /// </summary>
         private void LoadAds()
         {
-            UpdateChecker.smethod_1(this.adItems);
+            AppInfoService.LoadAds(this.adItems);
             // If nothing was fetched, one home-site entry is added so the rotating label always
             // has something to show.
             if (this.adItems.Count == 0)
             {
-                this.adItems.Add(new AdItem(Localizer.smethod_0("sTipHomeSite"), Resources.HomeSiteUrl));
+                this.adItems.Add(new RegexEntry(LanguageStrings.GetString("sTipHomeSite"), Resources.HomeSiteUrl));
             }
             string text = string.Empty;
             // When an update is reported, every other entry is dropped. The label then only ever
             // shows the update notice.
-            if (UpdateChecker.smethod_0(ref text))
+            if (AppInfoService.IsNewerVersionAvailable(ref text))
             {
                 this.adItems.Clear();
                 this.adItems.Insert(0,
-                    new AdItem(Localizer.smethod_0("sTipCanUpdate") + ":" + text, Resources.ApkIdeDownloadUrl));
-                UpdateNotifier.smethod_0(this, OnUpdateFound);
+                    new RegexEntry(LanguageStrings.GetString("sTipCanUpdate") + ":" + text, Resources.ApkIdeDownloadUrl));
+                UpdateNotifier.Notify(this, OnUpdateFound);
             }
         }
 
@@ -2064,9 +2064,9 @@ namespace Net.Raldevan.ApkIDE
                 {
                     this.adIndex = 0;
                 }
-                AdItem item = this.adItems[this.adIndex];
-                this.tlblAd.Text = item.String_0;
-                this.tlblAd.Tag = item.String_1;
+                RegexEntry item = this.adItems[this.adIndex];
+                this.tlblAd.Text = item.Description;
+                this.tlblAd.Tag = item.Content;
             }
         }
 
@@ -2097,8 +2097,8 @@ namespace Net.Raldevan.ApkIDE
         {
             ToolStripMenuItem toolStripMenuItem = sender as ToolStripMenuItem;
             DirectoryInfo directoryInfo = toolStripMenuItem.Tag as DirectoryInfo;
-            string message = Localizer.smethod_0("sAskDeleteProject") + directoryInfo.FullName;
-            if (MessageBoxHelper.ShowAlert(this, message, Localizer.smethod_0("sTipDeleteProject"),
+            string message = LanguageStrings.GetString("sAskDeleteProject") + directoryInfo.FullName;
+            if (MessageBoxHelper.ShowAlert(this, message, LanguageStrings.GetString("sTipDeleteProject"),
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
             {
                 return;
@@ -2107,7 +2107,7 @@ namespace Net.Raldevan.ApkIDE
             // Runs on the dialog's worker thread, so label and progress updates go through
             // BeginInvoke. The project's folders under Work, Worksrc and Workjava with the same
             // name are recycled in turn, moving the bar to 30, 60, 90 and then 100.
-            threadActionDialog.Action_0 = labelAndProgressBar =>
+            threadActionDialog.Work = labelAndProgressBar =>
             {
                 object[] array =
                     (object[]) labelAndProgressBar;
@@ -2122,7 +2122,7 @@ namespace Net.Raldevan.ApkIDE
                         label.Text = "Recycling " + entry.AbsolutePath;
                         progressBar.Value = 30;
                     });
-                    FileUtils.smethod_14(entry);
+                    FileHelper.Recycle(entry);
                 }
                 entry = new FileEntry(Path.Combine("Worksrc", directoryInfo.Name));
                 if (entry.Exists)
@@ -2132,7 +2132,7 @@ namespace Net.Raldevan.ApkIDE
                         label.Text = "Recycling " + entry.AbsolutePath;
                         progressBar.Value = 60;
                     });
-                    FileUtils.smethod_14(entry);
+                    FileHelper.Recycle(entry);
                 }
                 entry = new FileEntry(Path.Combine("Workjava", directoryInfo.Name));
                 if (entry.Exists)
@@ -2142,7 +2142,7 @@ namespace Net.Raldevan.ApkIDE
                         label.Text = "Recycling " + entry.AbsolutePath;
                         progressBar.Value = 90;
                     });
-                    FileUtils.smethod_14(entry);
+                    FileHelper.Recycle(entry);
                 }
                 BeginInvoke((ProgressCallback) delegate
                 {
@@ -2152,17 +2152,17 @@ namespace Net.Raldevan.ApkIDE
             };
             // The menu item is removed whether or not the cleanup failed. A failure is also shown
             // as a message.
-            threadActionDialog.Action_1 = delegate(Exception ex)
+            threadActionDialog.OnError = delegate(Exception ex)
             {
                 this.miProjectsCleanup.DropDownItems.Remove(toolStripMenuItem);
                 if (ex != null)
                 {
-                    MessageBoxHelper.ShowAlert(this, Localizer.smethod_0("sTipFailedInfo") + ex.Message,
-                        Localizer.smethod_0("sTipFailed"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                    MessageBoxHelper.ShowAlert(this, LanguageStrings.GetString("sTipFailedInfo") + ex.Message,
+                        LanguageStrings.GetString("sTipFailed"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
                 }
             };
             threadActionDialog.Show();
-            threadActionDialog.method_0(Localizer.smethod_0("sTipCleaningOldProject"));
+            threadActionDialog.StartWork(LanguageStrings.GetString("sTipCleaningOldProject"));
         }
 
         private void LanguageItem_Click(object sender, EventArgs e)
@@ -2172,29 +2172,29 @@ namespace Net.Raldevan.ApkIDE
                 this.selectedLanguageItem.Checked = false;
             }
             ToolStripMenuItem toolStripMenuItem = sender as ToolStripMenuItem;
-            AppSession.Settings.String_7 = toolStripMenuItem.Tag.ToString();
-            Localizer.smethod_1(this, AppSession.Settings.String_6, true);
+            AppSession.Settings.Language = toolStripMenuItem.Tag.ToString();
+            LanguageStrings.ApplyLanguage(this, AppSession.Settings.LanguageFilePath, true);
             this.selectedLanguageItem = toolStripMenuItem;
             this.selectedLanguageItem.Checked = true;
         }
 
-        private void OnCompileFinished(CompileResult result)
+        private void OnCompileFinished(WorkResult result)
         {
             // Install and get-APK follow the build result. Project actions are re-enabled whether
             // the build succeeded or not.
-            this.tbtnInstallApk.Enabled = this.tbtnGetCompiledApk.Enabled = result.Boolean_0;
+            this.tbtnInstallApk.Enabled = this.tbtnGetCompiledApk.Enabled = result.Succeeded;
             this.EnableProjectActions();
             this.miCancelCompile.Enabled = false;
         }
 
-        private void OnDecompileFinished(CompileResult result)
+        private void OnDecompileFinished(WorkResult result)
         {
-            this.pnProject.method_2();
-            this.pnProject.method_1();
+            this.pnProject.ShowProjectInfo();
+            this.pnProject.LoadTree();
             this.tbtnCompile.Enabled = true;
             MainLayout.SearchView.SearchButtonsEnabled = true;
             this.tbtnInstallApk.Enabled = this.tbtnGetCompiledApk.Enabled =
-                File.Exists(AppSession.gclass5_0.RebuiltApkPath);
+                File.Exists(AppSession.openedWorkspace.RebuiltApkPath);
             this.EnableProjectActions();
             this.LoadProjectFiles();
             this.meuProject.Enabled = true;
@@ -2204,8 +2204,8 @@ namespace Net.Raldevan.ApkIDE
         {
             ToolStripMenuItem toolStripMenuItem = sender as ToolStripMenuItem;
             FileInfo fileInfo = toolStripMenuItem.Tag as FileInfo;
-            string message = Localizer.smethod_0("sAskDeleteFramework") + fileInfo.FullName;
-            if (MessageBoxHelper.ShowAlert(this, message, Localizer.smethod_0("sTipDeleteFramework"),
+            string message = LanguageStrings.GetString("sAskDeleteFramework") + fileInfo.FullName;
+            if (MessageBoxHelper.ShowAlert(this, message, LanguageStrings.GetString("sTipDeleteFramework"),
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
             {
                 return;

@@ -45,7 +45,7 @@ namespace Net.Raldevan.ApkIDE
 
         private void JavaSrcViewDialog_Load(object sender, EventArgs e)
         {
-            LanguageStrings.smethod_1(this, AppSession.Settings.String_6, false);
+            LanguageStrings.ApplyLanguage(this, AppSession.Settings.LanguageFilePath, false);
         }
 
         protected override void Dispose(bool disposing)
@@ -215,7 +215,7 @@ namespace Net.Raldevan.ApkIDE
             this.CategoryTree.HideSelection = false;
             this.CategoryTree.Location = new System.Drawing.Point(1, 28);
             this.CategoryTree.Name = "CategoryTree";
-            this.CategoryTree.GClass14_0 = null;
+            this.CategoryTree.SelectedFileNode = null;
             this.CategoryTree.Size = new System.Drawing.Size(198, 487);
             this.CategoryTree.Sorted = true;
             this.CategoryTree.TabIndex = 18;

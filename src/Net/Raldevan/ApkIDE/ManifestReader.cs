@@ -40,8 +40,8 @@ namespace Net.Raldevan.ApkIDE
             // The output is redirected to a second temp file, which is then read back with its
             // detected encoding.
             list.Add(string.Format("java -jar AXMLPrinter2.jar \"{0}\" > {1}", binaryXmlPath, text));
-            runner.method_1(list.ToArray());
-            return FileHelper.smethod_8(text, EncodingDetector.DetectEncoding(text));
+            runner.Run(list.ToArray());
+            return FileHelper.GetString(text, EncodingDetector.DetectEncoding(text));
         }
 
         private ApkInfo ParseManifest(string xml)

@@ -7,7 +7,6 @@ using System.Drawing;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
-using GongShell;
 
 #endregion
 
@@ -97,7 +96,7 @@ namespace Net.Raldevan.ApkIDE
             // text, which falls through both branches and does nothing.
             if ((str2.Length > 0) && !AppUtilities.HasJdkInstalled(str2))
             {
-                MessageBoxHelper.ShowMessage(Localizer.GetString("sTipInvalidJDKHome"));
+                MessageBoxHelper.ShowMessage(LanguageStrings.GetString("sTipInvalidJDKHome"));
                 tbxJavaSDKHome.Text = string.Empty;
                 tbxJavaSDKHome.Focus();
                 grpJavaSdk.Text = str.Trim();
@@ -111,7 +110,7 @@ namespace Net.Raldevan.ApkIDE
                 // otherwise the title is left as it was.
                 if (File.Exists(fileName))
                 {
-                    string str4 = FileUtils.GetFileVersion(fileName);
+                    string str4 = FileHelper.GetFileVersion(fileName);
                     grpJavaSdk.Text = "Java SDK(JDK) " + str4;
                 }
             }
@@ -122,7 +121,7 @@ namespace Net.Raldevan.ApkIDE
             string directory = tbxAndroidSDKHome.Text.Trim();
             if ((directory.Length > 0) && !AppUtilities.HasAndroidSdk(directory))
             {
-                MessageBoxHelper.ShowMessage(Localizer.GetString("sTipInvalidAndroidSDKHome"));
+                MessageBoxHelper.ShowMessage(LanguageStrings.GetString("sTipInvalidAndroidSDKHome"));
                 tbxAndroidSDKHome.Text = string.Empty;
                 tbxAndroidSDKHome.Focus();
             }
@@ -145,22 +144,22 @@ namespace Net.Raldevan.ApkIDE
             {
                 AppSession.JavaOutputPath = str2;
             }
-            AppSession.Settings.UseJarSigner = rbtnApkSignTool_jarsigner.Checked;
+            AppSession.Settings.UseJarsigner = rbtnApkSignTool_jarsigner.Checked;
             // The unpacker runner and the stored setting get the same major version; anything but
             // V2 checked counts as 1.
-            ApkToolRunner.ApktoolMajorVersion = AppSession.Settings.ApktoolVersion = rbtnApkToolV2.Checked ? 2 : 1;
-            AppSession.Settings.UseJad = rbtnJavaDecompiler_jad.Checked;
+            ApkToolRunner.ApktoolMajorVersion = AppSession.Settings.ApkToolVersion = rbtnApkToolV2.Checked ? 2 : 1;
+            AppSession.Settings.JavaDecompilerUseJad = rbtnJavaDecompiler_jad.Checked;
             // This only warns; the dialog still closes with OK even when the java.exe version
             // fails the check for the chosen major version.
-            if (!AppUtilities.IsFileVersionCompatible(Path.Combine(str, @"bin\java.exe"), AppSession.Settings.ApktoolVersion))
+            if (!AppUtilities.IsFileVersionCompatible(Path.Combine(str, @"bin\java.exe"), AppSession.Settings.ApkToolVersion))
             {
-                MessageBoxHelper.ShowMessage(Localizer.GetString("sTipApktoolV2NeedJDK7"));
+                MessageBoxHelper.ShowMessage(LanguageStrings.GetString("sTipApktoolV2NeedJDK7"));
             }
             if (rbtnApkSignTool_jarsigner.Checked)
             {
                 if (str3.Length > 0)
                 {
-                    AppSession.Settings.KeystorePath = str3;
+                    AppSession.Settings.KeystoreFile = str3;
                 }
                 if (IsValidKeystore())
                 {
@@ -181,14 +180,14 @@ namespace Net.Raldevan.ApkIDE
 
         private void OptionsDialog_Load(object sender, EventArgs e)
         {
-            Localizer.ApplyLanguage(this, AppSession.Settings.Language, false);
+            LanguageStrings.ApplyLanguage(this, AppSession.Settings.Language, false);
             // When no keystore is stored or its file is gone, the bundled test keystore under the
             // startup folder and its fixed credentials are used, if that file exists. This runs on
             // Load, before Shown copies the settings into the text boxes.
-            if ((string.IsNullOrEmpty(AppSession.Settings.KeystorePath) || !File.Exists(AppSession.Settings.KeystorePath)) &&
+            if ((string.IsNullOrEmpty(AppSession.Settings.KeystoreFile) || !File.Exists(AppSession.Settings.KeystoreFile)) &&
                 File.Exists(Path.Combine(Application.StartupPath, @"Appres\test.keystore")))
             {
-                AppSession.Settings.KeystorePath = Path.Combine(Application.StartupPath, @"Appres\test.keystore");
+                AppSession.Settings.KeystoreFile = Path.Combine(Application.StartupPath, @"Appres\test.keystore");
                 AppSession.Settings.KeystorePassword = "apkide-test";
                 AppSession.Settings.KeyAlias = "apkide";
                 AppSession.Settings.KeyPassword = "apkide-test";
@@ -209,7 +208,7 @@ namespace Net.Raldevan.ApkIDE
             // undo it.
             if (sender == (object)chxEnableOnlineTranslation)
             {
-                AppSession.Settings.EnableOnlineTranslation = chxEnableOnlineTranslation.Checked;
+                AppSession.Settings.TranslationEnabled = chxEnableOnlineTranslation.Checked;
             }
         }
 
@@ -221,7 +220,7 @@ namespace Net.Raldevan.ApkIDE
                 fileName = Path.Combine(fileName, "jarsigner.exe");
                 if (!File.Exists(fileName))
                 {
-                    MessageBoxHelper.ShowMessage(Localizer.GetString("sTipInvalidJDKHome"));
+                    MessageBoxHelper.ShowMessage(LanguageStrings.GetString("sTipInvalidJDKHome"));
                     tcSettings.SelectedIndex = 0;
                     tbxJavaSDKHome.Focus();
                     // Falling back to SignApk raises this handler again with jarsigner unchecked,
@@ -257,7 +256,7 @@ namespace Net.Raldevan.ApkIDE
             if (rbtnApkSignTool_jarsigner.Checked && (tbxKeystoreLocation.Text.Trim().Length > 0) &&
                 !File.Exists(tbxKeystoreLocation.Text.Trim()))
             {
-                MessageBoxHelper.ShowMessage(Localizer.GetString("sTipInvalidKeystoreFile"));
+                MessageBoxHelper.ShowMessage(LanguageStrings.GetString("sTipInvalidKeystoreFile"));
                 tbxKeystoreLocation.Text = string.Empty;
                 tbxKeystoreLocation.Focus();
             }
@@ -271,15 +270,15 @@ namespace Net.Raldevan.ApkIDE
         {
             tbxJavaSDKHome.Text = AppSession.WorkspacePath;
             tbxAndroidSDKHome.Text = AppSession.JavaOutputPath;
-            tbxKeystoreLocation.Text = AppSession.Settings.KeystorePath;
+            tbxKeystoreLocation.Text = AppSession.Settings.KeystoreFile;
             tbxKeystorePassword.Text = AppSession.Settings.KeystorePassword;
             tbxKeyAlias.Text = AppSession.Settings.KeyAlias;
             tbxKeyPassword.Text = AppSession.Settings.KeyPassword;
-            chxEnableOnlineTranslation.Checked = AppSession.Settings.EnableOnlineTranslation;
+            chxEnableOnlineTranslation.Checked = AppSession.Settings.TranslationEnabled;
             // Setting the radio button fires its CheckedChanged handler, which can switch back to
             // SignApk when the JDK box has no bin\jarsigner.exe. The JDK box is filled first so
             // that check sees the stored path.
-            if (!AppSession.Settings.UseJarSigner)
+            if (!AppSession.Settings.UseJarsigner)
             {
                 rbtnApkSignTool_signapk.Checked = true;
             }
@@ -287,7 +286,7 @@ namespace Net.Raldevan.ApkIDE
             {
                 rbtnApkSignTool_jarsigner.Checked = true;
             }
-            if (AppSession.Settings.ApktoolVersion != 2)
+            if (AppSession.Settings.ApkToolVersion != 2)
             {
                 rbtnApkToolV1.Checked = true;
             }
@@ -296,7 +295,7 @@ namespace Net.Raldevan.ApkIDE
                 rbtnApkToolV2.Checked = true;
             }
             // JD-GUI is checked by default in the designer, so only the JAD case needs setting.
-            if (AppSession.Settings.UseJad)
+            if (AppSession.Settings.JavaDecompilerUseJad)
             {
                 rbtnJavaDecompiler_jad.Checked = true;
             }
@@ -311,7 +310,7 @@ namespace Net.Raldevan.ApkIDE
                 if (ContainsQuote(tbxKeystoreLocation.Text) || ContainsQuote(tbxKeystorePassword.Text) ||
                     ContainsQuote(tbxKeyAlias.Text) || ContainsQuote(tbxKeyPassword.Text))
                 {
-                    MessageBoxHelper.ShowMessage(Localizer.GetString("sTipInvalidKeystorePwdOrAlias"));
+                    MessageBoxHelper.ShowMessage(LanguageStrings.GetString("sTipInvalidKeystorePwdOrAlias"));
                     return;
                 }
                 CommandRunner class2 = new CommandRunner();
@@ -320,7 +319,7 @@ namespace Net.Raldevan.ApkIDE
                 // quotes, which is why quoted values were rejected above.
                 class2.Run(new[]
                                 {
-                                    "set path=" + Path.Combine(AppSession.Settings.JavaHome, "bin"),
+                                    "set path=" + Path.Combine(AppSession.Settings.JavaSdkPath, "bin"),
                                     string.Format("java -jar KeystoreVerify.jar \"{0}\" \"{1}\" \"{2}\" \"{3}\"",
                                                   tbxKeystoreLocation.Text.Trim(), tbxKeystorePassword.Text,
                                                   tbxKeyAlias.Text, tbxKeyPassword.Text)
@@ -343,14 +342,14 @@ namespace Net.Raldevan.ApkIDE
         {
             if (tbxKeystoreLocation.Text.Trim().Length == 0)
             {
-                MessageBoxHelper.ShowMessage(Localizer.GetString("sTipInvalidKeystoreFile"));
+                MessageBoxHelper.ShowMessage(LanguageStrings.GetString("sTipInvalidKeystoreFile"));
                 tbxKeystoreLocation.Focus();
                 return false;
             }
             if ((tbxKeystorePassword.Text.Trim().Length == 0) || (tbxKeyAlias.Text.Trim().Length == 0) ||
                 (tbxKeyPassword.Text.Trim().Length == 0))
             {
-                MessageBoxHelper.ShowMessage(Localizer.GetString("sTipInvalidKeystorePwdOrAlias"));
+                MessageBoxHelper.ShowMessage(LanguageStrings.GetString("sTipInvalidKeystorePwdOrAlias"));
                 // Index 1 is the first tab page added after SDK Config.
                 tcSettings.SelectedIndex = 1;
                 if (tbxKeystorePassword.Text.Trim().Length == 0)

@@ -215,7 +215,7 @@ namespace Net.Raldevan.ApkIDE
         {
             // Index 5 selects scale 6.
             cbxScale.SelectedIndex = 5;
-            LanguageStrings.CreateWord(this, AppSession.Settings.LangId, false);
+            LanguageStrings.ApplyLanguage(this, AppSession.Settings.LanguageFilePath, false);
             // The caller's label texts are applied after CreateWord so that they override the
             // translated texts.
             if (!string.IsNullOrEmpty(this.ImageIconLabelText))

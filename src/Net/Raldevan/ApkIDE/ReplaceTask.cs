@@ -30,6 +30,16 @@ namespace Net.Raldevan.ApkIDE
             // FailedFiles, while MatchedFiles is reassigned.
             replaceOutcome = new ReplaceResult();
         }
+
+        /// <summary>
+        /// A replace run as a job; its WorkResult holds the ReplaceResult.
+        /// </summary>
+        public ReplaceTask(ToolStripProgressBar progressbar, Action<WorkResult> dEndWork, string searchText, string replaceText, string rootPath, string excludePath, bool includeSubfolders, bool matchCase, bool wholeWord, bool useRegex, List<string> fileTypes)
+            : base(progressbar, dEndWork, searchText, rootPath, excludePath, includeSubfolders, matchCase, wholeWord, useRegex, fileTypes)
+        {
+            this.replaceText = replaceText;
+            replaceOutcome = new ReplaceResult();
+        }
         #endregion
 
         #region Property
@@ -46,6 +56,18 @@ namespace Net.Raldevan.ApkIDE
         #endregion
 
         #region Method
+        protected override void DoWork(DoWorkEventArgs e)
+        {
+            try
+            {
+                this.Replace(this.backgroundWorker);
+            }
+            finally
+            {
+                this.workResult = new WorkResult(this.replaceOutcome, true);
+            }
+        }
+
         /// <summary>
         /// 批量替换内容
         /// </summary>

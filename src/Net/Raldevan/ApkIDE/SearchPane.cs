@@ -149,7 +149,7 @@ namespace Net.Raldevan.ApkIDE
             {
                 SearchStarting.Invoke(null);
             }
-            SearchTask task = new SearchTask(MainLayout.ProgressBar, new Action<CompileResult>(OnSearchCompleted), searchTerm, searchPath, AppSession.Project.EncodingName, includeSubFolders, matchCase, matchWholeWord, useRegularExpressions, fileTypes);
+            SearchTask task = new SearchTask(MainLayout.ProgressBar, new Action<WorkResult>(OnSearchCompleted), searchTerm, searchPath, AppSession.openedWorkspace.BuildDirPath, includeSubFolders, matchCase, matchWholeWord, useRegularExpressions, fileTypes);
             task.Start();
         }
 
@@ -167,7 +167,7 @@ namespace Net.Raldevan.ApkIDE
             {
                 ReplaceStarting.Invoke(null);
             }
-            ReplaceTask task = new ReplaceTask(MainLayout.ProgressBar, new Action<CompileResult>(OnReplaceCompleted), searchTerm, replacementTerm, searchPath, AppSession.Project.EncodingName, includeSubFolders, matchCase, matchWholeWord, useRegularExpressions, fileTypes);
+            ReplaceTask task = new ReplaceTask(MainLayout.ProgressBar, new Action<WorkResult>(OnReplaceCompleted), searchTerm, replacementTerm, searchPath, AppSession.openedWorkspace.BuildDirPath, includeSubFolders, matchCase, matchWholeWord, useRegularExpressions, fileTypes);
             task.Start();
         }
 
@@ -276,10 +276,10 @@ namespace Net.Raldevan.ApkIDE
         private void SearchPane_Load(object sender, EventArgs e)
         {
             EventHandler handler = new EventHandler(this.RegexPresetItem_Click);
-            foreach (AdItem item in AppSession.Settings.RegexPresets)
+            foreach (RegexEntry item in AppSession.Settings.RegexEntries)
             {
-                ToolStripMenuItem presetItem = new ToolStripMenuItem(item.Text);
-                presetItem.Tag = item.Value;
+                ToolStripMenuItem presetItem = new ToolStripMenuItem(item.Description);
+                presetItem.Tag = item.Content;
                 presetItem.Click += handler;
                 this.tmiSchRegularExpression.DropDownItems.Add(presetItem);
             }
@@ -288,21 +288,21 @@ namespace Net.Raldevan.ApkIDE
                 this.cbxSearchinFolder.SelectedIndex = 0;
             }
             this.cbxFileTypesForSearch.Items.Add(AllFileTypesText);
-            if (!this.cbxFileTypesForSearch.Items.Contains(AppSession.Settings.AllFileTypes))
+            if (!this.cbxFileTypesForSearch.Items.Contains(AppSession.Settings.SearchExtensions))
             {
-                this.cbxFileTypesForSearch.Items.Add(AppSession.Settings.AllFileTypes);
+                this.cbxFileTypesForSearch.Items.Add(AppSession.Settings.SearchExtensions);
             }
-            if (!this.cbxFileTypesForSearch.Items.Contains(AppSession.Settings.SearchFileTypes))
+            if (!this.cbxFileTypesForSearch.Items.Contains(AppSession.Settings.SelectedSearchExtensions))
             {
-                this.cbxFileTypesForSearch.Items.Add(AppSession.Settings.SearchFileTypes);
+                this.cbxFileTypesForSearch.Items.Add(AppSession.Settings.SelectedSearchExtensions);
             }
-            int num = this.cbxFileTypesForSearch.Items.IndexOf(AppSession.Settings.SearchFileTypes);
+            int num = this.cbxFileTypesForSearch.Items.IndexOf(AppSession.Settings.SelectedSearchExtensions);
             if (num == -1)
             {
                 num = 0;
             }
             this.cbxFileTypesForSearch.SelectedIndex = num;
-            if (AppSession.Settings.EnableTranslation)
+            if (AppSession.Settings.TranslationEnabled)
             {
                 // The translation host depends on the UI culture: LCID 0x804 uses the .cn host,
                 // and every other culture uses the .com host.
@@ -316,12 +316,12 @@ namespace Net.Raldevan.ApkIDE
                 }
                 LoadTranslator(translateUrl, AppSession.Settings.TranslateFrom, AppSession.Settings.TranslateTo);
             }
-            this.tmiRealtimeTranslation.Checked = AppSession.Settings.RealtimeTranslation;
-            foreach (string str in AppSession.Settings.SearchHistory)
+            this.tmiRealtimeTranslation.Checked = AppSession.Settings.RealTimeTranslation;
+            foreach (string str in AppSession.Settings.SearchLog)
             {
                 this.AddToHistory(str, null);
             }
-            foreach (string str2 in AppSession.Settings.ReplaceHistory)
+            foreach (string str2 in AppSession.Settings.ReplaceLog)
             {
                 this.AddToHistory(null, str2);
             }
@@ -348,7 +348,7 @@ namespace Net.Raldevan.ApkIDE
             // The confirmation dialog is shown only for a non-empty term. The replacement term may
             // be empty, which replaces matches with nothing. An empty replacement is not recorded
             // in history.
-            if (str.Length != 0 && (MessageBoxHelper.ShowAlert(this.ParentForm, Localizer.GetString("sAskReplaceAllFiles"), Localizer.GetString("sTipReplaceAllFiles"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes))
+            if (str.Length != 0 && (MessageBoxHelper.ShowAlert(this.ParentForm, LanguageStrings.GetString("sAskReplaceAllFiles"), LanguageStrings.GetString("sTipReplaceAllFiles"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes))
             {
                 this.AddToHistory(str, this.tbxReplacementTerm.Text);
                 MainLayout.Tabs.SelectedIndex = 0;
@@ -361,16 +361,16 @@ namespace Net.Raldevan.ApkIDE
             int selectedIndex = this.cbxSearchinFolder.SelectedIndex;
             if (selectedIndex == 0)
             {
-                return MainLayout.ProjectExplorer.Project.RootPath;
+                return MainLayout.ProjectExplorer.Workspace.WorkDirPath;
             }
             FileNode selectedNode = MainLayout.ProjectExplorer.CategoryTree.SelectedFileNode;
             // The selected node counts only if it has an entry whose kind is not None. Otherwise
             // the search falls back to the project root, so there is always a path to search.
-            if (((selectedNode != null) && (selectedNode.Entry != null)) && (selectedNode.Entry.Kind != EntryKind.None))
+            if (((selectedNode != null) && (selectedNode.Entry != null)) && (selectedNode.Entry.FileType != EntryKind.Unknown))
             {
                 return selectedNode.Entry.Path;
             }
-            return MainLayout.ProjectExplorer.Project.RootPath;
+            return MainLayout.ProjectExplorer.Workspace.WorkDirPath;
         }
 
         /// <summary>
@@ -407,20 +407,20 @@ namespace Net.Raldevan.ApkIDE
                 }
                 else
                 {
-                    fileTypes = AppSession.Settings.AllFileTypes;
+                    fileTypes = AppSession.Settings.SearchExtensions;
                 }
                 FileTypesSelectDialog dialog1 = new FileTypesSelectDialog();
-                dialog1.AllFileTypes = AppSession.Settings.AllFileTypes;
+                dialog1.AllFileTypes = AppSession.Settings.SearchExtensions;
                 dialog1.SelectedFileTypes = fileTypes;
                 if (dialog1.ShowDialog(this) == DialogResult.OK)
                 {
-                    AppSession.Settings.AllFileTypes = dialog1.AllFileTypes;
-                    AppSession.Settings.SearchFileTypes = dialog1.SelectedFileTypes;
-                    if (!this.cbxFileTypesForSearch.Items.Contains(AppSession.Settings.SearchFileTypes))
+                    AppSession.Settings.SearchExtensions = dialog1.AllFileTypes;
+                    AppSession.Settings.SelectedSearchExtensions = dialog1.SelectedFileTypes;
+                    if (!this.cbxFileTypesForSearch.Items.Contains(AppSession.Settings.SelectedSearchExtensions))
                     {
-                        this.cbxFileTypesForSearch.Items.Add(AppSession.Settings.SearchFileTypes);
+                        this.cbxFileTypesForSearch.Items.Add(AppSession.Settings.SelectedSearchExtensions);
                     }
-                    this.cbxFileTypesForSearch.SelectedIndex = this.cbxFileTypesForSearch.Items.IndexOf(AppSession.Settings.SearchFileTypes);
+                    this.cbxFileTypesForSearch.SelectedIndex = this.cbxFileTypesForSearch.Items.IndexOf(AppSession.Settings.SelectedSearchExtensions);
                 }
             }
         }
@@ -868,7 +868,7 @@ namespace Net.Raldevan.ApkIDE
 
         private void tmiRealtimeTranslation_Click(object sender, EventArgs e)
         {
-            AppSession.Settings.RealtimeTranslation = this.tmiRealtimeTranslation.Checked = !this.tmiRealtimeTranslation.Checked;
+            AppSession.Settings.RealTimeTranslation = this.tmiRealtimeTranslation.Checked = !this.tmiRealtimeTranslation.Checked;
         }
 
         private void cbxAimLangs_SelectedIndexChanged(object sender, EventArgs e)
@@ -954,7 +954,7 @@ namespace Net.Raldevan.ApkIDE
         }
 
         /// <summary>
-        /// The editor dialog is static and shared by both boxes. TextSaved is reassigned on each
+        /// The editor dialog is static and shared by both boxes. SaveAction is reassigned on each
         /// open so saved text goes back to the box that opened it.
         /// </summary>
         private void btnEditSearchTerm_Click(object sender, EventArgs e)
@@ -966,7 +966,7 @@ namespace Net.Raldevan.ApkIDE
             }
             textEditorDialog.EditorText = this.tbxSearchTerm.Text;
             textEditorDialog.WordWrap = this.tbxSearchTerm.WordWrap;
-            textEditorDialog.TextSaved = new Action<string>(this.SetSearchTerm);
+            textEditorDialog.SaveAction = new Action<string>(this.SetSearchTerm);
             textEditorDialog.ShowDialog();
         }
 
@@ -979,7 +979,7 @@ namespace Net.Raldevan.ApkIDE
             }
             textEditorDialog.EditorText = this.tbxReplacementTerm.Text;
             textEditorDialog.WordWrap = this.tbxReplacementTerm.WordWrap;
-            textEditorDialog.TextSaved = new Action<string>(this.SetReplacementTerm);
+            textEditorDialog.SaveAction = new Action<string>(this.SetReplacementTerm);
             textEditorDialog.ShowDialog();
         }
 
@@ -1398,11 +1398,11 @@ namespace Net.Raldevan.ApkIDE
         /// Switches to the results tab (index 1) only when something matched. SearchCompleted is
         /// raised either way.
         /// </summary>
-        private void OnSearchCompleted(CompileResult result)
+        private void OnSearchCompleted(WorkResult result)
         {
-            if ((result.Data as SearchResultInfo).MatchCount > 0)
+            if ((result.Value as SearchResult2).FileCount > 0)
             {
-                MainLayout.SearchResults.Results.ShowResults(result.Data as SearchResultInfo);
+                MainLayout.SearchResults.Results.AddResultTab(result.Value as SearchResult2);
                 MainLayout.Tabs.SelectedIndex = 1;
             }
             if (SearchCompleted != null)
@@ -1411,10 +1411,10 @@ namespace Net.Raldevan.ApkIDE
             }
         }
 
-        private void OnReplaceCompleted(CompileResult result)
+        private void OnReplaceCompleted(WorkResult result)
         {
-            SearchReport report = result.Data as SearchReport;
-            int count = report.ModifiedFiles.Count;
+            ReplaceResult report = result.Value as ReplaceResult;
+            int count = report.ReplacedFiles.Count;
             if (SearchCompleted != null)
             {
                 SearchCompleted.Invoke(null);
@@ -1444,7 +1444,7 @@ namespace Net.Raldevan.ApkIDE
         /// </summary>
         private void tbxSearchTerm_TextChanged(object sender, EventArgs e)
         {
-            if ((this.sourceBox != null) && AppSession.Settings.RealtimeTranslation)
+            if ((this.sourceBox != null) && AppSession.Settings.RealTimeTranslation)
             {
                 this.sourceBox.InnerText = this.tbxSearchTerm.Text;
             }

@@ -137,7 +137,7 @@ namespace Net.Raldevan.ApkIDE
             //处理搜索内容包含中文的情况
             if (tempKeyWord.Contains("\\u"))
             {
-                tempKeyWord = "[U]" + TextConverter.DecodeUnicode(tempKeyWord);
+                tempKeyWord = "[U]" + TextConverter.ToUnicode(tempKeyWord);
             }
             if (tempKeyWord.Length > 500)
             {

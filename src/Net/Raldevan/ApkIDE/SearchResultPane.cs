@@ -169,9 +169,9 @@ namespace Net.Raldevan.ApkIDE
                 TreeNode node = treeViewSearchResult.SelectedNode;
                 // The shell menu is offered only when a file node is selected. Match nodes are
                 // ignored here.
-                if (node is FileNode)
+                if (node is ResultFileNode)
                 {
-                    ShellItem shellItem = new ShellItem((node as FileNode).Result.FilePath);
+                    ShellItem shellItem = new ShellItem((node as ResultFileNode).Result.FileName);
                     ShellContextMenu shellContextMenu = new ShellContextMenu(shellItem);
                     try
                     {
@@ -194,10 +194,10 @@ namespace Net.Raldevan.ApkIDE
                 TreeNode node = treeViewSearchResult.GetNodeAt(e.X, e.Y);
                 if (node!=null)
                 {
-                    // Only match nodes open the editor. Their parent is expected to be a FileNode
+                    // Only match nodes open the editor. Their parent is expected to be a ResultFileNode
                     // that holds the file path.
                     if (node is MatchNode) {
-                        this.OpenMatch(new FileEntry((node.Parent as FileNode).Result.FilePath), (node as MatchNode).Match);
+                        this.OpenMatch(new FileEntry((node.Parent as ResultFileNode).Result.FileName), (node as MatchNode).Match);
                     }
                 }
             };
@@ -212,10 +212,10 @@ namespace Net.Raldevan.ApkIDE
                         treeViewSearchResult.ContextMenuStrip = new ContextMenuStrip();
                         // A match node is mapped to its parent, which assumes the tree is file
                         // nodes with match nodes directly below them.
-                        if (!(node is FileNode)) {
+                        if (!(node is ResultFileNode)) {
                             node = node.Parent;
                         }
-                        ShellItem shellItem = new ShellItem((node as FileNode).Result.FilePath);
+                        ShellItem shellItem = new ShellItem((node as ResultFileNode).Result.FileName);
                         ShellContextMenu shellContextMenu = new ShellContextMenu(shellItem);
                         try {
                             shellContextMenu.ShowContextMenu(this, menuLocation);
@@ -233,7 +233,7 @@ namespace Net.Raldevan.ApkIDE
             //处理搜索内容包含中文的情况
             if (keyWord.Contains("\\u"))
             {
-                keyWord = "[U]" + TextConverter.DecodeUnicode(keyWord);
+                keyWord = "[U]" + TextConverter.ToUnicode(keyWord);
             }
             keyWord += " ";
             TabPage tabPage = new TabPage(keyWord);
@@ -257,19 +257,19 @@ namespace Net.Raldevan.ApkIDE
         private void OpenMatch(FileEntry entry, SearchMatch match)
         {
             if (entry != null) {
-                if (entry.Kind == EntryKind.File) {
-                    if (FileKindHelper.IsTextKind(entry.FileKind)) {
-                        FileHelper.OpenWithDefaultApp(entry.Path);
+                if (entry.FileType == EntryKind.File) {
+                    if (FileKindHelper.IsTextKind(entry.FileStructType)) {
+                        FileHelper.ExecuteFile(entry.Path);
                     } else {
-                        if (!MainLayout.Editor.Editors.IsOpen(entry)) {
-                            MainLayout.Editor.Editors.OpenEditor(entry, AppSession.EditorFactory.CreateEditor(entry));
+                        if (!MainLayout.Editor.Editors.ContainsFile(entry)) {
+                            MainLayout.Editor.Editors.AddEditor(entry, AppSession.openedWorkspace.FindCompiledOutput(entry));
                         } else {
-                            MainLayout.Editor.Editors.ActivateEditor(entry);
+                            MainLayout.Editor.Editors.SelectFile(entry);
                         }
                         // The editor is opened or activated first, so GetEditor finds the one for
                         // this entry before the match is selected.
                         CodeEditor codeEditor = MainLayout.Editor.Editors.GetEditor(entry) as CodeEditor;
-                        codeEditor.SelectText(match.StartIndex, match.Length);
+                        codeEditor.SelectText(match.TxtIndex, match.ResultString.Length);
                     }
                 }
             }

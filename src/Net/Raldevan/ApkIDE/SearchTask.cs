@@ -10,7 +10,7 @@ namespace Net.Raldevan.ApkIDE
     /// <summary>
     /// Desc:文件搜索或替换
     /// </summary>
-    class SearchTask
+    class SearchTask : ProgressWorkerBase
     {
         #region field
         /// <summary>
@@ -30,7 +30,24 @@ namespace Net.Raldevan.ApkIDE
 
         #region construct
         public SearchTask()
+            : base(null, null)
         {
+        }
+
+        /// <summary>
+        /// A search run as a job; its WorkResult holds the SearchResult2 with every match.
+        /// </summary>
+        public SearchTask(ToolStripProgressBar progressbar, Action<WorkResult> dEndWork, string searchText, string rootPath, string excludePath, bool includeSubfolders, bool matchCase, bool wholeWord, bool useRegex, List<string> fileTypes)
+            : base(progressbar, dEndWork)
+        {
+            this.searchText = searchText;
+            this.rootPath = rootPath;
+            this.excludePath = excludePath;
+            this.includeSubfolders = includeSubfolders;
+            this.matchCase = matchCase;
+            this.wholeWord = wholeWord;
+            this.useRegex = useRegex;
+            this.fileTypes = fileTypes;
         }
         #endregion
 
@@ -82,6 +99,17 @@ namespace Net.Raldevan.ApkIDE
         #endregion
 
         #region Method
+        protected override void DoWork(DoWorkEventArgs e)
+        {
+            try
+            {
+                this.Search(this.backgroundWorker, true);
+            }
+            finally
+            {
+                this.workResult = new WorkResult(this.Result, this.Result != null);
+            }
+        }
 
         /// <summary>
         /// 搜索文件

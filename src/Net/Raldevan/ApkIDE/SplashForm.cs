@@ -28,7 +28,8 @@ namespace Net.Raldevan.ApkIDE
 			this.InitializeComponent();
 			// Reading base.Handle creates the window. OR-ing keeps the existing class-style bits,
 			// and the change applies to the window class, not just this window.
-			SplashForm.SetClassLong(base.Handle, GCL_STYLE, SplashForm.GetClassLong(base.Handle, GCL_STYLE) | CS_DROPSHADOW);
+			if (Environment.OSVersion.Platform == PlatformID.Win32NT)
+				SplashForm.SetClassLong(base.Handle, GCL_STYLE, SplashForm.GetClassLong(base.Handle, GCL_STYLE) | CS_DROPSHADOW);
 		}
 
 		protected override void Dispose(bool disposing)

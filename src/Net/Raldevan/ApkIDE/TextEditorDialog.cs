@@ -81,17 +81,17 @@ namespace Net.Raldevan.ApkIDE
 
         private void TextEditorDialog_Load(object sender, EventArgs e)
 		{
-            LanguageStrings.smethod_1(this, AppSession.Settings.String_6, false);
+            LanguageStrings.ApplyLanguage(this, AppSession.Settings.LanguageFilePath, false);
 		}
 
 		private void tbtnUndo_Click(object sender, EventArgs e)
 		{
-			this.tbxEditor.method_1();
+			this.tbxEditor.Undo();
 		}
 
 		private void tbtnRedo_Click(object sender, EventArgs e)
 		{
-			this.tbxEditor.method_2();
+			this.tbxEditor.Redo();
 		}
 
 		private void tbtnCut_Click(object sender, EventArgs e)
@@ -139,7 +139,7 @@ namespace Net.Raldevan.ApkIDE
 		{
 			// Closing is never cancelled. No discards the edits, and Yes saves through the same
 			// handler, so with no SaveAction the edits are lost too.
-			if (this.repChanged && MessageBoxHelper.ShowQuestion(this, LanguageStrings.smethod_0("sAskSaveExtEditorText"), string.Empty, MessageBoxButtons.YesNo) == DialogResult.Yes)
+			if (this.repChanged && MessageBoxHelper.ShowQuestion(this, LanguageStrings.GetString("sAskSaveExtEditorText"), string.Empty, MessageBoxButtons.YesNo) == DialogResult.Yes)
 			{
 				this.tbtnSave.PerformClick();
 			}
@@ -332,10 +332,10 @@ namespace Net.Raldevan.ApkIDE
 			this.toolStripSeparator4.Name = "toolStripSeparator4";
 			this.toolStripSeparator4.Size = new Size(6, 25);
 			this.tbxEditor.ContextMenuStrip = this.cmsOpEdit;
-			this.tbxEditor.Boolean_0 = false;
+			this.tbxEditor.Dirty = false;
 			this.tbxEditor.Dock = DockStyle.Fill;
 			this.tbxEditor.Location = new Point(0, 25);
-			this.tbxEditor.Int32_0 = 18;
+			this.tbxEditor.MaxUndoLevels = 18;
 			this.tbxEditor.Multiline = true;
 			this.tbxEditor.Name = "tbxEditor";
 			this.tbxEditor.ScrollBars = ScrollBars.Both;

@@ -4,6 +4,11 @@ using System.Threading;
 
 namespace Net.Raldevan.ApkIDE
 {
+    /// <summary>
+    /// A step that Work hands back to the UI thread.
+    /// </summary>
+    internal delegate void ProgressCallback();
+
     public partial class ThreadActionDialog : Form
     {
         public ThreadActionDialog()

@@ -39,14 +39,12 @@ namespace Net.Raldevan.ApkIDE.Components
 			this.currentEntry = entry;
 			this.btnReplaceImage.Enabled = false;
 			this.picMFileInfo.Image = null;
-			switch (entry.GEnum1_0)
+			switch (entry.FileType)
 			{
-			case EntryKind.Unknow:
-				switch (entry.GEnum2_0)
+			case EntryKind.File:
+				switch (entry.FileStructType)
 				{
-				case FileKind.aac:
-				case FileKind.m4a:
-				case FileKind.mp3:
+				case FileKind.MP3:
 					this.picMFileInfo.ImageLocation = "Appres\\PlayAudio.png";
 					this.lblMFileInfo.Text = this.GetFileDescription(entry);
 					// Audio files also enable Replace, which then copies a file of the same
@@ -55,12 +53,12 @@ namespace Net.Raldevan.ApkIDE.Components
 					this.isImage = false;
 					this.isAudio = true;
 					break;
-				case FileKind.jpg:
-				case FileKind.jpeg:
-				case FileKind.png:
-				case FileKind.gif:
-				case FileKind.bmp:
-				case FileKind.ico:
+				case FileKind.JPG:
+				case FileKind.JPEG:
+				case FileKind.PNG:
+				case FileKind.GIF:
+				case FileKind.BMP:
+				case FileKind.ICO:
 				{
 					// Loads the whole image only to read its size; the using block releases the
 					// file so it can be replaced later.
@@ -171,7 +169,7 @@ namespace Net.Raldevan.ApkIDE.Components
 		{
 			// The dialog only offers files with the entry's own extension, so a replacement keeps
 			// the same format.
-			string str = "*" + FileKindHelper.GetExtension(this.currentEntry.GEnum2_0);
+			string str = "*" + FileKindHelper.GetExtension(this.currentEntry.FileStructType);
 			this.openFileDialog.Filter = str + "|" + str;
 			this.openFileDialog.DefaultExt = str;
 			if (this.openFileDialog.ShowDialog() != DialogResult.OK)
@@ -187,7 +185,7 @@ namespace Net.Raldevan.ApkIDE.Components
 			}
 			catch (Exception ex)
 			{
-				MessageBoxHelper.ShowAlert(this, Localizer.smethod_0("sTipFailedInfo") + ex.Message, Localizer.smethod_0("sTipFailed"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
+				MessageBoxHelper.ShowAlert(this, LanguageStrings.GetString("sTipFailedInfo") + ex.Message, LanguageStrings.GetString("sTipFailed"), MessageBoxButtons.OK, MessageBoxIcon.Hand);
 			}
 		}
 

@@ -2,6 +2,10 @@ using Net.Raldevan.ApkIDE.Properties;
 
 namespace Net.Raldevan.ApkIDE.Components
 {
+    enum ItemKind
+    {
+    }
+
     /// <summary>
     /// Pairs an item kind with its file entry; both start unset.
     /// </summary>

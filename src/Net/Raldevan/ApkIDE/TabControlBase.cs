@@ -1,0 +1,38 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace Net.Raldevan.ApkIDE
+{
+    /// <summary>
+    /// A tab control whose tabs can be closed one by one. With DrawMode OwnerDrawFixed it draws
+    /// the tab titles itself.
+    /// </summary>
+    public class TabControlBase : TabControl
+    {
+        public TabControlBase()
+        {
+            this.DrawItem += this.OnDrawTab;
+        }
+
+        /// <summary>
+        /// Removes and disposes the tab at the index; with no tab left, SelectedIndex is -1.
+        /// </summary>
+        public virtual void CloseTab(int index)
+        {
+            if (index < 0 || index >= this.TabCount)
+                return;
+            TabPage page = this.TabPages[index];
+            this.TabPages.RemoveAt(index);
+            page.Dispose();
+        }
+
+        private void OnDrawTab(object sender, DrawItemEventArgs e)
+        {
+            if (e.Index < 0 || e.Index >= this.TabCount)
+                return;
+            e.DrawBackground();
+            TextRenderer.DrawText(e.Graphics, this.TabPages[e.Index].Text, this.Font, e.Bounds, SystemColors.ControlText,
+                TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter | TextFormatFlags.SingleLine);
+        }
+    }
+}
