@@ -18,8 +18,8 @@ namespace Net.Raldevan.ApkIDE
         /// no keystore is chosen.
         /// </summary>
         private const string SignApkJar = "/usr/share/signapk/signapk.jar";
-        private const string TestKeyCertificate = "Appres\\testkey.x509.pem";
-        private const string TestKeyPrivateKey = "Appres\\testkey.pk8";
+        private const string TestKeyCertificate = "testkey.x509.pem";
+        private const string TestKeyPrivateKey = "testkey.pk8";
 
         private static int apktoolMajorVersion = 2;
 
@@ -71,7 +71,7 @@ namespace Net.Raldevan.ApkIDE
         /// </summary>
         public static void DecompileClassesToJava(string classDirPath, string javaDirPath)
         {
-            Run(new List<string> { string.Format("jad -o -r -sjava -d\"{0}\" \"{1}\"", javaDirPath, Path.Combine(classDirPath, "**\\*.class")) });
+            Run(new List<string> { string.Format("jad -o -r -sjava -d\"{0}\" \"{1}\"", javaDirPath, Path.Combine(classDirPath, "**", "*.class")) });
         }
 
         /// <summary>
@@ -110,7 +110,8 @@ namespace Net.Raldevan.ApkIDE
             {
                 // SHA-256 digests, which current JDKs and devices accept, whatever the APK's minimum SDK.
                 lines.Add(string.Format("{0} -jar \"{1}\" --min-sdk-version 18 \"{2}\" \"{3}\" \"{4}\" \"{5}\"", AppSession.GetJavaCommand(), SignApkJar,
-                    Path.Combine(Application.StartupPath, TestKeyCertificate), Path.Combine(Application.StartupPath, TestKeyPrivateKey), apkFilePath, signedApkPath));
+                    Path.Combine(Application.StartupPath, "Appres", TestKeyCertificate), Path.Combine(Application.StartupPath, "Appres", TestKeyPrivateKey),
+                    apkFilePath, signedApkPath));
             }
             CommandRunner runner = Run(lines);
             if (runner.ExitCode != 0)
