@@ -84,7 +84,7 @@ namespace Net.Raldevan.ApkIDE
         internal static string NoIconPath
         {
             get {
-                return Path.Combine(Application.StartupPath, "Appres\\NOICON.png");
+                return Path.Combine(Application.StartupPath, "Appres", "NOICON.png");
             }
         }
         internal static bool UseJavaOutput

@@ -938,10 +938,9 @@ namespace Net.Raldevan.ApkIDE
             if (AppSession.openedWorkspace != null &&
                 !string.IsNullOrEmpty(AppSession.openedWorkspace.ParentApk.PlatformName))
             {
-                // The icon path is the work directory joined with PlatformName, with forward
-                // slashes turned into backslashes.
-                qrcodeBuilderDialog.SetImageIconPath(AppSession.openedWorkspace.WorkDirPath + "\\" +
-                                             AppSession.openedWorkspace.ParentApk.PlatformName.Replace("/", "\\"));
+                // The icon path is the work directory joined with PlatformName.
+                qrcodeBuilderDialog.SetImageIconPath(Path.Combine(AppSession.openedWorkspace.WorkDirPath,
+                                             AppSession.openedWorkspace.ParentApk.PlatformName));
             }
             qrcodeBuilderDialog.ImageIconLabelText = LanguageStrings.GetString("sTipAppIconInfo");
             qrcodeBuilderDialog.MessageLabelText = LanguageStrings.GetString("sTipAppDownlinkInfo");
@@ -1058,7 +1057,7 @@ namespace Net.Raldevan.ApkIDE
         private void miStart_Click(object sender, EventArgs e)
         {
             this.WriteStartPage(true);
-            FileEntry entry = new FileEntry("Appres\\Start.java");
+            FileEntry entry = new FileEntry(Path.Combine("Appres", "Start.java"));
             if (!MainLayout.Editor.Editors.ContainsFile(entry))
             {
                 MainLayout.Editor.Editors.AddEditor(entry, null);
@@ -1067,7 +1066,7 @@ namespace Net.Raldevan.ApkIDE
 
         private void WriteStartPage(bool overwrite = false)
         {
-            string text = "Appres\\Start.java";
+            string text = Path.Combine("Appres", "Start.java");
             // With overwrite false, an existing start page is kept.
             if (overwrite || !File.Exists(text))
             {

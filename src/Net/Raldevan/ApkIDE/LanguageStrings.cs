@@ -31,9 +31,8 @@ namespace Net.Raldevan.ApkIDE
         }
 
         /// <summary>
-        /// Sets the texts of the form's controls from the language file, given as a path or as a
-        /// file name under Langs. For the main window the file also becomes the current string
-        /// table.
+        /// Sets the texts of the form's controls from the language file. For the main window the
+        /// file also becomes the current string table.
         /// </summary>
         public static void ApplyLanguage(Control root, string languageFile, bool mainWindow)
         {
@@ -80,11 +79,12 @@ namespace Net.Raldevan.ApkIDE
         }
 
         /// <summary>
-        /// A missing file falls back to the English one, so every key still has a text.
+        /// The file is under Langs, named by itself or by its path there ("Langs\English.xml"). A
+        /// missing file falls back to the English one, so every key still has a text.
         /// </summary>
         private static XmlDocument LoadDocument(string languageFile)
         {
-            string path = File.Exists(languageFile) ? languageFile : Path.Combine(LanguageDir, languageFile);
+            string path = Path.Combine(LanguageDir, languageFile.Substring(languageFile.LastIndexOfAny(new char[] { '\\', '/' }) + 1));
             if (!File.Exists(path))
                 path = Path.Combine(LanguageDir, DefaultLanguageFile);
             XmlDocument document = new XmlDocument();

@@ -185,9 +185,9 @@ namespace Net.Raldevan.ApkIDE
             // startup folder and its fixed credentials are used, if that file exists. This runs on
             // Load, before Shown copies the settings into the text boxes.
             if ((string.IsNullOrEmpty(AppSession.Settings.KeystoreFile) || !File.Exists(AppSession.Settings.KeystoreFile)) &&
-                File.Exists(Path.Combine(Application.StartupPath, @"Appres\test.keystore")))
+                File.Exists(Path.Combine(Application.StartupPath, "Appres", "test.keystore")))
             {
-                AppSession.Settings.KeystoreFile = Path.Combine(Application.StartupPath, @"Appres\test.keystore");
+                AppSession.Settings.KeystoreFile = Path.Combine(Application.StartupPath, "Appres", "test.keystore");
                 AppSession.Settings.KeystorePassword = "apkide-test";
                 AppSession.Settings.KeyAlias = "apkide";
                 AppSession.Settings.KeyPassword = "apkide-test";

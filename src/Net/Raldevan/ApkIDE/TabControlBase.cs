@@ -30,9 +30,12 @@ namespace Net.Raldevan.ApkIDE
         {
             if (e.Index < 0 || e.Index >= this.TabCount)
                 return;
-            e.DrawBackground();
-            TextRenderer.DrawText(e.Graphics, this.TabPages[e.Index].Text, this.Font, e.Bounds, SystemColors.ControlText,
-                TextFormatFlags.VerticalCenter | TextFormatFlags.HorizontalCenter | TextFormatFlags.SingleLine);
+            e.Graphics.FillRectangle(e.Index == this.SelectedIndex ? SystemBrushes.Window : SystemBrushes.Control, e.Bounds);
+            using (StringFormat format = new StringFormat())
+            {
+                format.Alignment = format.LineAlignment = StringAlignment.Center;
+                e.Graphics.DrawString(this.TabPages[e.Index].Text, this.Font, SystemBrushes.ControlText, e.Bounds, format);
+            }
         }
     }
 }
