@@ -31,12 +31,4 @@ namespace ApkIDE.Tests
             }
         }
     }
-
-    internal static class Ui
-    {
-        public static T Find<T>(Control root, string name) where T : Control
-        {
-            return (T)root.Controls.Find(name, true)[0];
-        }
-    }
 }
