@@ -11,45 +11,48 @@ namespace ApkIDE.Tests
         [Fact]
         public void EditorSavesEditsAndReloadsAfterAnOutsideChange()
         {
-            TestEnvironment.FreshSettings();
-            AppSession.OpenFiles = new FileChangeWatcher();
-            MainLayout.ProjectExplorer = new ProjectPane();
-            EditorPane pane = new EditorPane();
-            MainLayout.Editor = pane;
-            string dir = TestEnvironment.NewTempDir();
-            string file = Path.Combine(dir, "Main.smali");
-            File.WriteAllText(file, "const-string v0, \"中文 one\"\n", new UTF8Encoding(false));
-
-            using (Form window = new Form())
+            Ui.Run(() =>
             {
-                window.Controls.Add(pane);
-                window.Show();
-                FileEntry entry = new FileEntry(file);
-                pane.Editors.AddEditor(entry, null);
-                CodeEditor editor = (CodeEditor)pane.Editors.SelectedEditor;
-                Assert.Equal("Main.smali ", pane.Editors.SelectedTab.Text);
-                Assert.Contains("中文 one", editor.CodeEdit.Text);
+                TestEnvironment.FreshSettings();
+                AppSession.OpenFiles = new FileChangeWatcher();
+                MainLayout.ProjectExplorer = new ProjectPane();
+                EditorPane pane = new EditorPane();
+                MainLayout.Editor = pane;
+                string dir = TestEnvironment.NewTempDir();
+                string file = Path.Combine(dir, "Main.smali");
+                File.WriteAllText(file, "const-string v0, \"中文 one\"\n", new UTF8Encoding(false));
 
-                editor.CodeEdit.Text = editor.CodeEdit.Text.Replace("one", "two");
-                ToolStripItem save = pane.Toolbar.Items["tbtnSave"];
-                Assert.True(save.Enabled);
-                save.PerformClick();
-                Assert.False(save.Enabled);
-                // Saved in the encoding it was read in, without a byte order mark.
-                Assert.Equal(Encoding.UTF8.GetBytes("const-string v0, \"中文 two\"\n"), File.ReadAllBytes(file));
+                using (Form window = new Form())
+                {
+                    window.Controls.Add(pane);
+                    window.Show();
+                    FileEntry entry = new FileEntry(file);
+                    pane.Editors.AddEditor(entry, null);
+                    CodeEditor editor = (CodeEditor)pane.Editors.SelectedEditor;
+                    Assert.Equal("Main.smali ", pane.Editors.SelectedTab.Text);
+                    Assert.Contains("中文 one", editor.CodeEdit.Text);
 
-                // While the window is inactive the watcher collects outside changes; on return
-                // the editor asks and reloads.
-                AppSession.OpenFiles.AddWatcher(dir, "*.smali", true, false);
-                AppSession.OpenFiles.IsWatching = true;
-                File.WriteAllText(file, "changed outside\n");
-                Assert.True(Ui.WaitFor(() => AppSession.OpenFiles.ChangedFiles.Count > 0));
-                AppSession.OpenFiles.IsWatching = false;
-                using (Ui.AnswerMessageBoxes("Yes"))
-                    AppSession.ReloadOpenEditors();
-                Assert.Equal("changed outside\n", editor.CodeEdit.Text);
-                AppSession.OpenFiles.StopWatchers();
-            }
+                    editor.CodeEdit.Text = editor.CodeEdit.Text.Replace("one", "two");
+                    ToolStripItem save = pane.Toolbar.Items["tbtnSave"];
+                    Assert.True(save.Enabled);
+                    save.PerformClick();
+                    Assert.False(save.Enabled);
+                    // Saved in the encoding it was read in, without a byte order mark.
+                    Assert.Equal(Encoding.UTF8.GetBytes("const-string v0, \"中文 two\"\n"), File.ReadAllBytes(file));
+
+                    // While the window is inactive the watcher collects outside changes; on return
+                    // the editor asks and reloads.
+                    AppSession.OpenFiles.AddWatcher(dir, "*.smali", true, false);
+                    AppSession.OpenFiles.IsWatching = true;
+                    File.WriteAllText(file, "changed outside\n");
+                    Assert.True(Ui.WaitFor(() => AppSession.OpenFiles.ChangedFiles.Count > 0));
+                    AppSession.OpenFiles.IsWatching = false;
+                    using (Ui.AnswerMessageBoxes("Yes"))
+                        AppSession.ReloadOpenEditors();
+                    Assert.Equal("changed outside\n", editor.CodeEdit.Text);
+                    AppSession.OpenFiles.StopWatchers();
+                }
+            });
         }
     }
 }

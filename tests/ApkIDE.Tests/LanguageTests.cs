@@ -22,25 +22,28 @@ namespace ApkIDE.Tests
         [Fact]
         public void FormTextsComeFromTheLanguageFile()
         {
-            TestEnvironment.FreshSettings();
-            string file = Path.Combine("Langs", "Test.xml");
-            File.WriteAllText(file,
-                "<Language><String key=\"sTipSuccessfully\">Fertig.</String>" +
-                "<Form name=\"TextEditorDialog\"><Control name=\"TextEditorDialog\">Editor</Control>" +
-                "<Control name=\"tbtnSave\">Speichern</Control><Control name=\"miUndo\">Rückgängig</Control></Form></Language>");
-            using (TextEditorDialog dialog = new TextEditorDialog())
+            Ui.Run(() =>
             {
-                LanguageStrings.ApplyLanguage(dialog, "Langs\\Test.xml", false);
-                Assert.Equal("Editor", dialog.Text);
-                Assert.Equal("Speichern", FindItem(dialog, "tbtnSave"));
-                Assert.Equal("Rückgängig", FindItem(dialog, "miUndo"));
-                // Only the main window changes the string table.
-                Assert.NotEqual("Fertig.", LanguageStrings.GetString("sTipSuccessfully"));
-                LanguageStrings.ApplyLanguage(dialog, "Test.xml", true);
-                Assert.Equal("Fertig.", LanguageStrings.GetString("sTipSuccessfully"));
-                LanguageStrings.ApplyLanguage(dialog, "English.xml", true);
-            }
-            File.Delete(file);
+                TestEnvironment.FreshSettings();
+                string file = Path.Combine("Langs", "Test.xml");
+                File.WriteAllText(file,
+                    "<Language><String key=\"sTipSuccessfully\">Fertig.</String>" +
+                    "<Form name=\"TextEditorDialog\"><Control name=\"TextEditorDialog\">Editor</Control>" +
+                    "<Control name=\"tbtnSave\">Speichern</Control><Control name=\"miUndo\">Rückgängig</Control></Form></Language>");
+                using (TextEditorDialog dialog = new TextEditorDialog())
+                {
+                    LanguageStrings.ApplyLanguage(dialog, "Langs\\Test.xml", false);
+                    Assert.Equal("Editor", dialog.Text);
+                    Assert.Equal("Speichern", FindItem(dialog, "tbtnSave"));
+                    Assert.Equal("Rückgängig", FindItem(dialog, "miUndo"));
+                    // Only the main window changes the string table.
+                    Assert.NotEqual("Fertig.", LanguageStrings.GetString("sTipSuccessfully"));
+                    LanguageStrings.ApplyLanguage(dialog, "Test.xml", true);
+                    Assert.Equal("Fertig.", LanguageStrings.GetString("sTipSuccessfully"));
+                    LanguageStrings.ApplyLanguage(dialog, "English.xml", true);
+                }
+                File.Delete(file);
+            });
         }
 
         private static string FindItem(System.Windows.Forms.Form form, string name)

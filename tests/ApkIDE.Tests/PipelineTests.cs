@@ -30,33 +30,36 @@ namespace ApkIDE.Tests
         [Fact]
         public void DecompileThenRebuildSignsTheEditedApk()
         {
-            TinyApk.ConfigureJdk();
-            TextBox log = new TextBox();
-            LogPanel.LogTextBox = log;
-            ApkInfo info = new ApkInfo(TinyApk.Copy());
-            ApkLoader.Load(info);
-            ApkWorkspace workspace = AppSession.openedWorkspace = new ApkWorkspace(info);
+            Ui.Run(() =>
+            {
+                TinyApk.ConfigureJdk();
+                TextBox log = new TextBox();
+                LogPanel.LogTextBox = log;
+                ApkInfo info = new ApkInfo(TinyApk.Copy());
+                ApkLoader.Load(info);
+                ApkWorkspace workspace = AppSession.openedWorkspace = new ApkWorkspace(info);
 
-            TinyApk.RunWorker(done => new DecompileWorker(null, done, info.ApkPath, workspace.WorkDirPath,
-                workspace.SourceDirPath, null, workspace.JavaDirPath));
-            Assert.EndsWith(Path.Combine("Work", TinyApk.PackageName), workspace.WorkDirPath);
-            Assert.True(File.Exists(Path.Combine(workspace.WorkDirPath, "AndroidManifest.xml")));
-            string smali = Path.Combine(workspace.WorkDirPath, TinyApk.SmaliPath);
-            Assert.Contains("Hello from Tiny", File.ReadAllText(smali));
-            Assert.True(File.Exists(Path.Combine(workspace.SourceDirPath, "net/example/tiny/MainActivity.class")));
-            Assert.True(File.Exists(Path.Combine(workspace.JavaDirPath, "net/example/tiny/MainActivity.java")));
+                TinyApk.RunWorker(done => new DecompileWorker(null, done, info.ApkPath, workspace.WorkDirPath,
+                    workspace.SourceDirPath, null, workspace.JavaDirPath));
+                Assert.EndsWith(Path.Combine("Work", TinyApk.PackageName), workspace.WorkDirPath);
+                Assert.True(File.Exists(Path.Combine(workspace.WorkDirPath, "AndroidManifest.xml")));
+                string smali = Path.Combine(workspace.WorkDirPath, TinyApk.SmaliPath);
+                Assert.Contains("Hello from Tiny", File.ReadAllText(smali));
+                Assert.True(File.Exists(Path.Combine(workspace.SourceDirPath, "net/example/tiny/MainActivity.class")));
+                Assert.True(File.Exists(Path.Combine(workspace.JavaDirPath, "net/example/tiny/MainActivity.java")));
 
-            File.WriteAllText(smali, File.ReadAllText(smali).Replace("Hello from Tiny", "Hello edited"));
-            WorkResult built = TinyApk.RunWorker(done => new ApkBuildWorker(null, done, workspace.WorkDirPath,
-                workspace.RebuiltApkPath, null) { IsDebugSigned = false });
-            Assert.True(built.Succeeded, log.Text);
-            Assert.Equal(workspace.RebuiltApkPath, built.Value);
-            Assert.Equal("ApkIDE_tiny.apk", Path.GetFileName(workspace.RebuiltApkPath));
-            Assert.Contains("jar verified.", TinyApk.Run("jarsigner", "-verify \"" + workspace.RebuiltApkPath + "\""));
+                File.WriteAllText(smali, File.ReadAllText(smali).Replace("Hello from Tiny", "Hello edited"));
+                WorkResult built = TinyApk.RunWorker(done => new ApkBuildWorker(null, done, workspace.WorkDirPath,
+                    workspace.RebuiltApkPath, null) { IsDebugSigned = false });
+                Assert.True(built.Succeeded, log.Text);
+                Assert.Equal(workspace.RebuiltApkPath, built.Value);
+                Assert.Equal("ApkIDE_tiny.apk", Path.GetFileName(workspace.RebuiltApkPath));
+                Assert.Contains("jar verified.", TinyApk.Run("jarsigner", "-verify \"" + workspace.RebuiltApkPath + "\""));
 
-            string decoded = Path.Combine(TestEnvironment.NewTempDir(), "decoded");
-            TinyApk.Run("apktool", string.Format("d -f \"{0}\" -o \"{1}\"", workspace.RebuiltApkPath, decoded));
-            Assert.Contains("Hello edited", File.ReadAllText(Path.Combine(decoded, TinyApk.SmaliPath)));
+                string decoded = Path.Combine(TestEnvironment.NewTempDir(), "decoded");
+                TinyApk.Run("apktool", string.Format("d -f \"{0}\" -o \"{1}\"", workspace.RebuiltApkPath, decoded));
+                Assert.Contains("Hello edited", File.ReadAllText(Path.Combine(decoded, TinyApk.SmaliPath)));
+            });
         }
 
         [Fact]
@@ -77,20 +80,23 @@ namespace ApkIDE.Tests
         [Fact]
         public void BrokenSmaliFailsTheBuildAndIsLogged()
         {
-            TinyApk.ConfigureJdk();
-            TextBox log = new TextBox();
-            LogPanel.LogTextBox = log;
-            string source = Path.Combine(TestEnvironment.NewTempDir(), "TinyApp");
-            TinyApk.CopyTree(Path.Combine(TestEnvironment.OutputDir, "Data", "TinyApp"), source);
-            string smali = Path.Combine(source, TinyApk.SmaliPath);
-            File.WriteAllText(smali, File.ReadAllText(smali).Replace("const-string", "const-strin"));
-            string output = Path.Combine(Path.GetDirectoryName(source), "ApkIDE_tiny.apk");
+            Ui.Run(() =>
+            {
+                TinyApk.ConfigureJdk();
+                TextBox log = new TextBox();
+                LogPanel.LogTextBox = log;
+                string source = Path.Combine(TestEnvironment.NewTempDir(), "TinyApp");
+                TinyApk.CopyTree(Path.Combine(TestEnvironment.OutputDir, "Data", "TinyApp"), source);
+                string smali = Path.Combine(source, TinyApk.SmaliPath);
+                File.WriteAllText(smali, File.ReadAllText(smali).Replace("const-string", "const-strin"));
+                string output = Path.Combine(Path.GetDirectoryName(source), "ApkIDE_tiny.apk");
 
-            WorkResult built = TinyApk.RunWorker(done => new ApkBuildWorker(null, done, source, output, null));
-            Assert.False(built.Succeeded);
-            Assert.False(File.Exists(output));
-            Assert.Contains(LanguageStrings.GetString("sTipFailedCompiling"), log.Text);
-            Assert.Contains("const-strin", log.Text);
+                WorkResult built = TinyApk.RunWorker(done => new ApkBuildWorker(null, done, source, output, null));
+                Assert.False(built.Succeeded);
+                Assert.False(File.Exists(output));
+                Assert.Contains(LanguageStrings.GetString("sTipFailedCompiling"), log.Text);
+                Assert.Contains("const-strin", log.Text);
+            });
         }
     }
 }

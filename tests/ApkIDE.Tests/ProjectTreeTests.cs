@@ -13,43 +13,46 @@ namespace ApkIDE.Tests
         [Fact]
         public void TreeListsTheWorkFolderWithFoldersAndFilesApart()
         {
-            TestEnvironment.FreshSettings();
-            // The main window's icon map: 1 folder, 2 text, 5 code.
-            typeof(FormApkIDE).GetMethod("InitializeFileIcons", BindingFlags.NonPublic | BindingFlags.Instance)
-                .Invoke(FormatterServices.GetUninitializedObject(typeof(FormApkIDE)), null);
-            ApkInfo info = new ApkInfo(TinyApk.Copy()) { PackageName = "net.example.tree" };
-            ApkWorkspace workspace = new ApkWorkspace(info);
-            string work = workspace.WorkDirPath;
-            if (Directory.Exists(work))
-                Directory.Delete(work, true);
-            Directory.CreateDirectory(Path.Combine(work, "smali", "net"));
-            Directory.CreateDirectory(Path.Combine(work, "res"));
-            File.WriteAllText(Path.Combine(work, "AndroidManifest.xml"), "<manifest/>");
-            File.WriteAllText(Path.Combine(work, "smali", "net", "A.smali"), ".class LA;");
+            Ui.Run(() =>
+            {
+                TestEnvironment.FreshSettings();
+                // The main window's icon map: 1 folder, 2 text, 5 code.
+                typeof(FormApkIDE).GetMethod("InitializeFileIcons", BindingFlags.NonPublic | BindingFlags.Instance)
+                    .Invoke(FormatterServices.GetUninitializedObject(typeof(FormApkIDE)), null);
+                ApkInfo info = new ApkInfo(TinyApk.Copy()) { PackageName = "net.example.tree" };
+                ApkWorkspace workspace = new ApkWorkspace(info);
+                string work = workspace.WorkDirPath;
+                if (Directory.Exists(work))
+                    Directory.Delete(work, true);
+                Directory.CreateDirectory(Path.Combine(work, "smali", "net"));
+                Directory.CreateDirectory(Path.Combine(work, "res"));
+                File.WriteAllText(Path.Combine(work, "AndroidManifest.xml"), "<manifest/>");
+                File.WriteAllText(Path.Combine(work, "smali", "net", "A.smali"), ".class LA;");
 
-            ProjectPane pane = new ProjectPane();
-            pane.SetWorkspace(workspace);
-            pane.LoadTree();
+                ProjectPane pane = new ProjectPane();
+                pane.SetWorkspace(workspace);
+                pane.LoadTree();
 
-            TreeNode root = pane.CategoryTree.Nodes.Cast<TreeNode>().Single();
-            Assert.Equal("net.example.tree", root.Text);
-            FileNode[] children = root.Nodes.Cast<FileNode>().ToArray();
-            Assert.Equal(new[] { "AndroidManifest.xml", "res", "smali" }, children.Select(n => n.Text).ToArray());
-            FileNode smali = children.Single(n => n.Text == "smali");
-            Assert.True(smali.IsFolder);
-            Assert.Equal(1, smali.ImageIndex);
-            Assert.False(smali.IsLoaded);
-            FileNode manifest = children.Single(n => n.Text == "AndroidManifest.xml");
-            Assert.True(manifest.IsFile);
-            Assert.Equal(2, manifest.ImageIndex);
+                TreeNode root = pane.CategoryTree.Nodes.Cast<TreeNode>().Single();
+                Assert.Equal("net.example.tree", root.Text);
+                FileNode[] children = root.Nodes.Cast<FileNode>().ToArray();
+                Assert.Equal(new[] { "AndroidManifest.xml", "res", "smali" }, children.Select(n => n.Text).ToArray());
+                FileNode smali = children.Single(n => n.Text == "smali");
+                Assert.True(smali.IsFolder);
+                Assert.Equal(1, smali.ImageIndex);
+                Assert.False(smali.IsLoaded);
+                FileNode manifest = children.Single(n => n.Text == "AndroidManifest.xml");
+                Assert.True(manifest.IsFile);
+                Assert.Equal(2, manifest.ImageIndex);
 
-            smali.Expand();
-            FileNode net = (FileNode)smali.Nodes[0];
-            net.Expand();
-            FileNode code = (FileNode)net.Nodes[0];
-            Assert.Equal("A.smali", code.Text);
-            Assert.Equal(5, code.ImageIndex);
-            Assert.Same(code, pane.CategoryTree.SelectPath(new FilePath("net.example.tree/smali/net/A.smali")));
+                smali.Expand();
+                FileNode net = (FileNode)smali.Nodes[0];
+                net.Expand();
+                FileNode code = (FileNode)net.Nodes[0];
+                Assert.Equal("A.smali", code.Text);
+                Assert.Equal(5, code.ImageIndex);
+                Assert.Same(code, pane.CategoryTree.SelectPath(new FilePath("net.example.tree/smali/net/A.smali")));
+            });
         }
     }
 }

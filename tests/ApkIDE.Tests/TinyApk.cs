@@ -49,12 +49,20 @@ namespace ApkIDE.Tests
         public static WorkResult RunWorker(Func<Action<WorkResult>, ProgressWorkerBase> create)
         {
             // Progress and completion then come on pool threads, not on this blocked one.
+            SynchronizationContext previous = SynchronizationContext.Current;
             SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
             WorkResult result = null;
             ManualResetEvent done = new ManualResetEvent(false);
-            create(r => { result = r; done.Set(); }).Start();
-            if (!done.WaitOne(TimeSpan.FromMinutes(3)))
-                throw new TimeoutException("The worker did not finish.");
+            try
+            {
+                create(r => { result = r; done.Set(); }).Start();
+                if (!done.WaitOne(TimeSpan.FromMinutes(3)))
+                    throw new TimeoutException("The worker did not finish.");
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(previous);
+            }
             return result;
         }
 

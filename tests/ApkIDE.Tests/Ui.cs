@@ -1,12 +1,59 @@
+using System;
+using System.Collections.Concurrent;
+using System.Runtime.ExceptionServices;
+using System.Threading;
 using System.Windows.Forms;
 
 namespace ApkIDE.Tests
 {
     /// <summary>
-    /// Finds controls by name and answers the message boxes that the code under test asks.
+    /// Runs test code on one UI thread, finds controls by name and answers the message boxes
+    /// that the code under test asks.
     /// </summary>
     internal static class Ui
     {
+        private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+
+        static Ui()
+        {
+            Thread thread = new Thread(() =>
+            {
+                foreach (Action action in work.GetConsumingEnumerable())
+                    action();
+            });
+            thread.IsBackground = true;
+            thread.SetApartmentState(ApartmentState.STA);
+            thread.Start();
+        }
+
+        /// <summary>
+        /// Runs the body on the UI thread and waits for it. Mono hands the posts of every window
+        /// to the thread that first used Windows Forms, so all of the tests' windows live on
+        /// this one thread, as the program's do on its main thread.
+        /// </summary>
+        public static void Run(Action body)
+        {
+            ExceptionDispatchInfo failure = null;
+            using (ManualResetEventSlim done = new ManualResetEventSlim())
+            {
+                work.Add(() =>
+                {
+                    try
+                    {
+                        body();
+                    }
+                    catch (Exception ex)
+                    {
+                        failure = ExceptionDispatchInfo.Capture(ex);
+                    }
+                    done.Set();
+                });
+                done.Wait();
+            }
+            if (failure != null)
+                failure.Throw();
+        }
+
         public static T Find<T>(Control root, string name) where T : Control
         {
             return (T)root.Controls.Find(name, true)[0];
@@ -16,9 +63,9 @@ namespace ApkIDE.Tests
         /// From now on, every message box that opens is answered with the button of that name
         /// ("Yes", "No", "OK"); dispose the timer to stop.
         /// </summary>
-        public static Timer AnswerMessageBoxes(string button)
+        public static System.Windows.Forms.Timer AnswerMessageBoxes(string button)
         {
-            Timer timer = new Timer { Interval = 100 };
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
             timer.Tick += delegate
             {
                 foreach (Form form in Application.OpenForms)
@@ -50,7 +97,7 @@ namespace ApkIDE.Tests
                 if (watch.ElapsedMilliseconds > timeoutMs)
                     return false;
                 Application.DoEvents();
-                System.Threading.Thread.Sleep(20);
+                Thread.Sleep(20);
             }
             return true;
         }

@@ -1,0 +1,115 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using Net.Raldevan.ApkIDE;
+using Xunit;
+
+namespace ApkIDE.Tests
+{
+    public class MainWindowTests
+    {
+        /// <summary>
+        /// Starts the program the way Program.Main does, runs the steps against its window on the
+        /// UI thread and closes it when they are done; message boxes are answered with OK or Yes.
+        /// </summary>
+        private static void RunProgram(string[] args, Action<FormApkIDE> steps)
+        {
+            Directory.CreateDirectory(Path.Combine(TestEnvironment.OutputDir, "Work"));
+            Directory.CreateDirectory(Path.Combine(TestEnvironment.OutputDir, "Reference"));
+            System.Runtime.ExceptionServices.ExceptionDispatchInfo failure = null;
+            Ui.Run(() =>
+            {
+                // The steps start from the window's own message loop, once it is up and no message
+                // box (and so no nested loop) is open.
+                Timer start = new Timer { Interval = 2000 };
+                start.Tick += delegate
+                {
+                    FormApkIDE window = Application.OpenForms.OfType<FormApkIDE>().FirstOrDefault();
+                    if (window == null || !window.Visible || Application.OpenForms.Count > 1)
+                        return;
+                    start.Stop();
+                    try
+                    {
+                        steps(window);
+                    }
+                    catch (Exception ex)
+                    {
+                        failure = System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(ex);
+                    }
+                    window.Close();
+                };
+                using (Ui.AnswerMessageBoxes("OK"))
+                using (Ui.AnswerMessageBoxes("Yes"))
+                {
+                    start.Start();
+                    typeof(FormApkIDE).Assembly.EntryPoint.Invoke(null, new object[] { args });
+                }
+            });
+            if (failure != null)
+                failure.Throw();
+        }
+
+        private static ToolStripMenuItem Menu(Form window, params string[] names)
+        {
+            ToolStripItemCollection items = window.MainMenuStrip.Items;
+            ToolStripMenuItem item = null;
+            foreach (string name in names)
+            {
+                item = (ToolStripMenuItem)items[name];
+                items = item.DropDownItems;
+            }
+            return item;
+        }
+
+        [Fact]
+        public void WindowStartsWithTheSavedSettings()
+        {
+            string first = TinyApk.Copy();
+            string second = TinyApk.Copy();
+            TestEnvironment.FreshSettings(string.Format(
+                "<Config><SDK><JavaSDK value=\"{0}\" /></SDK><RecentApks><RecentApk0 value=\"{1}\" />" +
+                "<RecentApk1 value=\"/gone/old.apk\" /><RecentApk2 value=\"{2}\" /></RecentApks></Config>",
+                TestEnvironment.StubJdk, first, second));
+
+            RunProgram(new string[0], window =>
+            {
+                string[] recent = Menu(window, "meuProject", "miRecentApks").DropDownItems.Cast<ToolStripItem>().Select(i => i.Text).ToArray();
+                Assert.Equal(new[] { first, second }, recent);
+                Assert.Contains(Menu(window, "meuTools", "miLanguages").DropDownItems.Cast<ToolStripItem>(), i => i.Text == "English");
+                Assert.Contains(Menu(window, "meuSkin").DropDownItems.Cast<ToolStripItem>(), i => i.Text == "Default");
+                Assert.Equal("Start.java ", MainLayout.Editor.Editors.SelectedTab.Text);
+            });
+            // The list is written back on exit, the missing file included.
+            Assert.Contains("/gone/old.apk", File.ReadAllText(Path.Combine(TestEnvironment.OutputDir, "IDEConfig.xml")));
+        }
+
+        [Fact]
+        public void ApkFromTheCommandLineIsDecompiledThenCompiledAndInstalled()
+        {
+            string apk = TinyApk.Copy();
+            TestEnvironment.FreshSettings(string.Format("<Config><SDK><JavaSDK value=\"{0}\" /></SDK></Config>", TestEnvironment.StubJdk));
+            string work = Path.Combine(TestEnvironment.OutputDir, "Work", TinyApk.PackageName);
+            if (Directory.Exists(work))
+                Directory.Delete(work, true);
+
+            RunProgram(new[] { apk }, window =>
+            {
+                TreeView tree = MainLayout.ProjectExplorer.CategoryTree;
+                Assert.True(Ui.WaitFor(() => tree.Nodes.Count > 0 && Menu(window, "meuProject").Enabled, 120000));
+                Assert.Equal(TinyApk.PackageName, tree.Nodes[0].Text);
+                Assert.True(File.Exists(Path.Combine(work, TinyApk.SmaliPath)));
+
+                Menu(window, "meuBuild", "miCompile").PerformClick();
+                string built = Path.Combine(Path.GetDirectoryName(apk), "ApkIDE_tiny.apk");
+                Assert.True(Ui.WaitFor(() => !Menu(window, "meuBuild", "miCancelCompile").Enabled, 120000));
+                Assert.True(File.Exists(built));
+
+                Menu(window, "meuADB", "miInstallApk").PerformClick();
+                RichTextBox console = Ui.Find<RichTextBox>(window, "richTextBoxConsole");
+                Assert.True(Ui.WaitFor(() => console.Text.Contains("Success")), console.Text);
+                Assert.Contains("adb install -r \"" + built + "\"", console.Text);
+            });
+        }
+    }
+}
