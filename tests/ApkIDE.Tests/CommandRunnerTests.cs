@@ -34,5 +34,19 @@ namespace ApkIDE.Tests
             Assert.NotEqual(0, runner.ExitCode);
             Assert.Contains("no-such-tool-here", runner.Output);
         }
+    
+        [Fact]
+        public void CancelStopsTheSessionAndTheProgramItRuns()
+        {
+            CommandRunner runner = new CommandRunner();
+            System.Threading.Thread session = new System.Threading.Thread(() => runner.Run(new[] { "sleep 60", "echo after" }));
+            session.Start();
+            System.Threading.Thread.Sleep(1500);
+            Assert.False(runner.HasExited);
+            runner.Cancel();
+            Assert.True(session.Join(10000));
+            Assert.True(runner.HasExited);
+            Assert.DoesNotContain("after", runner.Output);
+        }
     }
 }

@@ -86,11 +86,12 @@ namespace Net.Raldevan.ApkIDE
                 return;
             try
             {
+                // The interpreter is held first, so that it starts no further line once the
+                // program it runs is gone.
                 if (Environment.OSVersion.Platform == PlatformID.Unix)
-                    Process.Start("pkill", "-KILL -P " + this.process.Id).WaitForExit();
+                    Process.Start("sh", string.Format("-c \"kill -STOP {0}; pkill -KILL -P {0}; kill -KILL {0}\"", this.process.Id)).WaitForExit();
                 else
                     Process.Start("taskkill", "/T /F /PID " + this.process.Id).WaitForExit();
-                this.process.Kill();
             }
             catch (InvalidOperationException)
             {

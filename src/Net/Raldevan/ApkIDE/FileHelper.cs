@@ -27,11 +27,14 @@ namespace Net.Raldevan.ApkIDE
 
         /// <summary>
         /// Hands a file, program, folder, URL or mailto: link to the system, which opens it with
-        /// the program registered for it.
+        /// the program registered for it: the shell on Windows, the desktop's opener elsewhere.
         /// </summary>
         public static void ExecuteFile(string target)
         {
-            Process.Start(target);
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start("xdg-open", "\"" + target + "\"");
+            else
+                Process.Start(target);
         }
 
         /// <summary>

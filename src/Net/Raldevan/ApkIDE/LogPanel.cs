@@ -21,16 +21,21 @@ namespace Net.Raldevan.ApkIDE
         }
 
         private static TextBoxBase logTextBox;
+        private static bool lineOpen;
 
         public static TextBoxBase LogTextBox
         {
             set { logTextBox = value; }
         }
 
+        /// <summary>
+        /// A prompt that follows a line still left open starts on a line of its own.
+        /// </summary>
         public static void AppendLog(string text, LogStyle style)
         {
             if (logTextBox == null)
                 return;
+            string head = lineOpen && (style == LogStyle.Prompt || style == LogStyle.PromptInline) ? Environment.NewLine : string.Empty;
             switch (style)
             {
                 case LogStyle.Prompt:
@@ -43,6 +48,8 @@ namespace Net.Raldevan.ApkIDE
                     text = " " + text + Environment.NewLine;
                     break;
             }
+            text = head + text;
+            lineOpen = style == LogStyle.PromptInline || style == LogStyle.Detail;
             if (logTextBox.InvokeRequired)
                 logTextBox.BeginInvoke(new Action<string>(logTextBox.AppendText), text);
             else
@@ -51,6 +58,7 @@ namespace Net.Raldevan.ApkIDE
 
         public static void ClearLog()
         {
+            lineOpen = false;
             if (logTextBox != null)
                 logTextBox.Clear();
         }
