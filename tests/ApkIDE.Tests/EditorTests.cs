@@ -54,5 +54,12 @@ namespace ApkIDE.Tests
                 }
             });
         }
+    
+        [Fact]
+        public void ConvertToAsciiEscapesAndToUnicodeRestores()
+        {
+            Assert.Equal("\\u4e2d\\u6587 ok", TextConverter.ToAscii("中文 ok"));
+            Assert.Equal("中文 ok \\uzz", TextConverter.ToUnicode("\\u4E2D\\u6587 ok \\uzz"));
+        }
     }
 }
