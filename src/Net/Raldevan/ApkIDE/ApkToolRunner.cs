@@ -39,9 +39,7 @@ namespace Net.Raldevan.ApkIDE
         public static bool DecompileApk(string apkFilePath, string outDir, List<string> frameworkList, out string errorMessage)
         {
             List<string> lines = FrameworkLines(frameworkList);
-            lines.Add(ApktoolMajorVersion == 1
-                ? string.Format("apktool d -f \"{0}\" \"{1}\"", apkFilePath, outDir)
-                : string.Format("apktool d -f \"{0}\" -o \"{1}\"", apkFilePath, outDir));
+            lines.Add(ApktoolLine("d -f", apkFilePath, outDir));
             CommandRunner runner = Run(lines);
             bool done = runner.ExitCode == 0 && File.Exists(Path.Combine(outDir, "AndroidManifest.xml"));
             errorMessage = done ? string.Empty : runner.Output;
@@ -82,9 +80,7 @@ namespace Net.Raldevan.ApkIDE
         public static bool CompileApk(string srcDirPath, string apkFilePath, List<string> frameworkList)
         {
             List<string> lines = FrameworkLines(frameworkList);
-            lines.Add(ApktoolMajorVersion == 1
-                ? string.Format("apktool b \"{0}\" \"{1}\"", srcDirPath, apkFilePath)
-                : string.Format("apktool b \"{0}\" -o \"{1}\"", srcDirPath, apkFilePath));
+            lines.Add(ApktoolLine("b", srcDirPath, apkFilePath));
             CommandRunner runner = new CommandRunner();
             AppSession.Preferences = runner;
             runner.Run(lines.ToArray());
@@ -117,6 +113,14 @@ namespace Net.Raldevan.ApkIDE
             if (runner.ExitCode != 0)
                 LogPanel.AppendLog(runner.Output, LogPanel.LogStyle.DetailLine);
             return runner.ExitCode == 0 && File.Exists(signedApkPath);
+        }
+
+        /// <summary>
+        /// An apktool command from input to output, in the form of the configured major version.
+        /// </summary>
+        private static string ApktoolLine(string command, string input, string output)
+        {
+            return string.Format(ApktoolMajorVersion == 1 ? "apktool {0} \"{1}\" \"{2}\"" : "apktool {0} \"{1}\" -o \"{2}\"", command, input, output);
         }
 
         private static List<string> FrameworkLines(List<string> frameworkList)

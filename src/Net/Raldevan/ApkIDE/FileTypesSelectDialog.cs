@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.Windows.Forms;
 
@@ -59,10 +60,7 @@ namespace Net.Raldevan.ApkIDE
         {
             get
             {
-                List<string> types = new List<string>();
-                foreach (object item in this.clbFileTypes.Items)
-                    types.Add(item.ToString());
-                return string.Join(Separator.ToString(), types.ToArray());
+                return Join(this.clbFileTypes.Items);
             }
             set
             {
@@ -79,10 +77,7 @@ namespace Net.Raldevan.ApkIDE
         {
             get
             {
-                List<string> types = new List<string>();
-                foreach (object item in this.clbFileTypes.CheckedItems)
-                    types.Add(item.ToString());
-                return string.Join(Separator.ToString(), types.ToArray());
+                return Join(this.clbFileTypes.CheckedItems);
             }
             set
             {
@@ -108,6 +103,14 @@ namespace Net.Raldevan.ApkIDE
         {
             int index = this.clbFileTypes.Items.IndexOf(type);
             return index >= 0 ? index : this.clbFileTypes.Items.Add(type);
+        }
+
+        private static string Join(IEnumerable items)
+        {
+            List<string> types = new List<string>();
+            foreach (object item in items)
+                types.Add(item.ToString());
+            return string.Join(Separator.ToString(), types.ToArray());
         }
 
         private static string[] Split(string types)

@@ -45,7 +45,7 @@ namespace Net.Raldevan.ApkIDE
         private void OnProgressChanged(object sender, ProgressChangedEventArgs e)
         {
             if (this.progressBar != null)
-                this.progressBar.Value = Math.Max(this.progressBar.Minimum, Math.Min(this.progressBar.Maximum, e.ProgressPercentage));
+                this.progressBar.Value = AppUtilities.Clamp(e.ProgressPercentage, this.progressBar.Minimum, this.progressBar.Maximum);
             ProgressInfo info = e.UserState as ProgressInfo;
             if (info != null)
                 LogPanel.AppendLog(info.Message, info.Style);
