@@ -46,6 +46,8 @@ namespace ApkIDE.Tests
                     typeof(FormApkIDE).Assembly.EntryPoint.Invoke(null, new object[] { args });
                 }
             });
+            // The closed window's Output box is no place for the next test's log lines.
+            LogPanel.LogTextBox = null;
             if (failure != null)
                 failure.Throw();
         }

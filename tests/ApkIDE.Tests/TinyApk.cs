@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Threading;
+using System.Windows.Forms;
 using Net.Raldevan.ApkIDE;
 
 namespace ApkIDE.Tests
@@ -44,25 +45,21 @@ namespace ApkIDE.Tests
         }
 
         /// <summary>
-        /// Starts a worker and waits for the result it hands to its callback.
+        /// Starts a worker on the UI thread, as the program does, and lets that thread handle its
+        /// messages until the worker hands its result to the callback: its progress and completion
+        /// then arrive there one at a time.
         /// </summary>
         public static WorkResult RunWorker(Func<Action<WorkResult>, ProgressWorkerBase> create)
         {
-            // Progress and completion then come on pool threads, not on this blocked one.
-            SynchronizationContext previous = SynchronizationContext.Current;
-            SynchronizationContext.SetSynchronizationContext(new SynchronizationContext());
             WorkResult result = null;
-            ManualResetEvent done = new ManualResetEvent(false);
-            try
+            Ui.Run(() =>
             {
-                create(r => { result = r; done.Set(); }).Start();
-                if (!done.WaitOne(TimeSpan.FromMinutes(3)))
+                if (!(SynchronizationContext.Current is WindowsFormsSynchronizationContext))
+                    SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
+                create(r => result = r).Start();
+                if (!Ui.WaitFor(() => result != null, 180000))
                     throw new TimeoutException("The worker did not finish.");
-            }
-            finally
-            {
-                SynchronizationContext.SetSynchronizationContext(previous);
-            }
+            });
             return result;
         }
 

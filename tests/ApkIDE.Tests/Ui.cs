@@ -13,10 +13,11 @@ namespace ApkIDE.Tests
     internal static class Ui
     {
         private static readonly BlockingCollection<Action> work = new BlockingCollection<Action>();
+        private static readonly Thread thread;
 
         static Ui()
         {
-            Thread thread = new Thread(() =>
+            thread = new Thread(() =>
             {
                 foreach (Action action in work.GetConsumingEnumerable())
                     action();
@@ -29,10 +30,16 @@ namespace ApkIDE.Tests
         /// <summary>
         /// Runs the body on the UI thread and waits for it. Mono hands the posts of every window
         /// to the thread that first used Windows Forms, so all of the tests' windows live on
-        /// this one thread, as the program's do on its main thread.
+        /// this one thread, as the program's do on its main thread. On that thread the body runs
+        /// at once.
         /// </summary>
         public static void Run(Action body)
         {
+            if (Thread.CurrentThread == thread)
+            {
+                body();
+                return;
+            }
             ExceptionDispatchInfo failure = null;
             using (ManualResetEventSlim done = new ManualResetEventSlim())
             {
