@@ -54,7 +54,42 @@ namespace ApkIDE.Tests
                 }
             });
         }
-    
+
+        [Fact]
+        public void ClosingTheSelectedLastTabSavesOnYesAndKeepsTheOthers()
+        {
+            Ui.Run(() =>
+            {
+                TestEnvironment.FreshSettings();
+                AppSession.OpenFiles = new FileChangeWatcher();
+                MainLayout.ProjectExplorer = new ProjectPane();
+                EditorPane pane = new EditorPane();
+                MainLayout.Editor = pane;
+                string dir = TestEnvironment.NewTempDir();
+                File.WriteAllText(Path.Combine(dir, "A.smali"), "a\n");
+                File.WriteAllText(Path.Combine(dir, "B.smali"), "b\n");
+
+                using (Form window = new Form())
+                {
+                    window.Controls.Add(pane);
+                    window.Show();
+                    pane.Editors.AddEditor(new FileEntry(Path.Combine(dir, "A.smali")), null);
+                    pane.Editors.AddEditor(new FileEntry(Path.Combine(dir, "B.smali")), null);
+                    ((CodeEditor)pane.Editors.SelectedEditor).CodeEdit.Text = "b edited\n";
+                    // The tab being closed holds the focus, as after typing in it.
+                    ((CodeEditor)pane.Editors.SelectedEditor).CodeEdit.Focus();
+                    using (Ui.AnswerMessageBoxes("Yes"))
+                        pane.Editors.CloseTab(1);
+                    Assert.Equal("b edited\n", File.ReadAllText(Path.Combine(dir, "B.smali")));
+                    Assert.Equal("A.smali ", pane.Editors.SelectedTab.Text);
+                    ((CodeEditor)pane.Editors.SelectedEditor).CodeEdit.Focus();
+                    pane.Editors.CloseTab(0);
+                    Assert.Equal(0, pane.Editors.TabCount);
+                    Assert.Null(pane.Editors.SelectedEditor);
+                }
+            });
+        }
+
         [Fact]
         public void ConvertToAsciiEscapesAndToUnicodeRestores()
         {

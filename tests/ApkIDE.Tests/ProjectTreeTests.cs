@@ -54,5 +54,23 @@ namespace ApkIDE.Tests
                 Assert.Same(code, pane.CategoryTree.SelectPath(new FilePath("net.example.tree/smali/net/A.smali")));
             });
         }
+
+        [Fact]
+        public void ImagePreviewShowsWhenTheEntryIsSelectedTwiceInARow()
+        {
+            Ui.Run(() =>
+            {
+                string png = Path.Combine(TestEnvironment.NewTempDir(), "pic.png");
+                using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(48, 32))
+                    bitmap.Save(png, System.Drawing.Imaging.ImageFormat.Png);
+                Net.Raldevan.ApkIDE.Components.MFileInfoPane pane = new Net.Raldevan.ApkIDE.Components.MFileInfoPane();
+                // A mouse click selects the node twice under Mono.
+                pane.ShowFileInfo(new FileEntry(png));
+                pane.ShowFileInfo(new FileEntry(png));
+                Assert.NotNull(Ui.Find<PictureBox>(pane, "picMFileInfo").Image);
+                Assert.Equal(".png 48×32", Ui.Find<Label>(pane, "lblMFileInfo").Text);
+                Assert.True(pane.CanReplaceImage);
+            });
+        }
     }
 }

@@ -178,7 +178,7 @@ namespace Net.Raldevan.ApkIDE
 			SplashForm splashForm = new SplashForm();
 			splashForm.Click += delegate(object a, EventArgs b)
 			{
-				splashForm.Dispose();
+				splashForm.Close();
 			};
 			splashForm.ShowDialog(this);
 		}

@@ -22,6 +22,11 @@ namespace Net.Raldevan.ApkIDE
             if (index < 0 || index >= this.TabCount)
                 return;
             TabPage page = this.TabPages[index];
+            // Mono moves the active control out of a removed page onto this control, which then
+            // asks for the selected tab while the page is gone; so it leaves the page first.
+            ContainerControl container = this.GetContainerControl() as ContainerControl;
+            if (container != null && page.Contains(container.ActiveControl))
+                container.ActiveControl = this;
             this.TabPages.RemoveAt(index);
             page.Dispose();
         }

@@ -269,6 +269,7 @@ namespace Net.Raldevan.ApkIDE.Components
 			this.picMFileInfo.SizeMode = PictureBoxSizeMode.Zoom;
 			this.picMFileInfo.TabIndex = 1;
 			this.picMFileInfo.TabStop = false;
+			this.picMFileInfo.WaitOnLoad = true;
 			this.panel1.Controls.Add(this.lblMFileInfo);
 			this.panel1.Controls.Add(this.btnReplaceImage);
 			this.panel1.Dock = DockStyle.Bottom;
