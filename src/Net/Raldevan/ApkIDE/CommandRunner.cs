@@ -47,7 +47,8 @@ namespace Net.Raldevan.ApkIDE
 
         public void Run(string[] lines)
         {
-            ProcessStartInfo startInfo = new ProcessStartInfo("cmd");
+            // Echo off (/q): no prompts between the tools' output.
+            ProcessStartInfo startInfo = new ProcessStartInfo("cmd", "/q");
             startInfo.UseShellExecute = false;
             startInfo.CreateNoWindow = true;
             startInfo.RedirectStandardInput = true;
