@@ -78,6 +78,29 @@ namespace ApkIDE.Tests
         }
 
         [Fact]
+        public void KeystoreVerifyBesideTheProgramNamesWhatIsWrong()
+        {
+            TinyApk.ConfigureJdk();
+            string keystore = Path.Combine(TestEnvironment.OutputDir, "Appres", "test.keystore");
+            System.Func<string, string, string, CommandRunner> verify = (storePassword, alias, keyPassword) =>
+            {
+                // As SDK Config's Verify runs it, headless here, so it prints and shows no dialog.
+                CommandRunner runner = new CommandRunner();
+                runner.Run(new[] { "set path=" + Path.Combine(TestEnvironment.StubJdk, "bin"), string.Format(
+                    "java -Djava.awt.headless=true -jar KeystoreVerify.jar \"{0}\" \"{1}\" \"{2}\" \"{3}\"", keystore, storePassword, alias, keyPassword) });
+                return runner;
+            };
+            CommandRunner right = verify("apkide-test", "apkide", "apkide-test");
+            Assert.Equal(0, right.ExitCode);
+            Assert.Contains("all right", right.Output);
+            CommandRunner wrong = verify("apkide-test", "apkide", "wrong");
+            Assert.Equal(1, wrong.ExitCode);
+            Assert.Contains("key password is wrong", wrong.Output);
+            Assert.Contains("keystore password is wrong", verify("wrong", "apkide", "apkide-test").Output);
+            Assert.Contains("no key with the alias \"other\"", verify("apkide-test", "other", "apkide-test").Output);
+        }
+
+        [Fact]
         public void BrokenSmaliFailsTheBuildAndIsLogged()
         {
             Ui.Run(() =>
