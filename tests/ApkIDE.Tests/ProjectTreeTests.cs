@@ -10,15 +10,22 @@ namespace ApkIDE.Tests
 {
     public class ProjectTreeTests
     {
+        /// <summary>
+        /// The main window's icon map: 1 folder, 2 text, 5 code.
+        /// </summary>
+        private static void InitializeIconMap()
+        {
+            typeof(FormApkIDE).GetMethod("InitializeFileIcons", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(FormatterServices.GetUninitializedObject(typeof(FormApkIDE)), null);
+        }
+
         [Fact]
         public void TreeListsTheWorkFolderWithFoldersAndFilesApart()
         {
             Ui.Run(() =>
             {
                 TestEnvironment.FreshSettings();
-                // The main window's icon map: 1 folder, 2 text, 5 code.
-                typeof(FormApkIDE).GetMethod("InitializeFileIcons", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(FormatterServices.GetUninitializedObject(typeof(FormApkIDE)), null);
+                InitializeIconMap();
                 ApkInfo info = new ApkInfo(TinyApk.Copy()) { PackageName = "net.example.tree" };
                 ApkWorkspace workspace = new ApkWorkspace(info);
                 string work = workspace.WorkDirPath;
@@ -70,6 +77,67 @@ namespace ApkIDE.Tests
                 Assert.NotNull(Ui.Find<PictureBox>(pane, "picMFileInfo").Image);
                 Assert.Equal(".png 48×32", Ui.Find<Label>(pane, "lblMFileInfo").Text);
                 Assert.True(pane.CanReplaceImage);
+            });
+        }
+
+        /// <summary>
+        /// The entry for a new file, selected in the tree of a Project pane in a shown window.
+        /// </summary>
+        private static FileNode SelectInShownPane(Form window, string fileName, out ProjectPane pane)
+        {
+            TestEnvironment.FreshSettings();
+            InitializeIconMap();
+            string dir = TestEnvironment.NewTempDir();
+            File.WriteAllBytes(Path.Combine(dir, fileName), new byte[100]);
+            pane = new ProjectPane { Dock = DockStyle.Fill };
+            window.Controls.Add(pane);
+            window.Show();
+            pane.CategoryTree.SetRoot(dir, 1);
+            pane.CategoryTree.Nodes[0].Expand();
+            FileNode node = (FileNode)pane.CategoryTree.Nodes[0].Nodes[0];
+            pane.SelectedFileNode = node;
+            return node;
+        }
+
+        [Fact]
+        public void AudioPreviewShowsItsButtonsInsideThePaneAndPlays()
+        {
+            Ui.Run(() =>
+            {
+                using (Form window = new Form { Width = 250 })
+                {
+                    ProjectPane pane;
+                    SelectInShownPane(window, "beep.mp3", out pane);
+                    Panel buttons = Ui.Find<Panel>(pane, "pnlPlayAudio");
+                    Assert.True(buttons.Visible);
+                    Assert.InRange(buttons.Right, buttons.Width, Ui.Find<Control>(pane, "fileInfoPane").ClientSize.Width);
+                    Assert.NotNull(Ui.Find<PictureBox>(pane, "picMFileInfo").Image);
+                    Button play = Ui.Find<Button>(pane, "btnPlayPauseAudio");
+                    play.PerformClick();
+                    Assert.Equal("1", play.Tag);
+                    play.PerformClick();
+                    Assert.Equal("2", play.Tag);
+                    Ui.Find<Button>(pane, "btnStopPlayAudio").PerformClick();
+                    Assert.Equal("0", play.Tag);
+                }
+            });
+        }
+
+        [Fact]
+        public void RightClickOnATreeEntryAsksForItsShellMenu()
+        {
+            Ui.Run(() =>
+            {
+                using (Form window = new Form { Width = 250 })
+                {
+                    ProjectPane pane;
+                    FileNode node = SelectInShownPane(window, "A.smali", out pane);
+                    pane.SelectedFileNode = null;
+                    typeof(Control).GetMethod("OnMouseClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pane.CategoryTree,
+                        new object[] { new MouseEventArgs(MouseButtons.Right, 1, node.Bounds.X + 2, node.Bounds.Y + 2, 0) });
+                    Assert.Same(node, pane.SelectedFileNode);
+                    Assert.NotNull(typeof(FileTreeView).GetField("shellContextMenu", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pane.CategoryTree));
+                }
             });
         }
     }

@@ -31,6 +31,7 @@ namespace Net.Raldevan.ApkIDE
             this.categoryTree.Name = "CategoryTree";
             this.categoryTree.Dock = DockStyle.Fill;
             this.categoryTree.ImageList = imageList;
+            this.categoryTree.ShellMenuEnabled = true;
             this.categoryTree.AfterSelect += this.OnAfterSelect;
             this.categoryTree.NodeMouseDoubleClick += this.OnNodeDoubleClick;
             this.fileInfoPane = new MFileInfoPane();

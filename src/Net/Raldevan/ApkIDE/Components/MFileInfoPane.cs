@@ -45,7 +45,7 @@ namespace Net.Raldevan.ApkIDE.Components
 				switch (entry.FileStructType)
 				{
 				case FileKind.MP3:
-					this.picMFileInfo.ImageLocation = "Appres\\PlayAudio.png";
+					this.picMFileInfo.ImageLocation = Path.Combine("Appres", "PlayAudio.png");
 					this.lblMFileInfo.Text = this.GetFileDescription(entry);
 					// Audio files also enable Replace, which then copies a file of the same
 					// extension over the entry.
@@ -88,6 +88,9 @@ namespace Net.Raldevan.ApkIDE.Components
 				this.isImage = false;
 				break;
 			}
+			// Mono leaves a hidden anchored panel where it was while the pane resized, so it is put
+			// back at the top right, as designed, before it shows.
+			this.pnlPlayAudio.Left = base.ClientSize.Width - this.pnlPlayAudio.Width - 3;
 			this.pnlPlayAudio.Visible = this.isAudio;
 			if (MFileInfoPane.audioPlayer != null && MFileInfoPane.audioPlayer.IsPlaying)
 			{
