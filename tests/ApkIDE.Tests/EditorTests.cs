@@ -8,17 +8,27 @@ namespace ApkIDE.Tests
 {
     public class EditorTests
     {
+        /// <summary>
+        /// An editor pane joined to the session as the main window joins it, and a new folder.
+        /// </summary>
+        private static EditorPane NewEditorPane(out string dir)
+        {
+            TestEnvironment.FreshSettings();
+            AppSession.OpenFiles = new FileChangeWatcher();
+            MainLayout.ProjectExplorer = new ProjectPane();
+            EditorPane pane = new EditorPane();
+            MainLayout.Editor = pane;
+            dir = TestEnvironment.NewTempDir();
+            return pane;
+        }
+
         [Fact]
         public void EditorSavesEditsAndReloadsAfterAnOutsideChange()
         {
             Ui.Run(() =>
             {
-                TestEnvironment.FreshSettings();
-                AppSession.OpenFiles = new FileChangeWatcher();
-                MainLayout.ProjectExplorer = new ProjectPane();
-                EditorPane pane = new EditorPane();
-                MainLayout.Editor = pane;
-                string dir = TestEnvironment.NewTempDir();
+                string dir;
+                EditorPane pane = NewEditorPane(out dir);
                 string file = Path.Combine(dir, "Main.smali");
                 File.WriteAllText(file, "const-string v0, \"中文 one\"\n", new UTF8Encoding(false));
 
@@ -60,12 +70,8 @@ namespace ApkIDE.Tests
         {
             Ui.Run(() =>
             {
-                TestEnvironment.FreshSettings();
-                AppSession.OpenFiles = new FileChangeWatcher();
-                MainLayout.ProjectExplorer = new ProjectPane();
-                EditorPane pane = new EditorPane();
-                MainLayout.Editor = pane;
-                string dir = TestEnvironment.NewTempDir();
+                string dir;
+                EditorPane pane = NewEditorPane(out dir);
                 File.WriteAllText(Path.Combine(dir, "A.smali"), "a\n");
                 File.WriteAllText(Path.Combine(dir, "B.smali"), "b\n");
 
