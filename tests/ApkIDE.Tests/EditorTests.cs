@@ -97,6 +97,88 @@ namespace ApkIDE.Tests
         }
 
         [Fact]
+        public void ToolbarCopiesCutsPastesUndoesAndRedoes()
+        {
+            Ui.Run(() =>
+            {
+                string dir;
+                EditorPane pane = NewEditorPane(out dir);
+                File.WriteAllText(Path.Combine(dir, "A.smali"), "one two\n");
+
+                using (Form window = new Form())
+                {
+                    window.Controls.Add(pane);
+                    window.Show();
+                    pane.Editors.AddEditor(new FileEntry(Path.Combine(dir, "A.smali")), null);
+                    CodeEditor editor = (CodeEditor)pane.Editors.SelectedEditor;
+                    ToolStripItemCollection tools = pane.Toolbar.Items;
+                    editor.CodeEdit.Selection.Start = 0;
+                    editor.CodeEdit.Selection.Length = 3;
+                    tools["tbtnCopy"].PerformClick();
+                    Assert.Equal("one two\n", editor.CodeEdit.Text);
+                    Assert.Equal("one", Clipboard.GetText());
+
+                    editor.CodeEdit.Selection.Start = 4;
+                    editor.CodeEdit.Selection.Length = 3;
+                    tools["tbtnCut"].PerformClick();
+                    Assert.Equal("one \n", editor.CodeEdit.Text);
+                    Assert.Equal("two", Clipboard.GetText());
+
+                    editor.CodeEdit.Selection.Start = 0;
+                    editor.CodeEdit.Selection.Length = 0;
+                    tools["tbtnPaste"].PerformClick();
+                    Assert.Equal("twoone \n", editor.CodeEdit.Text);
+                    Assert.Equal("two", Clipboard.GetText());
+
+                    tools["tbtnUndo"].PerformClick();
+                    Assert.Equal("one \n", editor.CodeEdit.Text);
+                    tools["tbtnRedo"].PerformClick();
+                    Assert.Equal("twoone \n", editor.CodeEdit.Text);
+                }
+            });
+        }
+
+        [Fact]
+        public void EditsMarkTheEditorDirtyAndSaveAllWritesOnlyTheEditedFiles()
+        {
+            Ui.Run(() =>
+            {
+                string dir;
+                EditorPane pane = NewEditorPane(out dir);
+                File.WriteAllText(Path.Combine(dir, "A.smali"), "a\n");
+                File.WriteAllText(Path.Combine(dir, "B.smali"), "b\n");
+
+                using (Form window = new Form())
+                {
+                    window.Controls.Add(pane);
+                    window.Show();
+                    pane.Editors.AddEditor(new FileEntry(Path.Combine(dir, "A.smali")), null);
+                    CodeEditor a = (CodeEditor)pane.Editors.SelectedEditor;
+                    pane.Editors.AddEditor(new FileEntry(Path.Combine(dir, "B.smali")), null);
+                    CodeEditor b = (CodeEditor)pane.Editors.SelectedEditor;
+                    Assert.False(a.IsDirty);
+                    a.CodeEdit.Text = "a edited\n";
+                    Assert.True(a.IsDirty);
+                    Assert.False(b.IsDirty);
+
+                    // Save follows the dirty state of the tab that is switched to.
+                    ToolStripItem save = pane.Toolbar.Items["tbtnSave"];
+                    pane.Editors.SelectedIndex = 0;
+                    Assert.True(save.Enabled);
+                    pane.Editors.SelectedIndex = 1;
+                    Assert.False(save.Enabled);
+
+                    File.WriteAllText(Path.Combine(dir, "B.smali"), "b changed outside\n");
+                    pane.Toolbar.Items["tbtnSaveAll"].PerformClick();
+                    Assert.Equal("a edited\n", File.ReadAllText(Path.Combine(dir, "A.smali")));
+                    Assert.Equal("b changed outside\n", File.ReadAllText(Path.Combine(dir, "B.smali")));
+                    Assert.False(a.IsDirty);
+                    Assert.False(save.Enabled);
+                }
+            });
+        }
+
+        [Fact]
         public void ConvertToAsciiEscapesAndToUnicodeRestores()
         {
             Assert.Equal("\\u4e2d\\u6587 ok", TextConverter.ToAscii("中文 ok"));

@@ -62,7 +62,7 @@ namespace Net.Raldevan.ApkIDE
             }
 
             FileHelper.ModifyString(this.currentFile.Path, code, this.currentFile.TextEncoding);
-            base.IsDirty = true;
+            base.IsDirty = false;
         }
 
         public override void Reload(bool isOutEdited=false)
@@ -72,11 +72,24 @@ namespace Net.Raldevan.ApkIDE
             {
                 // Only Yes reloads; No and Cancel keep the current buffer.
                 this.Open(this.currentFile, new object[] { this.originPath, this.originLanguage });
-                base.IsDirty = true;
+                base.IsDirty = false;
             }
         }
 
         public override void Copy()
+        {
+            this.CodeEdit.Clipboard.Copy();
+        }
+
+        public override void Paste()
+        {
+            if (this.CodeEdit.Clipboard.CanPaste)
+            {
+                this.CodeEdit.Clipboard.Paste();
+            }
+        }
+
+        public override void Undo()
         {
             if (this.CodeEdit.UndoRedo.CanUndo)
             {
@@ -84,7 +97,7 @@ namespace Net.Raldevan.ApkIDE
             }
         }
 
-        public override void Paste()
+        public override void Redo()
         {
             if (this.CodeEdit.UndoRedo.CanRedo)
             {
@@ -92,22 +105,9 @@ namespace Net.Raldevan.ApkIDE
             }
         }
 
-        public override void Undo()
-        {
-            this.CodeEdit.Clipboard.Copy();
-        }
-
-        public override void Redo()
-        {
-            this.CodeEdit.Clipboard.Cut();
-        }
-
         public override void Cut()
         {
-            if (this.CodeEdit.Clipboard.CanPaste)
-            {
-                this.CodeEdit.Clipboard.Paste();
-            }
+            this.CodeEdit.Clipboard.Cut();
         }
 
         public override void SetSelectedText(string text)
@@ -134,7 +134,7 @@ namespace Net.Raldevan.ApkIDE
             this.CodeEdit.GoTo.ShowGoToDialog();
         }
 
-        public override void Delete()
+        public override void OpenFolder()
         {
             // Does nothing for an empty path or a file that is gone.
             if (String.IsNullOrEmpty(this.currentFile.Path)) return;
@@ -142,7 +142,7 @@ namespace Net.Raldevan.ApkIDE
             FileHelper.OpenContainingFolder(this.currentFile.Path);
         }
 
-        public override void Print()
+        public override void OpenInSysEditor()
         {
             FileHelper.ExecuteFile(this.currentFile.Path);
         }
@@ -204,7 +204,7 @@ namespace Net.Raldevan.ApkIDE
             this.CodeEdit.Scrolling.ScrollToCaret();
         }
 
-        public new bool IsDirty
+        public bool HasJavaSource
         {
             get
             {

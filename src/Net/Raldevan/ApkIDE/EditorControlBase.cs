@@ -78,11 +78,11 @@ namespace Net.Raldevan.ApkIDE
         {
         }
 
-        public virtual void Delete()
+        public virtual void OpenFolder()
         {
         }
 
-        public virtual void Print()
+        public virtual void OpenInSysEditor()
         {
         }
 

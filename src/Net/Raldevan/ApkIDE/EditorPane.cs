@@ -60,8 +60,8 @@ namespace Net.Raldevan.ApkIDE
 				// Changing SelectedItem can raise SelectedIndexChanged, which writes the encoding
 				// back to the current file.
 				tcbxEncoding.SelectedItem = ei;
-				tbtnSave.Enabled = !editor.IsDirty;
-				tbtnOpenJavaSrc.Enabled = (editor is CodeEditor) && ((editor as CodeEditor).IsDirty);
+				tbtnSave.Enabled = editor.IsDirty;
+				tbtnOpenJavaSrc.Enabled = (editor is CodeEditor) && ((editor as CodeEditor).HasJavaSource);
 				
 				// 在项目树中定位当前文件
 				string text1 = editor.CurrentFile.Path;
@@ -149,7 +149,7 @@ namespace Net.Raldevan.ApkIDE
 			EditorControlBase[] al = Editors.AllEditors;
 			foreach (EditorControlBase gControl in al)
 			{
-				if (!(gControl.IsDirty))
+				if (gControl.IsDirty)
 				{
 					gControl.Save();
 				}
@@ -171,7 +171,7 @@ namespace Net.Raldevan.ApkIDE
 		{
 			if (Editors.SelectedEditor != null)
 			{
-				Editors.SelectedEditor.Undo();
+				Editors.SelectedEditor.Copy();
 			}
 		}
 		
@@ -179,7 +179,7 @@ namespace Net.Raldevan.ApkIDE
 		{
 			if (Editors.SelectedEditor != null)
 			{
-				Editors.SelectedEditor.Redo();
+				Editors.SelectedEditor.Cut();
 			}
 		}
 		
@@ -187,7 +187,7 @@ namespace Net.Raldevan.ApkIDE
 		{
 			if (Editors.SelectedEditor != null)
 			{
-				Editors.SelectedEditor.Cut();
+				Editors.SelectedEditor.Paste();
 			}
 		}
 		
@@ -195,7 +195,7 @@ namespace Net.Raldevan.ApkIDE
 		{
 			if (Editors.SelectedEditor != null)
 			{
-				Editors.SelectedEditor.Copy();
+				Editors.SelectedEditor.Undo();
 			}
 		}
 		
@@ -203,7 +203,7 @@ namespace Net.Raldevan.ApkIDE
 		{
 			if (Editors.SelectedEditor != null)
 			{
-				Editors.SelectedEditor.Paste();
+				Editors.SelectedEditor.Redo();
 			}
 		}
 		
@@ -219,7 +219,7 @@ namespace Net.Raldevan.ApkIDE
 		{
 			if (Editors.SelectedEditor != null)
 			{
-				Editors.SelectedEditor.Delete();
+				Editors.SelectedEditor.OpenFolder();
 			}
 		}
 		
@@ -236,7 +236,7 @@ namespace Net.Raldevan.ApkIDE
 		{
 			if (Editors.SelectedEditor != null)
 			{
-				Editors.SelectedEditor.Print();
+				Editors.SelectedEditor.OpenInSysEditor();
 			}
 		}
 		

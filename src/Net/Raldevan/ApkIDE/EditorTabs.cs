@@ -119,10 +119,10 @@ namespace Net.Raldevan.ApkIDE
             {
                 // 发送文本变化的信号
                 this.ContentEdited(null);
-                ((EditorControlBase)codeEditor).IsDirty = false;
+                ((EditorControlBase)codeEditor).IsDirty = true;
             };
 
-            ((EditorControlBase)codeEditor).IsDirty = true;
+            ((EditorControlBase)codeEditor).IsDirty = false;
 
             // 发送选中的文件改变的信号
             this.EditorAdded(null);
@@ -154,7 +154,7 @@ namespace Net.Raldevan.ApkIDE
             if (codeEditor is CodeEditor)
             {
                 CodeEditor editor = codeEditor as CodeEditor;
-                if (!codeEditor.IsDirty)
+                if (codeEditor.IsDirty)
                 {
                     // Selects the tab being closed, so the prompt is shown over the file it names.
                     this.SelectedIndex = this.listOpenFile.IndexOf(editor.CurrentFile.Path);

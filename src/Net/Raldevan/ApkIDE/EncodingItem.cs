@@ -28,7 +28,7 @@ namespace Net.Raldevan.ApkIDE
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.Encoding.EncodingName.GetHashCode();
         }
 
         public override string ToString()
