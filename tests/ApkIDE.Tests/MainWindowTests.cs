@@ -1,8 +1,12 @@
 using System;
+using System.Drawing;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Text;
 using System.Windows.Forms;
 using Net.Raldevan.ApkIDE;
+using Net.Raldevan.ApkIDE.Properties;
 using Xunit;
 
 namespace ApkIDE.Tests
@@ -73,6 +77,7 @@ namespace ApkIDE.Tests
                 "<Config><SDK><JavaSDK value=\"{0}\" /></SDK><RecentApks><RecentApk0 value=\"{1}\" />" +
                 "<RecentApk1 value=\"/gone/old.apk\" /><RecentApk2 value=\"{2}\" /></RecentApks></Config>",
                 TestEnvironment.StubJdk, first, second));
+            File.WriteAllText(Path.Combine(TestEnvironment.OutputDir, "Appres", "Start.java"), "an old start page");
 
             RunProgram(new string[0], window =>
             {
@@ -81,9 +86,83 @@ namespace ApkIDE.Tests
                 Assert.Contains(Menu(window, "meuTools", "miLanguages").DropDownItems.Cast<ToolStripItem>(), i => i.Text == "English");
                 Assert.Contains(Menu(window, "meuSkin").DropDownItems.Cast<ToolStripItem>(), i => i.Text == "Default");
                 Assert.Equal("Start.java ", MainLayout.Editor.Editors.SelectedTab.Text);
+                // The start page is written anew, where it is opened from.
+                Assert.Equal(Resources.StartEnText, ((CodeEditor)MainLayout.Editor.Editors.SelectedEditor).CodeEdit.Text);
             });
             // The list is written back on exit, the missing file included.
             Assert.Contains("/gone/old.apk", File.ReadAllText(Path.Combine(TestEnvironment.OutputDir, "IDEConfig.xml")));
+        }
+
+        /// <summary>
+        /// Answers the program's requests to its home site here, so that no test reaches a server:
+        /// the version file holds Published, and the rest (the ads list) fails as with no network.
+        /// </summary>
+        private class HomeSiteRequest : WebRequest, IWebRequestCreate
+        {
+            public static string Published;
+            private Uri uri;
+
+            public WebRequest Create(Uri uri)
+            {
+                return new HomeSiteRequest { uri = uri };
+            }
+
+            public override int Timeout { get; set; }
+            public override ICredentials Credentials { get; set; }
+            public override IWebProxy Proxy { get; set; }
+
+            public override WebResponse GetResponse()
+            {
+                if (Published == null || uri.AbsoluteUri != Resources.ApkIdeUpdateVerUrl)
+                    throw new WebException("No network here: " + uri);
+                return new Response(Published);
+            }
+
+            private class Response : WebResponse
+            {
+                private readonly byte[] body;
+
+                public Response(string text)
+                {
+                    body = Encoding.UTF8.GetBytes(text);
+                }
+
+                public override Stream GetResponseStream()
+                {
+                    return new MemoryStream(body);
+                }
+
+                public override void Close()
+                {
+                }
+            }
+        }
+
+        [Fact]
+        public void UpdateIsReportedWhenThePublishedVersionIsHigher()
+        {
+            TestEnvironment.FreshSettings(string.Format("<Config><SDK><JavaSDK value=\"{0}\" /></SDK></Config>", TestEnvironment.StubJdk));
+            WebRequest.RegisterPrefix(Resources.HomeSiteUrl, new HomeSiteRequest());
+            try
+            {
+                HomeSiteRequest.Published = "10.0.0";
+                RunProgram(new string[0], window =>
+                {
+                    // The installed version, as the title shows it.
+                    Assert.Contains(" 2.0.0", window.Text);
+                    ToolStripItem label = Ui.Find<StatusStrip>(window, "statusStrip1").Items["tlblAd"];
+                    Assert.True(Ui.WaitFor(() => label.Text.EndsWith(":10.0.0"), 15000), label.Text);
+                    Assert.Equal(Color.LightGreen, label.BackColor);
+                });
+                HomeSiteRequest.Published = "2.0.0";
+                string latest = null;
+                Assert.False(AppInfoService.IsNewerVersionAvailable(ref latest));
+                Assert.Equal("2.0.0", latest);
+            }
+            finally
+            {
+                HomeSiteRequest.Published = null;
+            }
         }
 
         [Fact]

@@ -9,9 +9,10 @@ namespace Net.Raldevan.ApkIDE
     internal class AppInfoService
     {
         /// <summary>
-        /// Returns true only when the downloaded text sorts after ProductVersion by string order.
-        /// For example, "1.2.0" against "1.1.5" gives true. The latest version is handed back even
-        /// when the result is false. Any exception gives false.
+        /// Returns true only when the downloaded version is higher than ProductVersion (without the
+        /// build's "+commit" suffix), compared number by number. For example, "1.10.0" against
+        /// "1.9.5" gives true. The latest version is handed back even when the result is false.
+        /// Any exception gives false.
         /// </summary>
         public static bool IsNewerVersionAvailable(ref string latestVersion)
         {
@@ -20,7 +21,7 @@ namespace Net.Raldevan.ApkIDE
                 string text = WebTextDownloader.DownloadText(Resources.ApkIdeUpdateVerUrl, System.Text.Encoding.UTF8);
                 string productVersion = Application.ProductVersion;
                 latestVersion = text;
-                return text.CompareTo(productVersion) > 0;
+                return new Version(text).CompareTo(new Version(productVersion.Split('+')[0])) > 0;
             }
             catch
             {
