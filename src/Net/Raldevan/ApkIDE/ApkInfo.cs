@@ -157,17 +157,16 @@ namespace Net.Raldevan.ApkIDE {
         public string ApkBaseName {
             get {
                 string s = this.fileInfo.Name;
-                // The text before the last occurrence of the extension is kept, e.g. "app.apk"
-                // gives "app". With no extension, LastIndexOf("") returns the last index, so the
-                // final character is dropped.
-                int i = s.LastIndexOf(this.fileInfo.Extension);
+                // The text before the extension is kept, e.g. "app.apk" gives "app"; a name with
+                // no extension is kept whole.
+                int i = s.Length - this.fileInfo.Extension.Length;
                 return s.Substring(0, i);
             }
         }
         public string ApkPathWithoutExtension {
             get {
                 string s = this.fileInfo.FullName;
-                int i = s.LastIndexOf(this.fileInfo.Extension);
+                int i = s.Length - this.fileInfo.Extension.Length;
                 return s.Substring(0, i);
             }
         }

@@ -111,6 +111,7 @@ namespace Net.Raldevan.ApkIDE {
 			e.Graphics.SetClip(base.SplitterRectangle);
 			e.Graphics.Clear(this.BackColor);
 			e.Graphics.DrawImage(bitmap, this.GripRectangle);
+			bitmap.Dispose();
 		}
 
 		public bool LockSplitter {

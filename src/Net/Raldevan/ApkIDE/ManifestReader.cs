@@ -12,23 +12,29 @@ namespace Net.Raldevan.ApkIDE
             // AndroidManifest.xml is binary inside the package, so it is extracted to a temp file
             // and converted to text before parsing.
             string text = Path.GetTempFileName();
-            ZipHelper.ExtractEntry(apkPath, "AndroidManifest.xml", text);
-            string text2 = ConvertBinaryXml(text);
-            ApkInfo apkInfo = ParseManifest(text2);
-            if (apkInfo != null)
-            {
-                apkInfo.ApkPath = apkPath;
-            }
-            // A failed delete of the extracted temp file is ignored, so the parsed result is still
-            // returned.
             try
             {
-                File.Delete(text);
+                ZipHelper.ExtractEntry(apkPath, "AndroidManifest.xml", text);
+                string text2 = ConvertBinaryXml(text);
+                ApkInfo apkInfo = ParseManifest(text2);
+                if (apkInfo != null)
+                {
+                    apkInfo.ApkPath = apkPath;
+                }
+                return apkInfo;
             }
-            catch
+            finally
             {
+                // The extracted temp file is deleted also when reading fails; a failed delete is
+                // ignored, so the parsed result is still returned.
+                try
+                {
+                    File.Delete(text);
+                }
+                catch
+                {
+                }
             }
-            return apkInfo;
         }
 
         private string ConvertBinaryXml(string binaryXmlPath)
@@ -38,10 +44,12 @@ namespace Net.Raldevan.ApkIDE
             List<string> list = new List<string>();
             list.Add(string.Format("set path={0}", Path.Combine(AppSession.WorkspacePath, "bin")));
             // The output is redirected to a second temp file, which is then read back with its
-            // detected encoding.
-            list.Add(string.Format("java -jar AXMLPrinter2.jar \"{0}\" > {1}", binaryXmlPath, text));
+            // detected encoding and deleted.
+            list.Add(string.Format("java -jar AXMLPrinter2.jar \"{0}\" > \"{1}\"", binaryXmlPath, text));
             runner.Run(list.ToArray());
-            return FileHelper.GetString(text, EncodingDetector.DetectEncoding(text));
+            string xml = FileHelper.GetString(text, EncodingDetector.DetectEncoding(text));
+            File.Delete(text);
+            return xml;
         }
 
         private ApkInfo ParseManifest(string xml)

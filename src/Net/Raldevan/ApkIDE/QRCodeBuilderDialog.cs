@@ -57,8 +57,10 @@ namespace Net.Raldevan.ApkIDE
             // Decodes as UTF-8, the same encoding EncodeQRCode writes with, so the text from a
             // round trip compares equal.
             QRCodeDecoder decoder = new QRCodeDecoder();
-            Bitmap bmp = new Bitmap(image);
-            return decoder.decode(new QRCodeBitmapImage(bmp), Encoding.UTF8);
+            using (Bitmap bmp = new Bitmap(image))
+            {
+                return decoder.decode(new QRCodeBitmapImage(bmp), Encoding.UTF8);
+            }
         }
         /// <summary>  
         /// 创建二维码  
@@ -94,9 +96,13 @@ namespace Net.Raldevan.ApkIDE
             Bitmap qrCode = new Bitmap(image.Width + 2, image.Height + 2);
             Graphics g = Graphics.FromImage(qrCode);
             Color backColor = Color.White;
-            g.FillRectangle(new SolidBrush(backColor), 0, 0, image.Width + 2, image.Height + 2);
+            using (SolidBrush brush = new SolidBrush(backColor))
+            {
+                g.FillRectangle(brush, 0, 0, image.Width + 2, image.Height + 2);
+            }
             g.DrawImage(image, 1, 1);
             g.Dispose();
+            image.Dispose();
             return qrCode;
         }
         /// <summary>  
@@ -117,13 +123,17 @@ namespace Net.Raldevan.ApkIDE
                 int QRHight = (int)Math.Min(image.Height * 0.3, 24);
                 if (QRImage.Height != QRScale || QRImage.Width != QRHight)
                 {
+                    Image logo = QRImage;
                     QRImage = resizeImage(QRImage, QRScale, QRHight, 0);
+                    logo.Dispose();
                 }
 
                 System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(image);//画图片  
                 g.DrawImage(image, 0, 0, image.Width, image.Height);//重绘二维码图片  
                 //计算Logo图片放置位置(在二维码正中间放置)  
                 g.DrawImage(QRImage, (image.Width - QRImage.Width) / 2, (image.Width - QRImage.Width) / 2, QRImage.Width, QRImage.Height);//logo   
+                g.Dispose();
+                QRImage.Dispose();
                 System.GC.Collect();
                 return image;
             }
@@ -169,7 +179,12 @@ namespace Net.Raldevan.ApkIDE
             picQRCode.Height = image.Height + 2;
             picQRCode.Left = (pnlQRCode.Width - picQRCode.Width) / 2;
             picQRCode.Top = (pnlQRCode.Height - picQRCode.Height) / 2;
+            Image old = picQRCode.Image;
             picQRCode.Image = image;
+            if (old != null)
+            {
+                old.Dispose();
+            }
         }
         private void btnCreate_Click(object sender, EventArgs e)
         {
@@ -231,7 +246,11 @@ namespace Net.Raldevan.ApkIDE
             string qrcodeImage = "Appres\\ApkIDE_QRCode.png";
             if (File.Exists(qrcodeImage))
             {
-                DrawQRCodeImage(Image.FromFile(qrcodeImage));
+                // A copy is shown, so the file is not held open while the dialog shows it.
+                using (Image image = Image.FromFile(qrcodeImage))
+                {
+                    DrawQRCodeImage(new Bitmap(image));
+                }
             }
         }
 
