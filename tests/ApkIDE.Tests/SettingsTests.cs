@@ -1,4 +1,6 @@
 using System.IO;
+using System.Threading;
+using System.Xml;
 using Net.Raldevan.ApkIDE;
 using Xunit;
 
@@ -56,6 +58,38 @@ namespace ApkIDE.Tests
             AppSettings settings = TestEnvironment.FreshSettings("<Config><broken");
             Assert.Empty(settings.RecentApks);
             Assert.Contains("<Config", File.ReadAllText("IDEConfig.xml"));
+        }
+
+        [Fact]
+        public void ReloadReadsTheChangesMadeOnDisk()
+        {
+            string path = Path.Combine(TestEnvironment.NewTempDir(), "Config.xml");
+            File.WriteAllText(path, "<Config><Options><SkinName value=\"old\" /></Options></Config>");
+            XmlConfig config = new XmlConfig(path, false);
+            File.WriteAllText(path, "<Config><Options><SkinName value=\"new\" /></Options></Config>");
+
+            Assert.True(config.Reload());
+            Assert.Equal("new", config.Root["Options/SkinName"].Value);
+            Assert.Contains("\"new\"", File.ReadAllText(path));
+        }
+
+        [Fact]
+        public void ConfigNodesRefuseIndexZeroAndCleanupKeepsCommentedNodes()
+        {
+            XmlConfig config = new XmlConfig();
+            XmlConfigNode found = config.Root;
+            Thread lookup = new Thread(() => found = config.Root["Item#0"]);
+            lookup.Start();
+            bool ended = lookup.Join(5000);
+            if (!ended)
+                lookup.Abort();
+            Assert.True(ended);
+            Assert.Null(found);
+
+            XmlDocument document = new XmlDocument();
+            document.LoadXml("<Config><Kept><!--note--></Kept><Empty /></Config>");
+            new XmlConfigNode(document.DocumentElement).CleanupEmpty();
+            Assert.Equal("<Config><Kept><!--note--></Kept></Config>", document.OuterXml);
         }
     }
 }

@@ -395,7 +395,7 @@ namespace Net.Raldevan.ApkIDE
 			this.TranslationEnabled = section["Enabled"].GetBoolOr(false);
 			this.RealTimeTranslation = section["RealTimeEnabled"].GetBoolOr(false);
 			this.TranslateFrom = section["TranslateFrom"].GetStringOr("en");
-			this.TranslateTo = section["TranslateTo"].GetStringOr("zh-CH");
+			this.TranslateTo = section["TranslateTo"].GetStringOr("zh-CN");
 			section = config.Root["SearchAndReplaceLog"];
 			XmlConfigNode logNode = section["SearchLog"];
 			nodes = logNode.GetChildren();
@@ -463,6 +463,7 @@ namespace Net.Raldevan.ApkIDE
 			section["KeyAlias"].Value = this.KeyAlias;
 			section["KeyPassword"].Value = this.encryptedKeyPassword;
 			section = config.Root["RecentApks"];
+			section.ClearChildren();
 			for (int i = 0; i < this.RecentApks.Count; i++)
 			{
 				section["RecentApk" + i.ToString()].Value = this.RecentApks[i];
@@ -474,16 +475,19 @@ namespace Net.Raldevan.ApkIDE
 			section["TranslateTo"].Value = this.TranslateTo;
 			section = config.Root["SearchAndReplaceLog"];
 			XmlConfigNode logNode = section["SearchLog"];
+			logNode.ClearChildren();
 			for (int j = 0; j < this.SearchLog.Count; j++)
 			{
 				logNode["Search" + j.ToString()].Value = this.SearchLog[j];
 			}
 			logNode = section["ReplaceLog"];
+			logNode.ClearChildren();
 			for (int k = 0; k < this.ReplaceLog.Count; k++)
 			{
 				logNode["Replace" + k.ToString()].Value = this.ReplaceLog[k];
 			}
 			section = config.Root["RegularExpression"];
+			section.ClearChildren();
 			for (int l = 0; l < this.RegexEntries.Count; l++)
 			{
 				XmlConfigNode itemNode = section["Item" + l.ToString()];

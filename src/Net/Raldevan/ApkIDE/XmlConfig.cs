@@ -72,7 +72,7 @@ namespace Net.Raldevan.ApkIDE
 
         public void LoadOrCreate(string path, bool create)
         {
-            if (this.AutoSave)
+            if (this.AutoSave && path != this.loadedPath)
                 this.SaveToLoadedPath();
             try
             {

@@ -18,8 +18,14 @@ namespace Net.Raldevan.ApkIDE
             xmlTemplateMaps.XmlResolver = null;
             // The file must already exist.
             FileStream stream = new FileStream(translatePath, FileMode.Open);
-            xmlTemplateMaps.Load(stream);
-            stream.Close();
+            try
+            {
+                xmlTemplateMaps.Load(stream);
+            }
+            finally
+            {
+                stream.Close();
+            }
             return xmlTemplateMaps;
         }
         internal static void SaveXmlFile(string templateMapFile, XmlDocument xmlDocument)

@@ -191,6 +191,8 @@ namespace Net.Raldevan.ApkIDE
                         if (!char.IsLetterOrDigit(c))
                             return null;
                     }
+                    if (index < 1)
+                        return null;
                     string xpath = string.Format("{0}[{1}]", name, index);
                     XmlNode found = current.SelectSingleNode(xpath);
                     while (found == null)
@@ -228,6 +230,8 @@ namespace Net.Raldevan.ApkIDE
 
         public void CleanupEmpty()
         {
+            if (this.node.NodeType != XmlNodeType.Element)
+                return;
             if (this.CountChildNames(false) != 0)
             {
                 foreach (XmlConfigNode child in this.GetChildren())
