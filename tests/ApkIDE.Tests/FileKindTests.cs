@@ -34,5 +34,18 @@ namespace ApkIDE.Tests
             Assert.NotNull(entry.TextEncoding);
             Assert.Equal(EntryKind.Unknown, new FileEntry(Path.Combine(dir, "gone.txt")).FileType);
         }
+
+        [Fact]
+        public void EntriesFromFileInfosKeepTheirFolder()
+        {
+            string dir = TestEnvironment.NewTempDir();
+            string file = Path.Combine(dir, "Main.smali");
+            File.WriteAllText(file, ".class public LMain;");
+
+            FileEntry entry = FileEntry.FromFileInfos(new DirectoryInfo(dir).GetFiles())[0];
+            Assert.Equal(EntryKind.File, entry.FileType);
+            Assert.Equal(new FileInfo(file).FullName, new FileInfo(entry.Path).FullName);
+            Assert.NotNull(entry.TextEncoding);
+        }
     }
 }

@@ -63,6 +63,26 @@ namespace ApkIDE.Tests
         }
 
         [Fact]
+        public void SelectPathFindsTheFileAndNotALaterSiblingOfItsName()
+        {
+            Ui.Run(() =>
+            {
+                InitializeIconMap();
+                string dir = TestEnvironment.NewTempDir();
+                Directory.CreateDirectory(Path.Combine(dir, "a"));
+                File.WriteAllText(Path.Combine(dir, "a", "b.smali"), ".class La/b;");
+                File.WriteAllText(Path.Combine(dir, "b.smali"), ".class Lb;");
+                FileTreeView tree = new FileTreeView();
+                tree.SetRoot(dir, 1);
+
+                FileNode node = tree.SelectPath(new FilePath(Path.GetFileName(dir) + "/a/b.smali"));
+                Assert.NotNull(node);
+                Assert.Equal("a", node.Parent.Text);
+                Assert.Same(node, tree.SelectedFileNode);
+            });
+        }
+
+        [Fact]
         public void ImagePreviewShowsWhenTheEntryIsSelectedTwiceInARow()
         {
             Ui.Run(() =>

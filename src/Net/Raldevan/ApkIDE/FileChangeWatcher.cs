@@ -57,7 +57,7 @@ namespace Net.Raldevan.ApkIDE
             //监视文件变化
             watcher.Filter = filter;
             // The handler runs on a thread-pool thread, so the list is updated under a lock;
-            // raising is paused and always turned back on in finally, even if the add throws.
+            // raising is paused and set back to IsWatching in finally, even if the add throws.
             FileSystemEventHandler onChanged = delegate(object sender, FileSystemEventArgs e)
             {
                 try
@@ -78,7 +78,7 @@ namespace Net.Raldevan.ApkIDE
                 finally
                 {
                     //别忘了最后还是要打开监视  不然只会触发一次                    
-                    watcher.EnableRaisingEvents = true;                
+                    watcher.EnableRaisingEvents = this.isWatching;
                 }
             };
             

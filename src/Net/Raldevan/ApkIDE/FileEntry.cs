@@ -415,9 +415,7 @@ namespace Net.Raldevan.ApkIDE {
         public static FileEntry[] FromFileInfos(System.IO.FileInfo[] fileInfos) {
             FileEntry[] eFiles = new FileEntry[fileInfos.Length];
             for (int i = 0; i < eFiles.Length; i++) {
-                // Only the bare name is kept, so each entry's kind is detected relative to the
-                // current working directory.
-                eFiles[i] = new FileEntry(fileInfos[i].Name);
+                eFiles[i] = new FileEntry(fileInfos[i].FullName);
             }
             return eFiles;
         }

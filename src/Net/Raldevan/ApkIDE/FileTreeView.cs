@@ -126,6 +126,7 @@ namespace Net.Raldevan.ApkIDE
 					{
 						result = this.FindChildNode(result, parts, index);
 					}
+					break;
 				}
 			}
 			return result;
