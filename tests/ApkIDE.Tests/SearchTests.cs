@@ -1,6 +1,7 @@
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Windows.Forms;
 using Net.Raldevan.ApkIDE;
 using Xunit;
 
@@ -61,6 +62,25 @@ namespace ApkIDE.Tests
             Assert.Equal(22, match.LineIndex);
             Assert.Equal("    const-string v0, \"Hello\"", match.LineString);
             Assert.Equal("Hello", File.ReadAllText(found.FileName).Substring(match.TxtIndex, match.ResultString.Length));
+        }
+
+        [Fact]
+        public void HistoryComesBackInItsSavedOrder()
+        {
+            Ui.Run(() =>
+            {
+                AppSettings settings = TestEnvironment.FreshSettings();
+                settings.SearchLog.AddRange(new[] { "newest", "older", "oldest" });
+                settings.ReplaceLog.AddRange(new[] { "Bye", "Ciao" });
+                using (Form window = new Form())
+                {
+                    SearchPane pane = new SearchPane();
+                    window.Controls.Add(pane);
+                    window.Show();
+                    Assert.Equal(new[] { "newest", "older", "oldest" }, pane.GetSearchHistory());
+                    Assert.Equal(new[] { "Bye", "Ciao" }, pane.GetReplaceHistory());
+                }
+            });
         }
 
         [Fact]

@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -317,11 +318,11 @@ namespace Net.Raldevan.ApkIDE
                 LoadTranslator(translateUrl, AppSession.Settings.TranslateFrom, AppSession.Settings.TranslateTo);
             }
             this.tmiRealtimeTranslation.Checked = AppSession.Settings.RealTimeTranslation;
-            foreach (string str in AppSession.Settings.SearchLog)
+            foreach (string str in Enumerable.Reverse(AppSession.Settings.SearchLog))
             {
                 this.AddToHistory(str, null);
             }
-            foreach (string str2 in AppSession.Settings.ReplaceLog)
+            foreach (string str2 in Enumerable.Reverse(AppSession.Settings.ReplaceLog))
             {
                 this.AddToHistory(null, str2);
             }
@@ -615,7 +616,7 @@ namespace Net.Raldevan.ApkIDE
                         this.tbxSearchTerm.Text = searchItem.Tag.ToString();
                     };
                     // Inserting at index 0 keeps the newest term first. At load, saved history is
-                    // replayed in order, so the last saved entry ends up on top.
+                    // replayed from its last (oldest) entry, so the saved order comes back.
                     historyItems.Insert(0, searchItem);
                 }
             }
@@ -771,18 +772,25 @@ namespace Net.Raldevan.ApkIDE
                     {
                         this.sourceLanguageList = this.translateBrowser.Document.GetElementById("gt-sl");
                         HtmlElementCollection languageOptions = this.sourceLanguageList.Children;
-                        foreach (HtmlElement item in languageOptions)
+                        // The lists are filled once; a reload keeps them and their selection.
+                        if (cbxOrigLangs.Items.Count == 0)
                         {
-                            cbxOrigLangs.Items.Add(new LanguageItem(item.InnerText, item.GetAttribute("value")));
+                            foreach (HtmlElement item in languageOptions)
+                            {
+                                cbxOrigLangs.Items.Add(new LanguageItem(item.InnerText, item.GetAttribute("value")));
+                            }
                         }
                     }
                     if (this.reloadTranslationPage || (this.targetLanguageList == null))
                     {
                         this.targetLanguageList = this.translateBrowser.Document.GetElementById("gt-tl");
                         elements = this.targetLanguageList.Children;
-                        foreach (HtmlElement item in elements)
+                        if (cbxAimLangs.Items.Count == 0)
                         {
-                            cbxAimLangs.Items.Add(new LanguageItem(item.InnerText, item.GetAttribute("value")));
+                            foreach (HtmlElement item in elements)
+                            {
+                                cbxAimLangs.Items.Add(new LanguageItem(item.InnerText, item.GetAttribute("value")));
+                            }
                         }
                     }
                     // The saved language is applied only while nothing is selected, so a user's
@@ -1461,9 +1469,9 @@ namespace Net.Raldevan.ApkIDE
         }
 
         /// <summary>
-        /// Runs on a background thread. Every 100 ms it reads the HTML element's text, and when the
-        /// text changes it posts an update to the UI thread with BeginInvoke, because controls must
-        /// not be touched from this thread.
+        /// Runs on a background thread. Every 100 ms it reads the HTML element's text on the UI
+        /// thread with Invoke, and when the text changes it posts an update there with BeginInvoke,
+        /// because neither the page nor the controls may be touched from this thread.
         /// </summary>
         private class TranslationPoller
         {
@@ -1479,9 +1487,9 @@ namespace Net.Raldevan.ApkIDE
             public void PollSourceText()
             {
                 this.isFinished = false;
-                // The loop ends when stopRequested is set or when the element's COM object has
-                // gone away after the page was replaced. isFinished records that the loop has
-                // exited.
+                // The loop ends when stopRequested is set, when the element's COM object has
+                // gone away after the page was replaced, or when the owner's handle is gone.
+                // isFinished records that the loop has exited.
                 while (!this.stopRequested)
                 {
                     TranslationPoller poller;
@@ -1490,9 +1498,13 @@ namespace Net.Raldevan.ApkIDE
                     {
                         try
                         {
-                            this.currentText = this.sourceElement.InnerText;
+                            this.currentText = (string)this.owner.Invoke(new Func<string>(() => this.sourceElement.InnerText));
                         }
                         catch (InvalidComObjectException)
+                        {
+                            break;
+                        }
+                        catch (InvalidOperationException)
                         {
                             break;
                         }

@@ -148,9 +148,9 @@ namespace Net.Raldevan.ApkIDE
 
         private string JoinFileTypes(List<string> fileTypes)
         {
-            // Null means no type filter. Types are joined with no separator, so ".xml" and
-            // ".smali" give ".xml.smali". An empty list gives an empty string, although
-            // FileCollector treats it as no filter.
+            // Null means no type filter. Types are joined with '|', so ".xml" and ".smali" give
+            // ".xml|.smali". An empty list gives an empty string, although FileCollector treats
+            // it as no filter.
             if (fileTypes == null)
             {
                 return "All Files";
@@ -158,6 +158,8 @@ namespace Net.Raldevan.ApkIDE
             StringBuilder returnValue = new StringBuilder();
             foreach (string type in fileTypes)
             {
+                if (returnValue.Length > 0)
+                    returnValue.Append('|');
                 returnValue.Append(type);
             }
 

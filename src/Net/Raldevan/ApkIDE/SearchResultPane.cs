@@ -175,7 +175,7 @@ namespace Net.Raldevan.ApkIDE
                     ShellContextMenu shellContextMenu = new ShellContextMenu(shellItem);
                     try
                     {
-                        shellContextMenu.ShowContextMenu(this, menuLocation);
+                        shellContextMenu.ShowContextMenu(treeViewSearchResult, menuLocation);
                     }
                     catch { }
                 }
@@ -218,7 +218,7 @@ namespace Net.Raldevan.ApkIDE
                         ShellItem shellItem = new ShellItem((node as ResultFileNode).Result.FileName);
                         ShellContextMenu shellContextMenu = new ShellContextMenu(shellItem);
                         try {
-                            shellContextMenu.ShowContextMenu(this, menuLocation);
+                            shellContextMenu.ShowContextMenu(treeViewSearchResult, menuLocation);
                         }
                         catch { }
                     } else {
