@@ -31,6 +31,8 @@ namespace ApkIDE.Tests
             Assert.Equal(EntryKind.File, entry.FileType);
             Assert.Equal(FileKind.SMALI, entry.FileStructType);
             // Text kinds get their encoding detected; binary ones keep none.
+            Assert.True(FileKindHelper.IsTextKind(entry.FileStructType));
+            Assert.False(FileKindHelper.IsTextKind(FileKind.PNG));
             Assert.NotNull(entry.TextEncoding);
             Assert.Equal(EntryKind.Unknown, new FileEntry(Path.Combine(dir, "gone.txt")).FileType);
         }

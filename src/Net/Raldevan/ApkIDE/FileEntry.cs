@@ -70,10 +70,9 @@ namespace Net.Raldevan.ApkIDE {
                         {
                             if (System.IO.File.Exists(this.Path))
                             {
-                                // IsTextKind returns true for binary kinds, so the negation means
-                                // encoding detection runs only on text-like files. Binary files
+                                // Encoding detection runs only on text-like files. Binary files
                                 // keep a null TextEncoding.
-                                if (!FileKindHelper.IsTextKind(FileStructType))
+                                if (FileKindHelper.IsTextKind(FileStructType))
                                     this.TextEncoding = EncodingDetector.DetectEncoding(this.Path);
                             }
                         } break;

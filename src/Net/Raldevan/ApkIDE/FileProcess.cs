@@ -62,7 +62,8 @@ namespace Net.Raldevan.ApkIDE {
             }
         }
         /// <summary>
-        /// The list is built lazily with no locking; it holds the binary kinds plus Unknown.
+        /// The list is built lazily with no locking; it holds the binary kinds plus Unknown, which
+        /// are not text.
         /// </summary>
         public static bool IsTextKind(FileKind smaliFileType) {
             if (smaliFileTypes == null) {
@@ -75,7 +76,7 @@ namespace Net.Raldevan.ApkIDE {
                     smaliFileTypes.Add(item);
                 }
             }
-            return smaliFileTypes.Contains(smaliFileType);
+            return !smaliFileTypes.Contains(smaliFileType);
         }
     }
     public class EncodingDetector

@@ -106,7 +106,7 @@ namespace Net.Raldevan.ApkIDE
             if (node == null || node.Entry == null || node.Entry.FileType != EntryKind.File)
                 return;
             FileEntry entry = node.Entry;
-            if (FileKindHelper.IsTextKind(entry.FileStructType))
+            if (!FileKindHelper.IsTextKind(entry.FileStructType))
                 FileHelper.ExecuteFile(entry.Path);
             else if (MainLayout.Editor.Editors.ContainsFile(entry))
                 MainLayout.Editor.Editors.SelectFile(entry);

@@ -258,7 +258,7 @@ namespace Net.Raldevan.ApkIDE
         {
             if (entry != null) {
                 if (entry.FileType == EntryKind.File) {
-                    if (FileKindHelper.IsTextKind(entry.FileStructType)) {
+                    if (!FileKindHelper.IsTextKind(entry.FileStructType)) {
                         FileHelper.ExecuteFile(entry.Path);
                     } else {
                         if (!MainLayout.Editor.Editors.ContainsFile(entry)) {
