@@ -103,8 +103,8 @@ namespace ConsoleControl
                     e.SuppressKeyPress = false;
                     return;
             }
-            // A key that matches a binding on key, Alt, Ctrl and Shift is swallowed here and goes
-            // no further.
+            // A key that matches a binding on key, Alt, Ctrl and Shift is written to the process
+            // as its stream mapping and goes no further.
             if (this.SendSpecialKeys && this.IsProcessRunning)
             {
                 List<KeyMapping> matches = new List<KeyMapping>();
@@ -117,6 +117,10 @@ namespace ConsoleControl
                 }
                 if (matches.Count > 0)
                 {
+                    foreach (KeyMapping mapping in matches)
+                    {
+                        this.processWrapper.CurrentProcess.StandardInput.Write(mapping.StreamMapping);
+                    }
                     e.SuppressKeyPress = true;
                     return;
                 }
@@ -186,7 +190,7 @@ namespace ConsoleControl
 
         /// <summary>
         /// Recording lastCommand lets WriteText drop the shell's echo of it. With echo on, the
-        /// input start moves to the end before the command is appended.
+        /// command is appended at the end and the input start moves past it.
         /// </summary>
         public void SendCommand(string command, Color color, bool echo)
         {
@@ -199,6 +203,7 @@ namespace ConsoleControl
                         this.richTextBoxConsole.SelectionStart = this.inputStart;
                         RichTextBox textBox = this.richTextBoxConsole;
                         textBox.SelectedText = textBox.SelectedText + command + "\r\n";
+                        this.inputStart = this.richTextBoxConsole.SelectionStart;
                         this.richTextBoxConsole.ScrollToCaret();
                     }
                     this.lastCommand = command;
@@ -221,8 +226,12 @@ namespace ConsoleControl
                     this.WriteText("." + Environment.NewLine, Color.FromArgb(0xff, 0, 0xff, 0));
                 }
             }
-            // A fresh wrapper is used for each start. Handlers are attached before Start, so
+            // A fresh wrapper is used for each start, and the old one is let go, so that its
+            // output no longer reaches the control. Handlers are attached before Start, so
             // output raised once it runs reaches them.
+            this.processWrapper.OutputReceived -= new ProcessInterface.ProcessEventHandler(this.OnProcessOutput);
+            this.processWrapper.ErrorReceived -= new ProcessInterface.ProcessEventHandler(this.OnProcessError);
+            this.processWrapper.Exited -= new ProcessInterface.ProcessEventHandler(this.OnProcessExited);
             this.processWrapper = new ProcessInterface.ProcessWrapper();
             this.processWrapper.OutputReceived += new ProcessInterface.ProcessEventHandler(this.OnProcessOutput);
             this.processWrapper.ErrorReceived += new ProcessInterface.ProcessEventHandler(this.OnProcessError);

@@ -90,22 +90,24 @@ namespace ProcessInterface
         /// <param name="e">The <see cref="System.ComponentModel.DoWorkEventArgs"/> instance containing the event data.</param>
         void stream_reader_worker_DoWork(object sender, DoWorkEventArgs e)
         {
-            // Runs until process_Exited cancels it. Each pass drains stdout, then polls again
-            // after 200 ms.
-            while (!stream_reader_worker.CancellationPending)
+            // The reader comes from Start, since process_Exited clears the field on another
+            // thread while output may still wait in the pipe.
+            TextReader reader = (TextReader)e.Argument;
+            // Runs until process_Exited cancels it, with a first pass even if the process has
+            // exited already. Each pass drains stdout, then polls again after 200 ms.
+            do
             {
                 int buff_size = 1024;
                 int n_peek = 0;
                 char[] buff;
 
-                // Ends when process_Exited nulls the reader or a read returns zero at end of
-                // stream.
-                while (stream_reader != null)
+                // Ends when a read returns zero at end of stream.
+                while (true)
                 {
                     buff = new char[buff_size];
                     // Each event carries at most 1024 chars, so one line may be split across two
                     // events, or several lines may arrive in one.
-                    n_peek = stream_reader.Read(buff, 0, buff_size);
+                    n_peek = reader.Read(buff, 0, buff_size);
                     StringBuilder sb = new StringBuilder();
                     sb.Append(buff, 0, n_peek);
                     // A zero-length read is still reported once, as an empty string, before the
@@ -117,6 +119,7 @@ namespace ProcessInterface
                 }
                 Thread.Sleep(200);
             }
+            while (!stream_reader_worker.CancellationPending);
         }
 
         /// <summary>
@@ -137,7 +140,9 @@ namespace ProcessInterface
         /// <param name="e">The <see cref="System.ComponentModel.DoWorkEventArgs"/> instance containing the event data.</param>
         void std_err_stream_reader_worker_DoWork(object sender, DoWorkEventArgs e)
         {
-            while (!std_err_stream_reader_worker.CancellationPending)
+            // The reader comes from Start, as for stdout.
+            TextReader reader = (TextReader)e.Argument;
+            do
             {
                 int buff_size = 1024;
                 int n_peek = 0;
@@ -148,7 +153,7 @@ namespace ProcessInterface
                 do
                 {
                     buff = new char[buff_size];
-                    n_peek = std_err_stream_reader.Read(buff, 0, buff_size);
+                    n_peek = reader.Read(buff, 0, buff_size);
                     StringBuilder sb = new StringBuilder();
                     sb.Append(buff, 0, n_peek);
                     std_err_stream_reader_worker.ReportProgress(0, sb.ToString());
@@ -156,6 +161,7 @@ namespace ProcessInterface
                 while (n_peek > 0);
                 Thread.Sleep(200);
             }
+            while (!std_err_stream_reader_worker.CancellationPending);
         }
 
         /// <summary>
@@ -206,10 +212,10 @@ namespace ProcessInterface
             std_err_stream_reader = TextReader.Synchronized(process.StandardError);
 
             // RunWorkerAsync throws while a worker is still busy. A new Start must wait until both
-            // loops have seen the cancellation from the previous exit, which takes up to one 200
-            // ms sleep.
-            stream_reader_worker.RunWorkerAsync();
-            std_err_stream_reader_worker.RunWorkerAsync();
+            // loops have read to the end of their streams and seen the cancellation from the
+            // previous exit, which takes up to one 200 ms sleep after the end.
+            stream_reader_worker.RunWorkerAsync(stream_reader);
+            std_err_stream_reader_worker.RunWorkerAsync(std_err_stream_reader);
         }
 
         /// <summary>
@@ -217,11 +223,13 @@ namespace ProcessInterface
         /// </summary>
         public void Kill()
         {
-            // Also makes Kill a no-op after exit, when process has been cleared.
+            // A local copy, since process_Exited clears the field on another thread. The check
+            // also makes Kill a no-op after exit, when process has been cleared.
+            Process current = process;
             if (!IsRunning)
                 return;
 
-            process.Kill();
+            current.Kill();
         }
 
         /// <summary>
@@ -309,12 +317,15 @@ namespace ProcessInterface
         /// <param name="input">Input</param>
         public void WriteInput(string input)
         {
+            // Copied before the check: process_Exited clears the writer first, and IsRunning is
+            // false by then.
+            StreamWriter writer = stream_writer;
             if (!IsRunning)
                 return;
 
-            stream_writer.WriteLine(input);
+            writer.WriteLine(input);
             // Flush so the child receives the line at once rather than when the buffer fills.
-            stream_writer.Flush();
+            writer.Flush();
         }
 
         /// <summary>

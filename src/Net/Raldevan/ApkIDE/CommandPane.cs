@@ -32,11 +32,11 @@ namespace Net.Raldevan.ApkIDE
 		}
 
 		/// <summary>
-		/// With a workspace of C:\W, the argument is "set path=C:\W\bin".
+		/// With a workspace of C:\W, the argument is "/k set path=C:\W\bin": /k runs the command and keeps the shell.
 		/// </summary>
 		private void StartCommandShell()
 		{
-			this.Commander.StartProcess("cmd", string.Format("set path={0}", Path.Combine(AppSession.WorkspacePath, "bin")));
+			this.Commander.StartProcess("cmd", string.Format("/k set path={0}", Path.Combine(AppSession.WorkspacePath, "bin")));
 		}
 
 		private void tbtnClearOutput_Click(object sender, EventArgs e)
