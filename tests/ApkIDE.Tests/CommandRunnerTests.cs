@@ -16,10 +16,7 @@ namespace ApkIDE.Tests
         public void LinesRunInOrderInOneSession()
         {
             string dir = TestEnvironment.NewTempDir();
-            string tool = Path.Combine(dir, "greet");
-            File.WriteAllText(tool, "#!/bin/sh\necho \"hello $1\"\n");
-            File.SetAttributes(tool, FileAttributes.Normal);
-            System.Diagnostics.Process.Start("chmod", "+x \"" + tool + "\"").WaitForExit();
+            WriteGreetTool(Path.Combine(dir, "greet"));
             string output = Path.Combine(dir, "out.txt");
 
             CommandRunner runner = new CommandRunner();
@@ -46,7 +43,6 @@ namespace ApkIDE.Tests
                     window.Controls.Add(pane);
                     window.Show();
                     RichTextBox console = Ui.Find<RichTextBox>(pane, "richTextBoxConsole");
-                    MethodInfo keyDown = typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance);
                     Func<string> text = () => console.Text.Replace("\r", "");
                     // A fresh console shows its prompt and takes a command at once.
                     Assert.True(Ui.WaitFor(() => text().EndsWith(">")), text());
@@ -55,7 +51,7 @@ namespace ApkIDE.Tests
                     {
                         console.SelectionStart = console.TextLength;
                         console.SelectedText = command;
-                        keyDown.Invoke(console, new object[] { new KeyEventArgs(Keys.Return) });
+                        PressKey(console, Keys.Return);
                         console.SelectedText = "\n";
                         Assert.True(Ui.WaitFor(() => text().EndsWith(expected)), text());
                     };
@@ -78,10 +74,8 @@ namespace ApkIDE.Tests
             Ui.Run(() =>
             {
                 string jdk = TestEnvironment.NewTempDir();
-                string tool = Path.Combine(jdk, "bin", "greet");
-                Directory.CreateDirectory(Path.GetDirectoryName(tool));
-                File.WriteAllText(tool, "#!/bin/sh\necho \"hello $1\"\n");
-                System.Diagnostics.Process.Start("chmod", "+x \"" + tool + "\"").WaitForExit();
+                Directory.CreateDirectory(Path.Combine(jdk, "bin"));
+                WriteGreetTool(Path.Combine(jdk, "bin", "greet"));
                 TestEnvironment.FreshSettings("<Config><SDK><JavaSDK value=\"" + jdk + "\" /></SDK></Config>");
                 using (Form window = new Form())
                 {
@@ -146,6 +140,15 @@ namespace ApkIDE.Tests
                 Thread.Sleep(50);
             Assert.Equal("one\ntwo\n", read(output));
             Assert.Equal("one\ntwo\n", read(errors));
+        }
+
+        /// <summary>
+        /// A tool that prints "hello" and its argument.
+        /// </summary>
+        private static void WriteGreetTool(string tool)
+        {
+            File.WriteAllText(tool, "#!/bin/sh\necho \"hello $1\"\n");
+            System.Diagnostics.Process.Start("chmod", "+x \"" + tool + "\"").WaitForExit();
         }
 
         private static void PressKey(Control control, Keys key)
