@@ -8,11 +8,11 @@ namespace ConsoleControl
     /// <summary>
     /// Anchors the toolbox bitmap to this assembly.
     /// </summary>
-    internal class ReservedHolder
+    internal class ResourceFinder
     {
     }
 
-    [ToolboxBitmap(typeof(ReservedHolder), "ConsoleControl.ConsoleControl.bmp")]
+    [ToolboxBitmap(typeof(ResourceFinder), "ConsoleControl.ConsoleControl.bmp")]
     public partial class ConsoleControl : UserControl
     {
         private delegate void WriteTextDelegate();

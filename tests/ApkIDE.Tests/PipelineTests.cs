@@ -18,7 +18,7 @@ namespace ApkIDE.Tests
             Assert.Equal("1.2", info.VersionName);
             Assert.Equal("3", info.VersionCode);
             Assert.Equal("15", info.MinSdkVersion);
-            Assert.Equal("res/drawable/icon.xml", info.PlatformName);
+            Assert.Equal("res/drawable/icon.xml", info.IconPath);
 
             string notApk = Path.Combine(TestEnvironment.NewTempDir(), "notes.apk");
             File.WriteAllText(notApk, "not a zip");
@@ -50,7 +50,7 @@ namespace ApkIDE.Tests
 
                 File.WriteAllText(smali, File.ReadAllText(smali).Replace("Hello from Tiny", "Hello edited"));
                 WorkResult built = TinyApk.RunWorker(done => new ApkBuildWorker(null, done, workspace.WorkDirPath,
-                    workspace.RebuiltApkPath, null) { IsDebugSigned = false });
+                    workspace.RebuiltApkPath, null) { UseJarsigner = false });
                 Assert.True(built.Succeeded, log.Text);
                 Assert.Equal(workspace.RebuiltApkPath, built.Value);
                 Assert.Equal("ApkIDE_tiny.apk", Path.GetFileName(workspace.RebuiltApkPath));

@@ -25,15 +25,15 @@ namespace ApkIDE.Tests
             return dir;
         }
 
-        private static SearchResult2 Search(string dir, string text, bool matchCase, bool wholeWord, bool regex, bool subfolders = true)
+        private static SearchOutcome Search(string dir, string text, bool matchCase, bool wholeWord, bool regex, bool subfolders = true)
         {
             WorkResult result = TinyApk.RunWorker(done => new SearchTask(null, done, text, dir, Path.Combine(dir, "build"),
                 subfolders, matchCase, wholeWord, regex, TextTypes));
             Assert.True(result.Succeeded);
-            return (SearchResult2)result.Value;
+            return (SearchOutcome)result.Value;
         }
 
-        private static string[] Files(SearchResult2 result)
+        private static string[] Files(SearchOutcome result)
         {
             return result.Matches.Select(m => Path.GetFileName(m.FileName)).OrderBy(n => n).ToArray();
         }
@@ -57,9 +57,9 @@ namespace ApkIDE.Tests
         {
             string dir = MakeFolder();
             SearchResult found = Search(dir, "Hello", true, false, false).Matches.Single(m => m.FileName.EndsWith("a.smali"));
-            SearchMatch match = found.ResultSingles.Single();
+            SearchMatch match = found.Matches.Single();
             Assert.Equal(2, match.Line);
-            Assert.Equal(22, match.LineIndex);
+            Assert.Equal(22, match.Column);
             Assert.Equal("    const-string v0, \"Hello\"", match.LineString);
             Assert.Equal("Hello", File.ReadAllText(found.FileName).Substring(match.TxtIndex, match.ResultString.Length));
         }

@@ -10,9 +10,9 @@ namespace Net.Raldevan.ApkIDE {
     {
         private System.IO.FileInfo fileInfo;
         /// <summary>
-        /// 平台名称
+        /// 图标路径
         /// </summary>
-        private string platformName;
+        private string iconPath;
         /// <summary>
         /// 程序版本号
         /// </summary>
@@ -63,11 +63,11 @@ namespace Net.Raldevan.ApkIDE {
         }
 
         /// <summary>
-        /// 平台名称
+        /// 图标路径
         /// </summary>
-        public string PlatformName {
-            get { return platformName; }
-            set { platformName = value; }
+        public string IconPath {
+            get { return iconPath; }
+            set { iconPath = value; }
         }
         /// <summary>
         /// APK程序的版本号

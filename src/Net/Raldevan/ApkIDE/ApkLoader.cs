@@ -34,7 +34,7 @@ namespace Net.Raldevan.ApkIDE
                 {
                     if (string.IsNullOrEmpty(apkInfo.AppLabel))
                         apkInfo.AppLabel = Attribute(text, "label");
-                    apkInfo.PlatformName = Attribute(text, "icon");
+                    apkInfo.IconPath = Attribute(text, "icon");
                 }
                 else if (text.StartsWith("supports-screens:"))
                     apkInfo.SupportedScreens = Values(text);

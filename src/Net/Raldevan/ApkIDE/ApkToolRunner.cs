@@ -82,11 +82,11 @@ namespace Net.Raldevan.ApkIDE
             List<string> lines = FrameworkLines(frameworkList);
             lines.Add(ApktoolLine("b", srcDirPath, apkFilePath));
             CommandRunner runner = new CommandRunner();
-            AppSession.Preferences = runner;
+            AppSession.CompileRunner = runner;
             runner.Run(lines.ToArray());
             if (runner.ExitCode != 0)
                 LogPanel.AppendLog(runner.Output, LogPanel.LogStyle.DetailLine);
-            return File.Exists(apkFilePath) && (runner.ExitCode == 0 || AppSession.IsBusy);
+            return File.Exists(apkFilePath) && (runner.ExitCode == 0 || AppSession.IgnoreCompileError);
         }
 
         /// <summary>
@@ -139,7 +139,7 @@ namespace Net.Raldevan.ApkIDE
         /// </summary>
         private static string JdkPathLine()
         {
-            return string.Format("set path={0}", Path.Combine(AppSession.WorkspacePath, "bin"));
+            return string.Format("set path={0}", Path.Combine(AppSession.JavaSdkPath, "bin"));
         }
 
         private static CommandRunner Run(List<string> lines)

@@ -36,7 +36,7 @@ namespace Net.Raldevan.ApkIDE
 		/// </summary>
 		private void StartCommandShell()
 		{
-			this.Commander.StartProcess("cmd", string.Format("/k set path={0}", Path.Combine(AppSession.WorkspacePath, "bin")));
+			this.Commander.StartProcess("cmd", string.Format("/k set path={0}", Path.Combine(AppSession.JavaSdkPath, "bin")));
 		}
 
 		private void tbtnClearOutput_Click(object sender, EventArgs e)

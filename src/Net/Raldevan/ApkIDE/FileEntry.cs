@@ -233,13 +233,13 @@ namespace Net.Raldevan.ApkIDE {
                     gsg.ResultString = item.Value;
                     ints_index = getLineIndex(txt, item.Index);
                     gsg.Line = ints_index[0];
-                    gsg.LineIndex = ints_index[1];
+                    gsg.Column = ints_index[1];
                     gsg.TxtIndex = item.Index;
                     // Line is 1-based, so the line text is read from index Line-1.
                     gsg.LineString = lines[gsg.Line-1];
                     reslist.Add(gsg);
                 }
-                res.ResultSingles = reslist.ToArray();
+                res.Matches = reslist.ToArray();
                 return res;
             }
             // Returns null, not an empty result, when nothing matches.

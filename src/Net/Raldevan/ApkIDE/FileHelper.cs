@@ -118,7 +118,7 @@ namespace Net.Raldevan.ApkIDE
         /// <summary>
         /// The path without its extension, folder kept: "C:\a\B.smali" gives "C:\a\B".
         /// </summary>
-        public static string GetFileName(string path)
+        public static string GetPathWithoutExtension(string path)
         {
             return Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(path));
         }

@@ -257,7 +257,7 @@ namespace Net.Raldevan.ApkIDE
             Deactivate += delegate(object sender, EventArgs e)
                 { AppSession.OpenFiles.IsWatching = true; };
             FormClosed += delegate(object sender, FormClosedEventArgs e)
-                { AppSession.PersistOpenFiles(); };
+                { AppSession.StopWatchingFiles(); };
         }
 
         public string InitialFile
@@ -385,7 +385,7 @@ namespace Net.Raldevan.ApkIDE
             }
             // Opens the options dialog on startup when no workspace is set or no JDK is found
             // there.
-            if (string.IsNullOrEmpty(AppSession.WorkspacePath) || !AppUtilities.HasJdkInstalled(AppSession.WorkspacePath))
+            if (string.IsNullOrEmpty(AppSession.JavaSdkPath) || !AppUtilities.HasJdkInstalled(AppSession.JavaSdkPath))
             {
                 this.miSDKConfig.PerformClick();
             }
@@ -419,8 +419,8 @@ namespace Net.Raldevan.ApkIDE
             {
                 MessageBoxHelper.ShowMessage(LanguageStrings.GetString("sTipInstallPathContainsSpaces"));
             }
-            if (!string.IsNullOrEmpty(AppSession.WorkspacePath) &&
-                !AppUtilities.IsFileVersionCompatible(Path.Combine(AppSession.WorkspacePath, "bin\\java.exe"),
+            if (!string.IsNullOrEmpty(AppSession.JavaSdkPath) &&
+                !AppUtilities.IsFileVersionCompatible(Path.Combine(AppSession.JavaSdkPath, "bin\\java.exe"),
                     AppSession.Settings.ApkToolVersion))
             {
                 MessageBoxHelper.ShowMessage(LanguageStrings.GetString("sTipApktoolV2NeedJDK7"));
@@ -571,7 +571,7 @@ namespace Net.Raldevan.ApkIDE
 
         private void tbtnOpenProject_Click(object sender, EventArgs e)
         {
-            if (string.IsNullOrEmpty(AppSession.WorkspacePath))
+            if (string.IsNullOrEmpty(AppSession.JavaSdkPath))
             {
                 MessageBoxHelper.ShowMessage(LanguageStrings.GetString("sTipConfigSDKFirst"));
                 this.miSDKConfig.PerformClick();
@@ -648,7 +648,7 @@ namespace Net.Raldevan.ApkIDE
             new ApkBuildWorker(this.spbProgress, OnCompileFinished, AppSession.openedWorkspace.WorkDirPath,
                     AppSession.openedWorkspace.RebuiltApkPath, this.GetFrameworkPaths())
                 {
-                    IsDebugSigned = AppSession.Settings.UseJarsigner,
+                    UseJarsigner = AppSession.Settings.UseJarsigner,
                     KeystorePath = AppSession.Settings.KeystoreFile,
                     StorePassword = AppSession.Settings.KeystorePassword,
                     KeyAlias = AppSession.Settings.KeyAlias,
@@ -800,32 +800,32 @@ namespace Net.Raldevan.ApkIDE
         }
 
         /// <summary>
-        /// The SDK, AVD and ddms items are enabled only when JavaOutputPath is set, because their
+        /// The SDK, AVD and ddms items are enabled only when AndroidSdkPath is set, because their
         /// paths are built from it.
         /// </summary>
         private void meuTools_DropDownOpening(object sender, EventArgs e)
         {
             this.miStartSDKManager.Enabled = this.miStartAVDManager.Enabled =
-                this.miAndroidDdms.Enabled = !string.IsNullOrEmpty(AppSession.JavaOutputPath);
+                this.miAndroidDdms.Enabled = !string.IsNullOrEmpty(AppSession.AndroidSdkPath);
         }
 
         private void miAndroidDdms_Click(object sender, EventArgs e)
         {
             if (sender == this.miStartAVDManager)
             {
-                string avdManagerPath = Path.Combine(AppSession.JavaOutputPath, "AVD Manager.exe");
+                string avdManagerPath = Path.Combine(AppSession.AndroidSdkPath, "AVD Manager.exe");
                 FileHelper.ExecuteFile(avdManagerPath);
                 return;
             }
             if (sender == this.miStartSDKManager)
             {
-                string sdkManagerPath = Path.Combine(AppSession.JavaOutputPath, "SDK Manager.exe");
+                string sdkManagerPath = Path.Combine(AppSession.AndroidSdkPath, "SDK Manager.exe");
                 FileHelper.ExecuteFile(sdkManagerPath);
                 return;
             }
             if (sender == this.miAndroidDdms)
             {
-                string ddmsPath = Path.Combine(AppSession.JavaOutputPath, "tools\\ddms.bat");
+                string ddmsPath = Path.Combine(AppSession.AndroidSdkPath, "tools\\ddms.bat");
                 FileHelper.ExecuteFile(ddmsPath);
             }
         }
@@ -936,11 +936,11 @@ namespace Net.Raldevan.ApkIDE
         {
             QRCodeBuilderDialog qrcodeBuilderDialog = new QRCodeBuilderDialog();
             if (AppSession.openedWorkspace != null &&
-                !string.IsNullOrEmpty(AppSession.openedWorkspace.ParentApk.PlatformName))
+                !string.IsNullOrEmpty(AppSession.openedWorkspace.ParentApk.IconPath))
             {
-                // The icon path is the work directory joined with PlatformName.
+                // The icon path is the work directory joined with IconPath.
                 qrcodeBuilderDialog.SetImageIconPath(Path.Combine(AppSession.openedWorkspace.WorkDirPath,
-                                             AppSession.openedWorkspace.ParentApk.PlatformName));
+                                             AppSession.openedWorkspace.ParentApk.IconPath));
             }
             qrcodeBuilderDialog.ImageIconLabelText = LanguageStrings.GetString("sTipAppIconInfo");
             qrcodeBuilderDialog.MessageLabelText = LanguageStrings.GetString("sTipAppDownlinkInfo");
@@ -966,12 +966,12 @@ namespace Net.Raldevan.ApkIDE
 
         private void miCancelCompile_Click(object sender, EventArgs e)
         {
-            // Cancelling only acts when Preferences is set and its HasExited is false. Preferences
+            // Cancelling only acts when CompileRunner is set and its HasExited is false. CompileRunner
             // is set to null afterwards, so a second click does nothing.
-            if (AppSession.Preferences != null && !AppSession.Preferences.HasExited)
+            if (AppSession.CompileRunner != null && !AppSession.CompileRunner.HasExited)
             {
-                AppSession.Preferences.Cancel();
-                AppSession.Preferences = null;
+                AppSession.CompileRunner.Cancel();
+                AppSession.CompileRunner = null;
                 this.EnableProjectActions();
                 this.spbProgress.Value = 0;
                 this.miCancelCompile.Enabled = false;
@@ -983,7 +983,7 @@ namespace Net.Raldevan.ApkIDE
         private void miIngoreCompileError_Click(object sender, EventArgs e)
         {
             this.miIngoreCompileError.Checked = !this.miIngoreCompileError.Checked;
-            AppSession.IsBusy = this.miIngoreCompileError.Checked;
+            AppSession.IgnoreCompileError = this.miIngoreCompileError.Checked;
         }
 
         private void miUpdateJdGui_Click(object sender, EventArgs e)
@@ -2151,7 +2151,7 @@ namespace Net.Raldevan.ApkIDE
             };
             // The menu item is removed whether or not the cleanup failed. A failure is also shown
             // as a message.
-            threadActionDialog.OnError = delegate(Exception ex)
+            threadActionDialog.OnCompleted = delegate(Exception ex)
             {
                 this.miProjectsCleanup.DropDownItems.Remove(toolStripMenuItem);
                 if (ex != null)

@@ -42,7 +42,7 @@ namespace Net.Raldevan.ApkIDE
             string text = Path.GetTempFileName();
             CommandRunner runner = new CommandRunner();
             List<string> list = new List<string>();
-            list.Add(string.Format("set path={0}", Path.Combine(AppSession.WorkspacePath, "bin")));
+            list.Add(string.Format("set path={0}", Path.Combine(AppSession.JavaSdkPath, "bin")));
             // The output is redirected to a second temp file, which is then read back with its
             // detected encoding and deleted.
             list.Add(string.Format("java -jar AXMLPrinter2.jar \"{0}\" > \"{1}\"", binaryXmlPath, text));

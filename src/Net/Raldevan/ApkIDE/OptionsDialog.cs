@@ -138,11 +138,11 @@ namespace Net.Raldevan.ApkIDE
             // of erasing it.
             if (str.Length > 0)
             {
-                AppSession.WorkspacePath = str;
+                AppSession.JavaSdkPath = str;
             }
             if (str2.Length > 0)
             {
-                AppSession.JavaOutputPath = str2;
+                AppSession.AndroidSdkPath = str2;
             }
             AppSession.Settings.UseJarsigner = rbtnApkSignTool_jarsigner.Checked;
             // The unpacker runner and the stored setting get the same major version; anything but
@@ -268,8 +268,8 @@ namespace Net.Raldevan.ApkIDE
         /// </summary>
         private void OptionsDialog_Shown(object sender, EventArgs e)
         {
-            tbxJavaSDKHome.Text = AppSession.WorkspacePath;
-            tbxAndroidSDKHome.Text = AppSession.JavaOutputPath;
+            tbxJavaSDKHome.Text = AppSession.JavaSdkPath;
+            tbxAndroidSDKHome.Text = AppSession.AndroidSdkPath;
             tbxKeystoreLocation.Text = AppSession.Settings.KeystoreFile;
             tbxKeystorePassword.Text = AppSession.Settings.KeystorePassword;
             tbxKeyAlias.Text = AppSession.Settings.KeyAlias;

@@ -116,7 +116,7 @@ namespace Net.Raldevan.ApkIDE
     }
 
 
-    class ReplaceResult : SearchResult2
+    class ReplaceResult : SearchOutcome
     {
         //如果是替换文件，则保存文件替换成功与失败的结果
         private List<FileEntry> replacedFiles;

@@ -20,7 +20,7 @@ namespace Net.Raldevan.ApkIDE
             foreach (SearchResult result in results)
             {
                 ResultFileNode fileNode = new ResultFileNode(result);
-                foreach (SearchMatch match in result.ResultSingles)
+                foreach (SearchMatch match in result.Matches)
                     fileNode.Nodes.Add(new MatchNode(match));
                 this.Nodes.Add(fileNode);
             }
@@ -38,7 +38,7 @@ namespace Net.Raldevan.ApkIDE
         public ResultFileNode(SearchResult result)
         {
             this.result = result;
-            this.Text = string.Format("{0} ({1})  {2}", Path.GetFileName(result.FileName), result.ResultSingles.Length, Path.GetDirectoryName(result.FileName));
+            this.Text = string.Format("{0} ({1})  {2}", Path.GetFileName(result.FileName), result.Matches.Length, Path.GetDirectoryName(result.FileName));
             this.ToolTipText = result.FileName;
         }
 

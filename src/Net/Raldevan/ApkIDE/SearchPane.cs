@@ -1408,9 +1408,9 @@ namespace Net.Raldevan.ApkIDE
         /// </summary>
         private void OnSearchCompleted(WorkResult result)
         {
-            if ((result.Value as SearchResult2).FileCount > 0)
+            if ((result.Value as SearchOutcome).FileCount > 0)
             {
-                MainLayout.SearchResults.Results.AddResultTab(result.Value as SearchResult2);
+                MainLayout.SearchResults.Results.AddResultTab(result.Value as SearchOutcome);
                 MainLayout.Tabs.SelectedIndex = 1;
             }
             if (SearchCompleted != null)

@@ -7,7 +7,7 @@ namespace Net.Raldevan.ApkIDE
     {
         public string FileName;
 
-        public SearchMatch[] ResultSingles;
+        public SearchMatch[] Matches;
     }
 
     /// <summary>
@@ -20,7 +20,7 @@ namespace Net.Raldevan.ApkIDE
 
         public int Line;
 
-        public int LineIndex;
+        public int Column;
 
         public int TxtIndex;
 

@@ -139,7 +139,7 @@ namespace Net.Raldevan.ApkIDE
         }
 
 
-        public void AddResultTab(SearchResult2 result)
+        public void AddResultTab(SearchOutcome result)
         {
             ResultTree treeViewSearchResult = new ResultTree();
             // Matches is filled only when the search collected matches. A search that lists only

@@ -17,7 +17,7 @@ namespace Net.Raldevan.ApkIDE
         /// Copies of the search settings are also written into each new result, so a result keeps
         /// the settings of the search that produced it.
         /// </summary>
-        private SearchResult2 result;
+        private SearchOutcome result;
         private string searchText;
         private string rootPath;
         private string excludePath;
@@ -35,7 +35,7 @@ namespace Net.Raldevan.ApkIDE
         }
 
         /// <summary>
-        /// A search run as a job; its WorkResult holds the SearchResult2 with every match.
+        /// A search run as a job; its WorkResult holds the SearchOutcome with every match.
         /// </summary>
         public SearchTask(ToolStripProgressBar progressbar, Action<WorkResult> dEndWork, string searchText, string rootPath, string excludePath, bool includeSubfolders, bool matchCase, bool wholeWord, bool useRegex, List<string> fileTypes)
             : base(progressbar, dEndWork)
@@ -92,7 +92,7 @@ namespace Net.Raldevan.ApkIDE
             get { return fileTypes; }
             set { fileTypes = value; }
         }
-        public SearchResult2 Result
+        public SearchOutcome Result
         {
             get { return result; }
         }
@@ -119,7 +119,7 @@ namespace Net.Raldevan.ApkIDE
             worker.ReportProgress(0, new ProgressInfo(LanguageStrings.GetString("sTipFileSearching"), LogPanel.LogStyle.PromptInline));
             // Each call builds a new result, so Result is null before the first Search and earlier
             // results are dropped on the next.
-            result = new SearchResult2();
+            result = new SearchOutcome();
             result.SearchText = SearchText;
             result.RootPath = RootPath;
             result.IncludeSubfolders = IncludeSubfolders;

@@ -16,7 +16,7 @@ namespace Net.Raldevan.ApkIDE
             InitializeComponent();
         }
         public Action<object> Work { get; set; }
-        public Action<Exception> OnError { get; set; }
+        public Action<Exception> OnCompleted { get; set; }
 
         /// <summary>
         /// Work runs on a new thread. Completion comes back through Invoke, so the form's handle
@@ -45,9 +45,9 @@ namespace Net.Raldevan.ApkIDE
         private delegate void ExceptionCallback(Exception e);
         void OnDone(Exception exception)
         {
-            // OnError gets null on success and the exception otherwise, so it must always be set.
+            // OnCompleted gets null on success and the exception otherwise, so it must always be set.
             // The form is disposed after it returns.
-            this.OnError(exception);
+            this.OnCompleted(exception);
             base.Dispose();
         }
     }

@@ -1,63 +1,7 @@
-using Net.Raldevan.ApkIDE.Properties;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Xml;
 using System.Windows.Forms;
-namespace Net.Raldevan.ApkIDE
-{
-    internal class AppInfoService
-    {
-        /// <summary>
-        /// Returns true only when the downloaded version is higher than ProductVersion (without the
-        /// build's "+commit" suffix), compared number by number. For example, "1.10.0" against
-        /// "1.9.5" gives true. The latest version is handed back even when the result is false.
-        /// Any exception gives false.
-        /// </summary>
-        public static bool IsNewerVersionAvailable(ref string latestVersion)
-        {
-            try
-            {
-                string text = WebTextDownloader.DownloadText(Resources.ApkIdeUpdateVerUrl, System.Text.Encoding.UTF8);
-                string productVersion = Application.ProductVersion;
-                latestVersion = text;
-                return new Version(text).CompareTo(new Version(productVersion.Split('+')[0])) > 0;
-            }
-            catch
-            {
-                return false;
-            }
-        }
-        /// <summary>
-        /// Reads an Ads root whose children each need Msg and Url nodes. DTDs are ignored. Any
-        /// error, such as a network failure or a missing node, stops loading silently, and entries
-        /// added before it stay in the list.
-        /// </summary>
-        public static void LoadAds(List<RegexEntry> ads)
-        {
-            try
-            {
-                XmlDocument xmlDocument = new XmlDocument();
-                XmlReaderSettings settings = new XmlReaderSettings();
-                settings.DtdProcessing = DtdProcessing.Ignore;
-                using (XmlReader reader = XmlReader.Create(Resources.ApkIdeAdsUrl, settings))
-                {
-                    xmlDocument.Load(reader);
-                }
-                XmlNode node = xmlDocument.SelectSingleNode("Ads");
-                foreach (XmlNode xmlNode in node.ChildNodes)
-                {
-                    string innerText = xmlNode.SelectSingleNode("Msg").InnerText;
-                    string innerText2 = xmlNode.SelectSingleNode("Url").InnerText;
-                    ads.Add(new RegexEntry(innerText, innerText2));
-                }
-            }
-            catch
-            {
-            }
-        }
-    }
-}
 namespace Net.Raldevan.ApkIDE
 {
     internal class ApkBuildWorker : ProgressWorkerBase
@@ -122,7 +66,7 @@ namespace Net.Raldevan.ApkIDE
                 this.backgroundWorker.ReportProgress(70, new ProgressInfo(text, LogPanel.LogStyle.PromptInline));
                 string signedFilePath = null;
                 // Signing settings come from the properties, which must be set before this point.
-                if (!ApkToolRunner.SignApk(this.apkFilePath, out signedFilePath, this.IsDebugSigned, this.KeystorePath, this.KeyAlias, this.StorePassword, this.KeyPassword))
+                if (!ApkToolRunner.SignApk(this.apkFilePath, out signedFilePath, this.UseJarsigner, this.KeystorePath, this.KeyAlias, this.StorePassword, this.KeyPassword))
                 {
                     this.workResult = new WorkResult(null, false);
                 }
@@ -168,15 +112,15 @@ namespace Net.Raldevan.ApkIDE
                 LogPanel.AppendLog(LanguageStrings.GetString("sTipCreatedApkInfo") + result.Value, LogPanel.LogStyle.Prompt);
             }
         }
-        public bool IsDebugSigned
+        public bool UseJarsigner
         {
             get
             {
-                return this.isDebugSigned;
+                return this.useJarsigner;
             }
             set
             {
-                this.isDebugSigned = value;
+                this.useJarsigner = value;
             }
         }
         public string KeystorePath
@@ -226,7 +170,7 @@ namespace Net.Raldevan.ApkIDE
         private string smaliDirPath;
         private string apkFilePath;
         private List<string> frameworkList;
-        private bool isDebugSigned;
+        private bool useJarsigner;
         private string keystorePath;
         private string keyAlias;
         private string keyPassword;

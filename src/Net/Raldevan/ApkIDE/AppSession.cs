@@ -42,26 +42,26 @@ namespace Net.Raldevan.ApkIDE
                 return "java" + " " + apk;
         }
 
-        private static CommandRunner _Preferences;
+        private static CommandRunner _CompileRunner;
 
-        internal static CommandRunner Preferences
+        internal static CommandRunner CompileRunner
         {
-            get { return _Preferences; }
-            set { _Preferences = value; }
+            get { return _CompileRunner; }
+            set { _CompileRunner = value; }
         }
 
-        private static bool isBusy;
+        private static bool ignoreCompileError;
 
-        internal static bool IsBusy
+        internal static bool IgnoreCompileError
         {
-            get { return AppSession.isBusy; }
-            set { AppSession.isBusy = value; }
+            get { return AppSession.ignoreCompileError; }
+            set { AppSession.ignoreCompileError = value; }
         }
 
         /// <summary>
-        /// 当前工作路径
+        /// JDK路径
         /// </summary>
-        internal static string WorkspacePath
+        internal static string JavaSdkPath
         {
             get {
                 // Returns an empty string while Settings has not been created yet, which happens
@@ -75,7 +75,7 @@ namespace Net.Raldevan.ApkIDE
             }
         }
 
-        internal static string JavaOutputPath
+        internal static string AndroidSdkPath
         {
             get { return AppSession.Settings.AndroidSdkPath; }
             set { AppSession.Settings.AndroidSdkPath = value; }
@@ -96,7 +96,7 @@ namespace Net.Raldevan.ApkIDE
         {
             AppSession.Settings = new AppSettings();
             Settings.Load();
-            // An empty WorkPath, or one that fails the JDK check, is replaced with the application
+            // An empty JavaSdkPath, or one that fails the JDK check, is replaced with the application
             // startup path.
             if (string.IsNullOrEmpty(Settings.JavaSdkPath) || !AppUtilities.HasJdkInstalled(Settings.JavaSdkPath))
                 Settings.JavaSdkPath = FileHelper.GetApplicationStartupPath();
@@ -132,7 +132,7 @@ namespace Net.Raldevan.ApkIDE
                 }
             }
         }
-        public static void PersistOpenFiles()
+        public static void StopWatchingFiles()
         {
             AppSession.OpenFiles.StopWatchers();
         }
@@ -266,9 +266,9 @@ namespace Net.Raldevan.ApkIDE
                         // Swaps the Work\<package>\smali prefix for the output folder; a file
                         // outside that folder keeps its original path.
                         ffile = fi.FullName.Replace(di.FullName, isJava ? (this.JavaDirPath) : (this.SourceDirPath));
-                        // FileHelper.GetFileName's result gets ".java" or ".class" appended, and
+                        // FileHelper.GetPathWithoutExtension's result gets ".java" or ".class" appended, and
                         // null is returned when that file does not exist.
-                        ffile = FileHelper.GetFileName(ffile) + (isJava ? ".java" : ".class");
+                        ffile = FileHelper.GetPathWithoutExtension(ffile) + (isJava ? ".java" : ".class");
                         if (!File.Exists(ffile)) return null;
                         return ffile;
                     }

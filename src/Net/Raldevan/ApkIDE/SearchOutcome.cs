@@ -10,7 +10,7 @@ namespace Net.Raldevan.ApkIDE
     /// <summary>
     /// 用于存储搜索结果
     /// </summary>
-    public class SearchResult2
+    public class SearchOutcome
     {
         /// <summary>
         /// Holds the settings of one search together with the files and per-file matches it found.
@@ -27,7 +27,7 @@ namespace Net.Raldevan.ApkIDE
         //如果是搜索内容，则记录keyword所在文件的每一行信息
         private List<SearchResult> matches;
 
-        public SearchResult2()
+        public SearchOutcome()
         {
             // Both lists start empty, so code that reads the results never sees null after
             // construction.
