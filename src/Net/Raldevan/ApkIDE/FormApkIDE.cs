@@ -288,13 +288,12 @@ namespace Net.Raldevan.ApkIDE
                 this.miEnableAreoSkin.Click += this.miEnableAreoSkin_Click;
                 this.skinEngine = new SkinH_Net();
                 string[] files = Directory.GetFiles("Skin", "*.she");
-                bool flag = false;
-                string[] array = files;
-                foreach (string text in array)
+                bool skinApplied = false;
+                foreach (string skinPath in files)
                 {
-                    string text2 = FileHelper.GetFileTitle(text);
-                    ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(text2);
-                    toolStripMenuItem.Tag = text;
+                    string skinTitle = FileHelper.GetFileTitle(skinPath);
+                    ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(skinTitle);
+                    toolStripMenuItem.Tag = skinPath;
                     toolStripMenuItem.Click += SkinMenuItem_Click;
                     this.meuSkin.DropDownItems.Add(toolStripMenuItem);
                     try
@@ -302,13 +301,13 @@ namespace Net.Raldevan.ApkIDE
                         // The flag makes sure only the first skin matching the saved path is
                         // applied. The inner catch keeps one failing skin from stopping the rest
                         // of the menu from being built.
-                        if (!flag && AppSession.Settings.SkinEnabled &&
-                            text == AppSession.Settings.SkinName)
+                        if (!skinApplied && AppSession.Settings.SkinEnabled &&
+                            skinPath == AppSession.Settings.SkinName)
                         {
                             // PerformClick goes through SkinMenuItem_Click, which also writes the
                             // same skin back to settings.
                             toolStripMenuItem.PerformClick();
-                            flag = true;
+                            skinApplied = true;
                         }
                     }
                     catch
@@ -355,18 +354,10 @@ namespace Net.Raldevan.ApkIDE
             MainLayout.ProjectExplorer = this.pnProject;
             MainLayout.Tabs = this.tabInAndOut;
             MainLayout.Editor = this.pnEditor;
-            SearchPane searchPane = MainLayout.SearchView;
-            searchPane.SearchStarting = (Action<object>) Delegate.Combine(searchPane.SearchStarting,
-                new Action<object>(OnSearchStarting));
-            SearchPane searchPane2 = MainLayout.SearchView;
-            searchPane2.SearchCompleted = (Action<object>) Delegate.Combine(searchPane2.SearchCompleted,
-                new Action<object>(OnSearchCompleted));
-            SearchPane searchPane3 = MainLayout.SearchView;
-            searchPane3.ReplaceStarting = (Action<object>) Delegate.Combine(searchPane3.ReplaceStarting,
-                new Action<object>(OnReplaceStarting));
-            SearchPane searchPane4 = MainLayout.SearchView;
-            searchPane4.ReplaceCompleted = (Action<object>) Delegate.Combine(searchPane4.ReplaceCompleted,
-                new Action<object>(OnReplaceCompleted));
+            MainLayout.SearchView.SearchStarting += OnSearchStarting;
+            MainLayout.SearchView.SearchCompleted += OnSearchCompleted;
+            MainLayout.SearchView.ReplaceStarting += OnReplaceStarting;
+            MainLayout.SearchView.ReplaceCompleted += OnReplaceCompleted;
             // The designer's toolbars are removed and re-joined, together with the editor toolbar.
             // Each Join is at row 0, so the order of the calls decides the left-to-right order.
             this.tscToolbars.TopToolStripPanel.Controls.Clear();
@@ -433,8 +424,7 @@ namespace Net.Raldevan.ApkIDE
 
         private void LoadCleanupMenu()
         {
-            DirectoryInfo[] array = FileFinder.ListDirectories(new DirectoryInfo("Work"), false);
-            foreach (DirectoryInfo directoryInfo in array)
+            foreach (DirectoryInfo directoryInfo in FileFinder.ListDirectories(new DirectoryInfo("Work"), false))
             {
                 ToolStripMenuItem toolStripMenuItem = new ToolStripMenuItem(directoryInfo.Name,
                     Resources.DeleteImage);
@@ -448,21 +438,20 @@ namespace Net.Raldevan.ApkIDE
         private void LoadRecentApks()
         {
             // Paths whose files no longer exist get no menu item, but they stay in the saved list.
-            foreach (string text in AppSession.Settings.RecentApks)
+            foreach (string apkPath in AppSession.Settings.RecentApks)
             {
-                if (File.Exists(text))
+                if (File.Exists(apkPath))
                 {
-                    this.AddRecentApk(text, false, true);
+                    this.AddRecentApk(apkPath, false, true);
                 }
             }
         }
 
         private void LoadLanguages()
         {
-            List<string> list = new List<string>();
-            list.Add(".xml");
-            FileInfo[] array = FileFinder.ListFiles(new DirectoryInfo("Langs"), false, list);
-            foreach (FileInfo fileInfo in array)
+            List<string> extensions = new List<string>();
+            extensions.Add(".xml");
+            foreach (FileInfo fileInfo in FileFinder.ListFiles(new DirectoryInfo("Langs"), false, extensions))
             {
                 ToolStripMenuItem toolStripMenuItem =
                     new ToolStripMenuItem(FileHelper.GetFileTitle(fileInfo.FullName));
@@ -478,16 +467,15 @@ namespace Net.Raldevan.ApkIDE
 
         private void LoadReferences()
         {
-            FileInfo[] array = FileFinder.ListFiles(new DirectoryInfo("Reference"), false, null);
-            foreach (FileInfo fileInfo in array)
+            foreach (FileInfo fileInfo in FileFinder.ListFiles(new DirectoryInfo("Reference"), false, null))
             {
                 ToolStripMenuItem toolStripMenuItem =
                     new ToolStripMenuItem(FileHelper.GetFileTitle(fileInfo.FullName));
                 toolStripMenuItem.Tag = fileInfo.FullName;
                 toolStripMenuItem.Click += delegate(object sender, EventArgs e)
                 {
-                    ToolStripMenuItem toolStripMenuItem2 = sender as ToolStripMenuItem;
-                    FileHelper.ExecuteFile(toolStripMenuItem2.Tag.ToString());
+                    ToolStripMenuItem clickedItem = sender as ToolStripMenuItem;
+                    FileHelper.ExecuteFile(clickedItem.Tag.ToString());
                 };
                 this.meuReferences.DropDownItems.Add(toolStripMenuItem);
             }
@@ -512,9 +500,9 @@ namespace Net.Raldevan.ApkIDE
                 FileKind.JPG,
                 FileKind.PNG
             };
-            foreach (FileKind key in array)
+            foreach (FileKind kind in array)
             {
-                dictionary.Add(key, 3);
+                dictionary.Add(kind, 3);
             }
             array = new FileKind[]
             {
@@ -522,9 +510,9 @@ namespace Net.Raldevan.ApkIDE
                 FileKind.WAV,
                 FileKind.MID
             };
-            foreach (FileKind key2 in array)
+            foreach (FileKind kind in array)
             {
-                dictionary.Add(key2, 6);
+                dictionary.Add(kind, 6);
             }
             array = new FileKind[]
             {
@@ -533,9 +521,9 @@ namespace Net.Raldevan.ApkIDE
                 FileKind.HTM,
                 FileKind.HTML
             };
-            foreach (FileKind key3 in array)
+            foreach (FileKind kind in array)
             {
-                dictionary.Add(key3, 2);
+                dictionary.Add(kind, 2);
             }
             array = new FileKind[]
             {
@@ -543,9 +531,9 @@ namespace Net.Raldevan.ApkIDE
                 FileKind.LIB,
                 FileKind.SO
             };
-            foreach (FileKind key4 in array)
+            foreach (FileKind kind in array)
             {
-                dictionary.Add(key4, 4);
+                dictionary.Add(kind, 4);
             }
             dictionary.Add(FileKind.SMALI, 5);
             FileNode.SetIconMap(dictionary, 2);
@@ -553,20 +541,16 @@ namespace Net.Raldevan.ApkIDE
 
         private void DisableProjectActions()
         {
-            ToolStripButton toolStripButton = this.tbtnOpenProject;
-            ToolStripButton toolStripButton2 = this.tbtnCompile;
             MainLayout.SearchView.SearchButtonsEnabled = false;
-            toolStripButton2.Enabled = false;
-            toolStripButton.Enabled = false;
+            this.tbtnCompile.Enabled = false;
+            this.tbtnOpenProject.Enabled = false;
         }
 
         private void EnableProjectActions()
         {
-            ToolStripButton toolStripButton = this.tbtnOpenProject;
-            ToolStripButton toolStripButton2 = this.tbtnCompile;
             MainLayout.SearchView.SearchButtonsEnabled = true;
-            toolStripButton2.Enabled = true;
-            toolStripButton.Enabled = true;
+            this.tbtnCompile.Enabled = true;
+            this.tbtnOpenProject.Enabled = true;
         }
 
         private void tbtnOpenProject_Click(object sender, EventArgs e)
@@ -590,9 +574,8 @@ namespace Net.Raldevan.ApkIDE
                 {
                     // Editors.CloseAllTabs is called before any new APK is opened.
                     MainLayout.Editor.Editors.CloseAllTabs();
-                    string text = fileName;
-                    this.OpenApk(text);
-                    this.AddRecentApk(text, true);
+                    this.OpenApk(fileName);
+                    this.AddRecentApk(fileName, true);
                 }
             }
         }
@@ -624,8 +607,7 @@ namespace Net.Raldevan.ApkIDE
                 {
                     this.meuProject.Enabled = false;
                     MainLayout.Editor.Editors.CloseAllTabs();
-                    string path = toolStripMenuItem.Text;
-                    this.OpenApk(path);
+                    this.OpenApk(toolStripMenuItem.Text);
                 };
                 // A newly opened APK goes to the top of the menu. Entries restored at startup are
                 // appended so they keep their saved order.
@@ -734,15 +716,15 @@ namespace Net.Raldevan.ApkIDE
         /// </summary>
         private List<string> GetFrameworkPaths()
         {
-            List<string> list = new List<string>();
+            List<string> paths = new List<string>();
             foreach (ToolStripItem toolStripItem in this.miFrameworks.DropDownItems)
             {
                 if (toolStripItem is ToolStripMenuItem && toolStripItem.Tag is FileInfo)
                 {
-                    list.Add((toolStripItem.Tag as FileInfo).FullName);
+                    paths.Add((toolStripItem.Tag as FileInfo).FullName);
                 }
             }
-            return list;
+            return paths;
         }
 
         private void tbtnCompile_Click(object sender, EventArgs e)
@@ -872,13 +854,13 @@ namespace Net.Raldevan.ApkIDE
                 {
                     // The -r flag makes adb reinstall over an existing install. Nothing is queued
                     // when there is no rebuilt APK on disk.
-                    string[] array = new string[]
+                    string[] commands = new string[]
                     {
                         string.Format("adb install -r \"{0}\"", AppSession.openedWorkspace.RebuiltApkPath)
                     };
-                    foreach (string value in array)
+                    foreach (string command in commands)
                     {
-                        this.pnCommand.Commander.SendCommand(value, Color.White, true);
+                        this.pnCommand.Commander.SendCommand(command, Color.White, true);
                     }
                 }
             }
@@ -914,15 +896,15 @@ namespace Net.Raldevan.ApkIDE
             {
                 // These three commands are queued in this order: stop the server, start it, then
                 // remount.
-                string[] array = new[]
+                string[] commands = new[]
                 {
                     "adb kill-server",
                     "adb start-server",
                     "adb remount"
                 };
-                foreach (string value2 in array)
+                foreach (string command in commands)
                 {
-                    this.pnCommand.Commander.SendCommand(value2, Color.White, true);
+                    this.pnCommand.Commander.SendCommand(command, Color.White, true);
                 }
             }
         }
@@ -961,7 +943,7 @@ namespace Net.Raldevan.ApkIDE
         {
             this.miCompile.Enabled = this.tbtnCompile.Enabled;
             this.miGetCompiledApk.Enabled = this.tbtnGetCompiledApk.Enabled;
-            this.miCreateAppQRCode.Enabled = !(AppSession.openedWorkspace == null);
+            this.miCreateAppQRCode.Enabled = AppSession.openedWorkspace != null;
         }
 
         private void miCancelCompile_Click(object sender, EventArgs e)
@@ -988,8 +970,7 @@ namespace Net.Raldevan.ApkIDE
 
         private void miUpdateJdGui_Click(object sender, EventArgs e)
         {
-            string text = LanguageStrings.GetString("sTipUpdateTool");
-            MessageBoxHelper.ShowMessage(text);
+            MessageBoxHelper.ShowMessage(LanguageStrings.GetString("sTipUpdateTool"));
             if (sender == this.miUpdateApkTool)
             {
                 FileHelper.ExecuteFile("http://code.google.com/p/android-apktool/downloads/list");
@@ -1066,9 +1047,9 @@ namespace Net.Raldevan.ApkIDE
 
         private void WriteStartPage(bool overwrite = false)
         {
-            string text = Path.Combine("Appres", "Start.java");
+            string startPagePath = Path.Combine("Appres", "Start.java");
             // With overwrite false, an existing start page is kept.
-            if (overwrite || !File.Exists(text))
+            if (overwrite || !File.Exists(startPagePath))
             {
                 // LCID 2052 is Chinese (PRC). That culture gets the Chinese start page and every
                 // other culture gets the English one. Write errors are ignored.
@@ -1076,7 +1057,7 @@ namespace Net.Raldevan.ApkIDE
                 {
                     try
                     {
-                        FileHelper.ModifyString(text, Resources.StartEnText, Encoding.UTF8);
+                        FileHelper.ModifyString(startPagePath, Resources.StartEnText, Encoding.UTF8);
                     }
                     catch
                     {
@@ -1086,7 +1067,7 @@ namespace Net.Raldevan.ApkIDE
                 {
                     try
                     {
-                        FileHelper.ModifyString(text, Resources.StartChsText, Encoding.UTF8);
+                        FileHelper.ModifyString(startPagePath, Resources.StartChsText, Encoding.UTF8);
                     }
                     catch
                     {
@@ -2023,8 +2004,8 @@ namespace Net.Raldevan.ApkIDE
         {
             // If either side panel is expanded, both collapse. Only when both are collapsed do
             // both expand again.
-            bool expand = this.pnlProject.Expand || this.pnlSearchReplace.Expand;
-            this.pnlProject.Expand = this.pnlSearchReplace.Expand = !expand;
+            bool anyExpanded = this.pnlProject.Expand || this.pnlSearchReplace.Expand;
+            this.pnlProject.Expand = this.pnlSearchReplace.Expand = !anyExpanded;
         }
 
         /// <summary>
@@ -2076,12 +2057,12 @@ namespace Net.Raldevan.ApkIDE
                 object data = e.Data.GetData(DataFormats.FileDrop);
                 if (data != null)
                 {
-                    string[] array = data as string[];
+                    string[] droppedPaths = data as string[];
                     // Only the first dropped file is used, and only if its name ends in .apk,
                     // ignoring case.
-                    if (array.Length > 0 && array[0].ToLower().EndsWith(".apk"))
+                    if (droppedPaths.Length > 0 && droppedPaths[0].ToLower().EndsWith(".apk"))
                     {
-                        this.OpenApk(array[0]);
+                        this.OpenApk(droppedPaths[0]);
                     }
                 }
             }
@@ -2108,10 +2089,10 @@ namespace Net.Raldevan.ApkIDE
             // name are recycled in turn, moving the bar to 30, 60, 90 and then 100.
             threadActionDialog.Work = labelAndProgressBar =>
             {
-                object[] array =
+                object[] controls =
                     (object[]) labelAndProgressBar;
-                Label label = array[0] as Label;
-                ProgressBar progressBar = array[1] as ProgressBar;
+                Label label = controls[0] as Label;
+                ProgressBar progressBar = controls[1] as ProgressBar;
                 FileEntry entry =
                     new FileEntry(directoryInfo.FullName);
                 if (entry.Exists)

@@ -99,11 +99,11 @@ namespace Net.Raldevan.ApkIDE
         /// </summary>
         public static void ToggleExpandedPanels()
         {
-            BSE.Windows.Forms.Panel panel = ProjectExplorer.Parent as BSE.Windows.Forms.Panel;
-            BSE.Windows.Forms.Panel panel2 = SearchView.Parent as BSE.Windows.Forms.Panel;
-            BSE.Windows.Forms.Panel panel3 = Tabs.Parent as BSE.Windows.Forms.Panel;
-            bool flag = (panel.Expand || panel2.Expand) || panel3.Expand;
-            panel.Expand = panel2.Expand = panel3.Expand = !flag;
+            BSE.Windows.Forms.Panel projectPanel = ProjectExplorer.Parent as BSE.Windows.Forms.Panel;
+            BSE.Windows.Forms.Panel searchPanel = SearchView.Parent as BSE.Windows.Forms.Panel;
+            BSE.Windows.Forms.Panel tabsPanel = Tabs.Parent as BSE.Windows.Forms.Panel;
+            bool anyExpanded = (projectPanel.Expand || searchPanel.Expand) || tabsPanel.Expand;
+            projectPanel.Expand = searchPanel.Expand = tabsPanel.Expand = !anyExpanded;
         }
     }
 }
