@@ -78,37 +78,36 @@ namespace Net.Raldevan.ApkIDE
             this.Search(worker,false);
             worker.ReportProgress(100, new ProgressInfo(string.Format(LanguageStrings.GetString("sTipSearchResultStatistics"), Result.MatchedFiles.Count), LogPanel.LogStyle.DetailLine));
                             
-            string tip;
-            tip = LanguageStrings.GetString("sTipFileReplacing");
+            string tip = LanguageStrings.GetString("sTipFileReplacing");
             // Resets progress to 0 after the search finished at 100, before the replace pass
             // starts.
             worker.ReportProgress(0);
 
-            List<FileEntry> fileInfos = Result.MatchedFiles;
+            List<FileEntry> matchedFiles = Result.MatchedFiles;
             // This is the same list instance as Result.MatchedFiles, not a copy.
-            replaceOutcome.MatchedFiles = fileInfos;
+            replaceOutcome.MatchedFiles = matchedFiles;
             int len;
             int i;
-            FileEntry fi;
+            FileEntry entry;
 
-            len = fileInfos.Count;
+            len = matchedFiles.Count;
             for (i = 0; i < len; ++i) {
-                fi = fileInfos[i];
+                entry = matchedFiles[i];
                 try {
-                    tip = LanguageStrings.GetString("sTipReplaceTheFileInfo") + fi.Path;
+                    tip = LanguageStrings.GetString("sTipReplaceTheFileInfo") + entry.Path;
                     worker.ReportProgress(i * 100 / len, new ProgressInfo(tip, LogPanel.LogStyle.Detail));
 
                     // A failure in one file is caught below. That file is logged and counted in
                     // FailedFiles, and the remaining files are still processed.
-                    fi.ReplaceInFile(SearchText, ReplaceText, MatchCase, WholeWord, UseRegex);
+                    entry.ReplaceInFile(SearchText, ReplaceText, MatchCase, WholeWord, UseRegex);
 
                     tip = LanguageStrings.GetString("sTipSuccessfully");
                     worker.ReportProgress(i * 100 / len, new ProgressInfo(tip, LogPanel.LogStyle.DetailLine));
-                    replaceOutcome.ReplacedFiles.Add(fi);
+                    replaceOutcome.ReplacedFiles.Add(entry);
                 } catch (Exception ex) {
                     tip = LanguageStrings.GetString("sTipFailedInfo") + ex.Message;
                     worker.ReportProgress(i*100/len, new ProgressInfo(tip, LogPanel.LogStyle.DetailLine));
-                    replaceOutcome.FailedFiles.Add(fi);
+                    replaceOutcome.FailedFiles.Add(entry);
                 }
             }
         } 

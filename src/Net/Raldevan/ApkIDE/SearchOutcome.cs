@@ -100,9 +100,8 @@ namespace Net.Raldevan.ApkIDE
             {
                 // The localized format string takes seven arguments in this order: keyword, four
                 // flags, root path and file types.
-                string description = string.Format(LanguageStrings.GetString("sTipSearchResultDesc"),
+                return string.Format(LanguageStrings.GetString("sTipSearchResultDesc"),
                     this.GetKeywordText(), this.IncludeSubfolders, this.MatchCase, this.WholeWord, this.UseRegex, RootPath, this.JoinFileTypes(this.FileTypes));
-                return description;
             }
         }
 

@@ -238,9 +238,8 @@ namespace Net.Raldevan.ApkIDE
         /// </summary>
         public string[] GetSearchHistory()
         {
-            ToolStripItemCollection collection = tmiSchHistory.DropDownItems;
             List<string> list = new List<string>();
-            foreach (ToolStripMenuItem item in collection)
+            foreach (ToolStripMenuItem item in tmiSchHistory.DropDownItems)
             {
                 if (item.Tag != null)
                 {
@@ -252,9 +251,8 @@ namespace Net.Raldevan.ApkIDE
 
         public string[] GetReplaceHistory()
         {
-            ToolStripItemCollection collection = this.tmiRepHistory.DropDownItems;
             List<string> list = new List<string>();
-            foreach (ToolStripMenuItem item in collection)
+            foreach (ToolStripMenuItem item in this.tmiRepHistory.DropDownItems)
             {
                 if (item.Tag != null)
                 {
@@ -297,12 +295,12 @@ namespace Net.Raldevan.ApkIDE
             {
                 this.cbxFileTypesForSearch.Items.Add(AppSession.Settings.SelectedSearchExtensions);
             }
-            int num = this.cbxFileTypesForSearch.Items.IndexOf(AppSession.Settings.SelectedSearchExtensions);
-            if (num == -1)
+            int selectedIndex = this.cbxFileTypesForSearch.Items.IndexOf(AppSession.Settings.SelectedSearchExtensions);
+            if (selectedIndex == -1)
             {
-                num = 0;
+                selectedIndex = 0;
             }
-            this.cbxFileTypesForSearch.SelectedIndex = num;
+            this.cbxFileTypesForSearch.SelectedIndex = selectedIndex;
             if (AppSession.Settings.TranslationEnabled)
             {
                 // The translation host depends on the UI culture: LCID 0x804 uses the .cn host,
@@ -318,13 +316,13 @@ namespace Net.Raldevan.ApkIDE
                 LoadTranslator(translateUrl, AppSession.Settings.TranslateFrom, AppSession.Settings.TranslateTo);
             }
             this.tmiRealtimeTranslation.Checked = AppSession.Settings.RealTimeTranslation;
-            foreach (string str in Enumerable.Reverse(AppSession.Settings.SearchLog))
+            foreach (string searchTerm in Enumerable.Reverse(AppSession.Settings.SearchLog))
             {
-                this.AddToHistory(str, null);
+                this.AddToHistory(searchTerm, null);
             }
-            foreach (string str2 in Enumerable.Reverse(AppSession.Settings.ReplaceLog))
+            foreach (string replacementTerm in Enumerable.Reverse(AppSession.Settings.ReplaceLog))
             {
-                this.AddToHistory(null, str2);
+                this.AddToHistory(null, replacementTerm);
             }
         }
 
@@ -345,13 +343,13 @@ namespace Net.Raldevan.ApkIDE
 
         private void btnReplaceAll_Click(object sender, EventArgs e)
         {
-            string str = this.tbxSearchTerm.Text;
+            string searchTerm = this.tbxSearchTerm.Text;
             // The confirmation dialog is shown only for a non-empty term. The replacement term may
             // be empty, which replaces matches with nothing. An empty replacement is not recorded
             // in history.
-            if (str.Length != 0 && (MessageBoxHelper.ShowAlert(this.ParentForm, LanguageStrings.GetString("sAskReplaceAllFiles"), LanguageStrings.GetString("sTipReplaceAllFiles"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes))
+            if (searchTerm.Length != 0 && (MessageBoxHelper.ShowAlert(this.ParentForm, LanguageStrings.GetString("sAskReplaceAllFiles"), LanguageStrings.GetString("sTipReplaceAllFiles"), MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes))
             {
-                this.AddToHistory(str, this.tbxReplacementTerm.Text);
+                this.AddToHistory(searchTerm, this.tbxReplacementTerm.Text);
                 MainLayout.Tabs.SelectedIndex = 0;
                 this.StartReplaceAll(this.tbxSearchTerm.Text, this.tbxReplacementTerm.Text, this.GetSearchPath(), this.chxIncludeSubFolders.Checked, this.chxMatchCase.Checked, this.chxMatchWholeWord.Checked, this.chxUseRegularExp.Checked, this.GetSelectedFileTypes());
             }
@@ -359,8 +357,7 @@ namespace Net.Raldevan.ApkIDE
 
         private string GetSearchPath()
         {
-            int selectedIndex = this.cbxSearchinFolder.SelectedIndex;
-            if (selectedIndex == 0)
+            if (this.cbxSearchinFolder.SelectedIndex == 0)
             {
                 return MainLayout.ProjectExplorer.Workspace.WorkDirPath;
             }
@@ -388,8 +385,7 @@ namespace Net.Raldevan.ApkIDE
             List<string> list = new List<string>();
             // This splits SelectedItem while the check above reads Text. With a DropDownList style
             // the two hold the same value.
-            string[] collection = (cbxFileTypesForSearch.SelectedItem.ToString()).Split("|".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-            list.AddRange(collection);
+            list.AddRange(cbxFileTypesForSearch.SelectedItem.ToString().Split("|".ToCharArray(), StringSplitOptions.RemoveEmptyEntries));
             return list;
         }
 
@@ -410,13 +406,13 @@ namespace Net.Raldevan.ApkIDE
                 {
                     fileTypes = AppSession.Settings.SearchExtensions;
                 }
-                FileTypesSelectDialog dialog1 = new FileTypesSelectDialog();
-                dialog1.AllFileTypes = AppSession.Settings.SearchExtensions;
-                dialog1.SelectedFileTypes = fileTypes;
-                if (dialog1.ShowDialog(this) == DialogResult.OK)
+                FileTypesSelectDialog dialog = new FileTypesSelectDialog();
+                dialog.AllFileTypes = AppSession.Settings.SearchExtensions;
+                dialog.SelectedFileTypes = fileTypes;
+                if (dialog.ShowDialog(this) == DialogResult.OK)
                 {
-                    AppSession.Settings.SearchExtensions = dialog1.AllFileTypes;
-                    AppSession.Settings.SelectedSearchExtensions = dialog1.SelectedFileTypes;
+                    AppSession.Settings.SearchExtensions = dialog.AllFileTypes;
+                    AppSession.Settings.SelectedSearchExtensions = dialog.SelectedFileTypes;
                     if (!this.cbxFileTypesForSearch.Items.Contains(AppSession.Settings.SelectedSearchExtensions))
                     {
                         this.cbxFileTypesForSearch.Items.Add(AppSession.Settings.SelectedSearchExtensions);
@@ -439,7 +435,7 @@ namespace Net.Raldevan.ApkIDE
             {
                 text = this.tbxSearchTerm.Text;
             }
-            string str2 = string.Empty;
+            string converted = string.Empty;
             // Word wrap toggles the box itself and ignores the text read above.
             if (sender == this.tmiSchWordWrap)
             {
@@ -449,24 +445,24 @@ namespace Net.Raldevan.ApkIDE
             }
             if (sender == this.tmiSchConvertToUnicode)
             {
-                str2 = TextConverter.ToUnicode(text);
+                converted = TextConverter.ToUnicode(text);
                 if (hasSelectedText)
                 {
-                    this.tbxSearchTerm.SelectedText = str2;
+                    this.tbxSearchTerm.SelectedText = converted;
                     return;
                 }
-                this.tbxSearchTerm.Text = str2;
+                this.tbxSearchTerm.Text = converted;
                 return;
             }
             if (sender == this.tmiSchConvertToAscII)
             {
-                str2 = TextConverter.ToAscii(text);
+                converted = TextConverter.ToAscii(text);
                 if (!hasSelectedText)
                 {
-                    this.tbxSearchTerm.Text = str2;
+                    this.tbxSearchTerm.Text = converted;
                     return;
                 }
-                this.tbxSearchTerm.SelectedText = str2;
+                this.tbxSearchTerm.SelectedText = converted;
                 return;
             }
             // Converts between hex and decimal. Input starting with "0x" in any case is parsed as
@@ -480,20 +476,19 @@ namespace Net.Raldevan.ApkIDE
                 {
                     if (text.ToLower().StartsWith("0x"))
                     {
-                        int num2 = Convert.ToInt32(text, 0x10);
-                        str2 = num2.ToString();
+                        converted = Convert.ToInt32(text, 16).ToString();
                     }
                     else
                     {
-                        str2 = "0x" + int.Parse(text).ToString("x");
+                        converted = "0x" + int.Parse(text).ToString("x");
                     }
                     if (!hasSelectedText)
                     {
-                        this.tbxSearchTerm.Text = str2;
+                        this.tbxSearchTerm.Text = converted;
                     }
                     else
                     {
-                        this.tbxSearchTerm.SelectedText = str2;
+                        this.tbxSearchTerm.SelectedText = converted;
                     }
                 }
                 catch
@@ -514,7 +509,7 @@ namespace Net.Raldevan.ApkIDE
             {
                 text = this.tbxReplacementTerm.Text;
             }
-            string str2 = string.Empty;
+            string converted = string.Empty;
             if (sender == this.tmiRepWordWrap)
             {
                 this.tbxReplacementTerm.WordWrap = !this.tbxReplacementTerm.WordWrap;
@@ -522,26 +517,26 @@ namespace Net.Raldevan.ApkIDE
             }
             else if (sender == this.tmiRepConverToUnicode)
             {
-                str2 = TextConverter.ToUnicode(text);
+                converted = TextConverter.ToUnicode(text);
                 if (hasSelectedText)
                 {
-                    this.tbxReplacementTerm.SelectedText = str2;
+                    this.tbxReplacementTerm.SelectedText = converted;
                 }
                 else
                 {
-                    this.tbxReplacementTerm.Text = str2;
+                    this.tbxReplacementTerm.Text = converted;
                 }
             }
             else if (sender == this.tmiRepConvertToAscII)
             {
-                str2 = TextConverter.ToAscii(text);
+                converted = TextConverter.ToAscii(text);
                 if (!hasSelectedText)
                 {
-                    this.tbxReplacementTerm.Text = str2;
+                    this.tbxReplacementTerm.Text = converted;
                 }
                 else
                 {
-                    this.tbxReplacementTerm.SelectedText = str2;
+                    this.tbxReplacementTerm.SelectedText = converted;
                     return;
                 }
             }
@@ -611,7 +606,7 @@ namespace Net.Raldevan.ApkIDE
                     searchItem.Tag = searchTerm;
                     // The handler reads the item's Tag, not its caption, because the caption may
                     // be shortened by GetHistoryCaption.
-                    searchItem.Click += (ots, te) =>
+                    searchItem.Click += (sender, e) =>
                     {
                         this.tbxSearchTerm.Text = searchItem.Tag.ToString();
                     };
@@ -631,7 +626,7 @@ namespace Net.Raldevan.ApkIDE
                     }
                     ToolStripMenuItem replacementItem = new ToolStripMenuItem(this.GetHistoryCaption(replacementTerm));
                     replacementItem.Tag = replacementTerm;
-                    replacementItem.Click += (obj, te) =>
+                    replacementItem.Click += (sender, e) =>
                     {
                         this.tbxReplacementTerm.Text = replacementItem.Tag.ToString();
                     };
@@ -648,11 +643,11 @@ namespace Net.Raldevan.ApkIDE
         /// </summary>
         private string GetHistoryCaption(string text)
         {
-            string[] strArray;
             // CRLF is first reduced to LF so that splitting on both characters does not produce an
             // empty line between each pair.
             text = text.Replace("\r\n", "\n");
-            if ((strArray = text.Split("\r\n".ToCharArray())).Length <= 4)
+            string[] lines = text.Split("\r\n".ToCharArray());
+            if (lines.Length <= 4)
             {
                 if (text.Length > 300)
                 {
@@ -661,12 +656,12 @@ namespace Net.Raldevan.ApkIDE
             }
             else
             {
-                StringBuilder builder1 = new StringBuilder();
-                for (int num1 = 0; num1 < 4; num1++)
+                StringBuilder builder = new StringBuilder();
+                for (int i = 0; i < 4; i++)
                 {
-                    builder1.AppendLine(strArray[num1]);
+                    builder.AppendLine(lines[i]);
                 }
-                text = builder1.ToString() + " ...";
+                text = builder.ToString() + " ...";
             }
             return text;
         }
@@ -765,7 +760,6 @@ namespace Net.Raldevan.ApkIDE
                 if ((this.lastLoadedUrl == null) || (e.Url.ToString() != this.lastLoadedUrl.ToString()))
                 {
                     this.lastLoadedUrl = e.Url;
-                    HtmlElementCollection elements;
                     // Page elements are looked up by id again after each reload, because
                     // references from the previous document no longer point into the new page.
                     if (this.reloadTranslationPage || (this.sourceLanguageList == null))
@@ -784,10 +778,10 @@ namespace Net.Raldevan.ApkIDE
                     if (this.reloadTranslationPage || (this.targetLanguageList == null))
                     {
                         this.targetLanguageList = this.translateBrowser.Document.GetElementById("gt-tl");
-                        elements = this.targetLanguageList.Children;
+                        HtmlElementCollection languageOptions = this.targetLanguageList.Children;
                         if (cbxAimLangs.Items.Count == 0)
                         {
-                            foreach (HtmlElement item in elements)
+                            foreach (HtmlElement item in languageOptions)
                             {
                                 cbxAimLangs.Items.Add(new LanguageItem(item.InnerText, item.GetAttribute("value")));
                             }
@@ -829,15 +823,15 @@ namespace Net.Raldevan.ApkIDE
                             this.translationPoller.stopRequested = true;
                         }
                         this.translationPoller = new TranslationPoller();
-                        // The poller's source is the result box, so translated text flows into the
-                        // replacement term box.
-                        this.translationPoller.sourceElement = this.resultBox;
+                        // The poller's translation element is the result box, so translated text
+                        // flows into the replacement term box.
+                        this.translationPoller.translationElement = this.resultBox;
                         this.translationPoller.targetTextBox = this.tbxReplacementTerm;
-                        this.translationPoller.resultElement = this.dictionaryBox;
+                        this.translationPoller.dictionaryElement = this.dictionaryBox;
                         this.translationPoller.owner = this;
                         try
                         {
-                            this.pollerThread = new Thread(new ThreadStart(this.translationPoller.PollSourceText));
+                            this.pollerThread = new Thread(new ThreadStart(this.translationPoller.PollTranslation));
                             this.pollerThread.IsBackground = true;
                             this.pollerThread.Start();
                         }
@@ -893,29 +887,29 @@ namespace Net.Raldevan.ApkIDE
         private void ChangeTranslationLanguages()
         {
             LanguageItem languageItem = this.cbxOrigLangs.SelectedItem as LanguageItem;
-            string str = "";
+            string sourceLanguage = "";
             if (languageItem != null)
             {
-                str = languageItem.LanguageCode.ToString();
+                sourceLanguage = languageItem.LanguageCode.ToString();
             }
             else
             {
-                str = this.sourceLanguageList.GetAttribute("value");
+                sourceLanguage = this.sourceLanguageList.GetAttribute("value");
             }
             languageItem = this.cbxAimLangs.SelectedItem as LanguageItem;
-            string str2 = "";
+            string targetLanguage = "";
             if (languageItem == null)
             {
-                str2 = this.targetLanguageList.GetAttribute("value");
+                targetLanguage = this.targetLanguageList.GetAttribute("value");
             }
             else
             {
-                str2 = languageItem.LanguageCode.ToString();
+                targetLanguage = languageItem.LanguageCode.ToString();
             }
             this.lastLoadedUrl = null;
-            AppSession.Settings.TranslateFrom = str;
-            AppSession.Settings.TranslateTo = str2;
-            this.LoadTranslator(SearchPane.translateUrl, str, str2);
+            AppSession.Settings.TranslateFrom = sourceLanguage;
+            AppSession.Settings.TranslateTo = targetLanguage;
+            this.LoadTranslator(SearchPane.translateUrl, sourceLanguage, targetLanguage);
         }
 
         /// <summary>
@@ -927,11 +921,11 @@ namespace Net.Raldevan.ApkIDE
             try
             {
                 LanguageItem languageItem = this.cbxOrigLangs.SelectedItem as LanguageItem;
-                string str = languageItem.LanguageCode.ToString();
+                string sourceLanguage = languageItem.LanguageCode.ToString();
                 languageItem = this.cbxAimLangs.SelectedItem as LanguageItem;
-                string str2 = languageItem.LanguageCode.ToString();
-                this.SelectLanguage(this.cbxOrigLangs, str2);
-                this.SelectLanguage(this.cbxAimLangs, str);
+                string targetLanguage = languageItem.LanguageCode.ToString();
+                this.SelectLanguage(this.cbxOrigLangs, targetLanguage);
+                this.SelectLanguage(this.cbxAimLangs, sourceLanguage);
             }
             catch
             {
@@ -1421,8 +1415,6 @@ namespace Net.Raldevan.ApkIDE
 
         private void OnReplaceCompleted(WorkResult result)
         {
-            ReplaceResult report = result.Value as ReplaceResult;
-            int count = report.ReplacedFiles.Count;
             if (SearchCompleted != null)
             {
                 SearchCompleted.Invoke(null);
@@ -1475,8 +1467,8 @@ namespace Net.Raldevan.ApkIDE
         /// </summary>
         private class TranslationPoller
         {
-            public HtmlElement sourceElement;
-            public HtmlElement resultElement;
+            public HtmlElement translationElement;
+            public HtmlElement dictionaryElement;
             public TextBox targetTextBox;
             public Control owner;
             public bool stopRequested;
@@ -1484,7 +1476,7 @@ namespace Net.Raldevan.ApkIDE
             private string lastText;
             private string currentText;
 
-            public void PollSourceText()
+            public void PollTranslation()
             {
                 this.isFinished = false;
                 // The loop ends when stopRequested is set, when the element's COM object has
@@ -1492,13 +1484,11 @@ namespace Net.Raldevan.ApkIDE
                 // isFinished records that the loop has exited.
                 while (!this.stopRequested)
                 {
-                    TranslationPoller poller;
-                    Monitor.Enter(poller = this);
-                    try
+                    lock (this)
                     {
                         try
                         {
-                            this.currentText = (string)this.owner.Invoke(new Func<string>(() => this.sourceElement.InnerText));
+                            this.currentText = (string)this.owner.Invoke(new Func<string>(() => this.translationElement.InnerText));
                         }
                         catch (InvalidComObjectException)
                         {
@@ -1523,10 +1513,6 @@ namespace Net.Raldevan.ApkIDE
                             {
                             }
                         }
-                    }
-                    finally
-                    {
-                        Monitor.Exit(poller);
                     }
                     Thread.Sleep(100);
                 }
@@ -1593,6 +1579,6 @@ namespace Net.Raldevan.ApkIDE
             }
         }
 
-        private delegate void NavigateDelegate(string u);
+        private delegate void NavigateDelegate(string url);
     }
 }

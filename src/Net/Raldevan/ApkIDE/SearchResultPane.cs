@@ -29,7 +29,7 @@ namespace Net.Raldevan.ApkIDE
         /// <summary>
         /// 关闭当前窗口或所有窗口
         /// </summary>        
-        private void CloseEditor(object sender, EventArgs e)
+        private void CloseResultTabs(object sender, EventArgs e)
         {
             if (sender == tmiCloseSelEditor)
             {
@@ -108,11 +108,11 @@ namespace Net.Raldevan.ApkIDE
             this.tmiCloseSelEditor.Name = "tmiCloseSelEditor";
             this.tmiCloseSelEditor.Size = new Size(0x7e, 0x16);
             this.tmiCloseSelEditor.Text = "&Close";
-            this.tmiCloseSelEditor.Click += new EventHandler(this.CloseEditor);
+            this.tmiCloseSelEditor.Click += new EventHandler(this.CloseResultTabs);
             this.tmiCloseAllEditors.Name = "tmiCloseAllEditors";
             this.tmiCloseAllEditors.Size = new Size(0x7e, 0x16);
             this.tmiCloseAllEditors.Text = "Close &All";
-            this.tmiCloseAllEditors.Click += new EventHandler(this.CloseEditor);
+            this.tmiCloseAllEditors.Click += new EventHandler(this.CloseResultTabs);
             this.AutoScaleDimensions = new SizeF(6f, 12f);
             this.AutoScaleMode = AutoScaleMode.Font;
             base.Controls.Add(this.Results);

@@ -146,16 +146,15 @@ namespace Net.Raldevan.ApkIDE
             }
 
             //排除指定的文件或文件夹
-            string _fi;
-            FileEntry fileInfo;
-            SearchResult taggedLinesItem;
+            FileEntry entry;
+            SearchResult fileMatches;
 
             List<FileInfo> restFiles = new List<FileInfo>();
             // The exclude path is made absolute because the test below is a plain prefix test on
             // each file's full path.
-            string tempPath2 = string.IsNullOrEmpty(ExcludePath) ? string.Empty : new DirectoryInfo(ExcludePath).FullName;
+            string excludeFullPath = string.IsNullOrEmpty(ExcludePath) ? string.Empty : new DirectoryInfo(ExcludePath).FullName;
             foreach (FileInfo f in fileInfos) {
-                if (string.IsNullOrEmpty(tempPath2) || !(f.FullName.StartsWith(tempPath2))) {
+                if (string.IsNullOrEmpty(excludeFullPath) || !(f.FullName.StartsWith(excludeFullPath))) {
                     restFiles.Add(f);
                 }
             }
@@ -168,24 +167,23 @@ namespace Net.Raldevan.ApkIDE
                 // to neither list.
                 try
                 {
-                    _fi = fileInfos[i].FullName;
-                    fileInfo = new FileEntry(_fi);
+                    entry = new FileEntry(fileInfos[i].FullName);
                     // Without collectMatches only the matching files are recorded. With it, the
                     // per-file matches go into Matches as well.
                     if (!collectMatches)
                     {
-                        if (fileInfo.ContainsText(SearchText, MatchCase, WholeWord, UseRegex))
+                        if (entry.ContainsText(SearchText, MatchCase, WholeWord, UseRegex))
                         {
-                            Result.MatchedFiles.Add(fileInfo);
+                            Result.MatchedFiles.Add(entry);
                         }
                     }
                     else
                     {
-                        taggedLinesItem = fileInfo.FindMatches(SearchText, MatchCase, WholeWord, UseRegex);
-                        if (taggedLinesItem!=null)
+                        fileMatches = entry.FindMatches(SearchText, MatchCase, WholeWord, UseRegex);
+                        if (fileMatches!=null)
                         {
-                            Result.Matches.Add(taggedLinesItem);
-                            Result.MatchedFiles.Add(fileInfo);
+                            Result.Matches.Add(fileMatches);
+                            Result.MatchedFiles.Add(entry);
                         }
                     }
                 }
