@@ -61,7 +61,7 @@ namespace Net.Raldevan.ApkIDE
 		private void AboutDialog_Load(object sender, EventArgs e)
 		{
 			lblAppName.Text = Application.ProductName;
-			lblVersion.Text = Application.ProductVersion.ToString();
+			lblVersion.Text = Application.ProductVersion;
 			// The grid builds its columns from these DataColumn names, so each name doubles as a
 			// visible header.
 			DataTable dataTable = new DataTable();

@@ -370,8 +370,8 @@ namespace Net.Raldevan.ApkIDE
 			this.SkinName = section["SkinName"].Value;
 			this.SkinAero = section["SkinAreo"].GetBoolOr(false);
 			this.SkinEnabled = section["SkinEnabled"].GetBoolOr(false);
-			string arg = (CultureInfo.CurrentUICulture.LCID == 2052) ? "简体中文.xml" : "English.xml";
-			this.Language = section["Language"].GetStringOr(arg);
+			string defaultLanguage = (CultureInfo.CurrentUICulture.LCID == 2052) ? "简体中文.xml" : "English.xml";
+			this.Language = section["Language"].GetStringOr(defaultLanguage);
 			section = config.Root["SDK"];
 			this.JavaSdkPath = section["JavaSDK"].Value;
 			this.JvmOptions = section["JVMOptions"].Value;
@@ -427,19 +427,17 @@ namespace Net.Raldevan.ApkIDE
 			}
 			if (this.RegexEntries.Count == 0)
 			{
-				string resource = Net.Raldevan.ApkIDE.Properties.Resources.NmlRegularText;
-				string[] lines = resource.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+				string[] lines = Net.Raldevan.ApkIDE.Properties.Resources.NmlRegularText.Split("\r\n".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
 				char[] separator = "｜".ToCharArray();
-				foreach (string text in lines)
+				foreach (string line in lines)
 				{
-					string[] parts = text.Split(separator);
+					string[] parts = line.Split(separator);
 					this.RegexEntries.Add(new RegexEntry(parts[0], parts[1]));
 				}
 			}
 			section = config.Root["OtherOptions"];
 			this.JavaDecompilerUseJad = section["JavaDecompilerUseJad"].GetBoolOr(false);
-			int value = this.ApkToolVersion = section["ApkToolVersion"].GetIntOr(2);
-			ApkToolRunner.ApktoolMajorVersion = value;
+			ApkToolRunner.ApktoolMajorVersion = this.ApkToolVersion = section["ApkToolVersion"].GetIntOr(2);
 		}
 
 		public void Save()

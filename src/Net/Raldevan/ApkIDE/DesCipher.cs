@@ -48,13 +48,13 @@ namespace Net.Raldevan.ApkIDE
 
         public string Encrypt(string text)
         {
-            using (DESCryptoServiceProvider descryptoServiceProvider = new DESCryptoServiceProvider())
+            using (DESCryptoServiceProvider des = new DESCryptoServiceProvider())
             {
                 byte[] bytes = Encoding.UTF8.GetBytes(text);
-                descryptoServiceProvider.Key = Encoding.ASCII.GetBytes(this.Key);
-                descryptoServiceProvider.IV = Encoding.ASCII.GetBytes(this.Iv);
+                des.Key = Encoding.ASCII.GetBytes(this.Key);
+                des.IV = Encoding.ASCII.GetBytes(this.Iv);
                 MemoryStream memoryStream = new MemoryStream();
-                using (CryptoStream cryptoStream = new CryptoStream(memoryStream, descryptoServiceProvider.CreateEncryptor(), CryptoStreamMode.Write))
+                using (CryptoStream cryptoStream = new CryptoStream(memoryStream, des.CreateEncryptor(), CryptoStreamMode.Write))
                 {
                     cryptoStream.Write(bytes, 0, bytes.Length);
                     cryptoStream.FlushFinalBlock();
@@ -73,21 +73,21 @@ namespace Net.Raldevan.ApkIDE
         {
             if (string.IsNullOrEmpty(text))
                 return string.Empty;
-            byte[] array = Convert.FromBase64String(text);
-            using (DESCryptoServiceProvider descryptoServiceProvider = new DESCryptoServiceProvider())
+            byte[] cipherBytes = Convert.FromBase64String(text);
+            using (DESCryptoServiceProvider des = new DESCryptoServiceProvider())
             {
-                descryptoServiceProvider.Key = Encoding.ASCII.GetBytes(this.Key);
-                descryptoServiceProvider.IV = Encoding.ASCII.GetBytes(this.Iv);
+                des.Key = Encoding.ASCII.GetBytes(this.Key);
+                des.IV = Encoding.ASCII.GetBytes(this.Iv);
                 MemoryStream memoryStream = new MemoryStream();
-                using (CryptoStream cryptoStream = new CryptoStream(memoryStream, descryptoServiceProvider.CreateDecryptor(), CryptoStreamMode.Write))
+                using (CryptoStream cryptoStream = new CryptoStream(memoryStream, des.CreateDecryptor(), CryptoStreamMode.Write))
                 {
-                    cryptoStream.Write(array, 0, array.Length);
+                    cryptoStream.Write(cipherBytes, 0, cipherBytes.Length);
                     cryptoStream.FlushFinalBlock();
                     cryptoStream.Close();
                 }
-                string @string = Encoding.UTF8.GetString(memoryStream.ToArray());
+                string plainText = Encoding.UTF8.GetString(memoryStream.ToArray());
                 memoryStream.Close();
-                return @string;
+                return plainText;
             }
         }
     }

@@ -38,9 +38,9 @@ namespace Net.Raldevan.ApkIDE
         /// The class path itself becomes the file entry, with no Java source path. A path that is
         /// already open throws from AddEditor, because no ContainsFile check is made here.
         /// </summary>
-        public void OpenFile(string classname)
+        public void OpenFile(string path)
         {
-            this.edtPane.Editors.AddEditor(new FileEntry(classname), null);
+            this.edtPane.Editors.AddEditor(new FileEntry(path), null);
         }
 
         private void JavaSrcViewDialog_Load(object sender, EventArgs e)

@@ -90,28 +90,26 @@ namespace Net.Raldevan.ApkIDE
 
         private void tbxJavaSDKHome_TextChanged(object sender, EventArgs e)
         {
-            string str = "Java SDK(JDK) ";
-            string str2 = tbxJavaSDKHome.Text.Trim();
+            string javaHome = tbxJavaSDKHome.Text.Trim();
             // An invalid folder is cleared at once; clearing fires this handler again with empty
             // text, which falls through both branches and does nothing.
-            if ((str2.Length > 0) && !AppUtilities.HasJdkInstalled(str2))
+            if ((javaHome.Length > 0) && !AppUtilities.HasJdkInstalled(javaHome))
             {
                 MessageBoxHelper.ShowMessage(LanguageStrings.GetString("sTipInvalidJDKHome"));
                 tbxJavaSDKHome.Text = string.Empty;
                 tbxJavaSDKHome.Focus();
-                grpJavaSdk.Text = str.Trim();
+                grpJavaSdk.Text = "Java SDK(JDK)";
             }
-            else if (str2.Length > 0)
+            else if (javaHome.Length > 0)
             {
-                string fileName = str2;
+                string fileName = javaHome;
                 fileName = Path.Combine(fileName, "bin");
                 fileName = Path.Combine(fileName, "java.exe");
                 // The group title shows the java.exe file version only when that file exists;
                 // otherwise the title is left as it was.
                 if (File.Exists(fileName))
                 {
-                    string str4 = FileHelper.GetFileVersion(fileName);
-                    grpJavaSdk.Text = "Java SDK(JDK) " + str4;
+                    grpJavaSdk.Text = "Java SDK(JDK) " + FileHelper.GetFileVersion(fileName);
                 }
             }
         }
@@ -131,18 +129,18 @@ namespace Net.Raldevan.ApkIDE
 
         private void btnOk_Click(object sender, EventArgs e)
         {
-            string str = tbxJavaSDKHome.Text.Trim();
-            string str2 = tbxAndroidSDKHome.Text.Trim();
-            string str3 = tbxKeystoreLocation.Text.Trim();
+            string javaSdkHome = tbxJavaSDKHome.Text.Trim();
+            string androidSdkHome = tbxAndroidSDKHome.Text.Trim();
+            string keystoreFile = tbxKeystoreLocation.Text.Trim();
             // Blank paths are not saved, so clearing a box keeps the earlier stored value instead
             // of erasing it.
-            if (str.Length > 0)
+            if (javaSdkHome.Length > 0)
             {
-                AppSession.JavaSdkPath = str;
+                AppSession.JavaSdkPath = javaSdkHome;
             }
-            if (str2.Length > 0)
+            if (androidSdkHome.Length > 0)
             {
-                AppSession.AndroidSdkPath = str2;
+                AppSession.AndroidSdkPath = androidSdkHome;
             }
             AppSession.Settings.UseJarsigner = rbtnApkSignTool_jarsigner.Checked;
             // The unpacker runner and the stored setting get the same major version; anything but
@@ -151,15 +149,15 @@ namespace Net.Raldevan.ApkIDE
             AppSession.Settings.JavaDecompilerUseJad = rbtnJavaDecompiler_jad.Checked;
             // This only warns; the dialog still closes with OK even when the java.exe version
             // fails the check for the chosen major version.
-            if (!AppUtilities.IsFileVersionCompatible(Path.Combine(str, @"bin\java.exe"), AppSession.Settings.ApkToolVersion))
+            if (!AppUtilities.IsFileVersionCompatible(Path.Combine(javaSdkHome, @"bin\java.exe"), AppSession.Settings.ApkToolVersion))
             {
                 MessageBoxHelper.ShowMessage(LanguageStrings.GetString("sTipApktoolV2NeedJDK7"));
             }
             if (rbtnApkSignTool_jarsigner.Checked)
             {
-                if (str3.Length > 0)
+                if (keystoreFile.Length > 0)
                 {
-                    AppSession.Settings.KeystoreFile = str3;
+                    AppSession.Settings.KeystoreFile = keystoreFile;
                 }
                 if (IsValidKeystore())
                 {
@@ -206,7 +204,7 @@ namespace Net.Raldevan.ApkIDE
         {
             // The setting changes as soon as the box is toggled, not on OK, so Cancel does not
             // undo it.
-            if (sender == (object)chxEnableOnlineTranslation)
+            if (sender == chxEnableOnlineTranslation)
             {
                 AppSession.Settings.TranslationEnabled = chxEnableOnlineTranslation.Checked;
             }
@@ -313,11 +311,11 @@ namespace Net.Raldevan.ApkIDE
                     MessageBoxHelper.ShowMessage(LanguageStrings.GetString("sTipInvalidKeystorePwdOrAlias"));
                     return;
                 }
-                CommandRunner class2 = new CommandRunner();
+                CommandRunner runner = new CommandRunner();
                 // Two command lines run in order: the first sets PATH to the bin folder under
                 // JavaHome so the second resolves "java". Each argument is wrapped in double
                 // quotes, which is why quoted values were rejected above.
-                class2.Run(new[]
+                runner.Run(new[]
                                 {
                                     "set path=" + Path.Combine(AppSession.Settings.JavaSdkPath, "bin"),
                                     string.Format("java -jar KeystoreVerify.jar \"{0}\" \"{1}\" \"{2}\" \"{3}\"",

@@ -68,7 +68,7 @@ namespace Net.Raldevan.ApkIDE
         /// <param name="content"></param>  
         /// <param name="scale"></param>  
         /// <returns></returns>  
-        public static Image EncodeQRCode(string content, int scale, int version, global::ThoughtWorks.QRCode.Codec.QRCodeEncoder.ERROR_CORRECTION codeDegree)
+        public static Image EncodeQRCode(string content, int scale, int version, QRCodeEncoder.ERROR_CORRECTION errorCorrection)
         {
             QRCodeEncoder qrCodeEncoder = new QRCodeEncoder();
             //设置二维码中信息的编码模式
@@ -78,7 +78,7 @@ namespace Net.Raldevan.ApkIDE
             //设置对应的版本号(有40种尺寸的二维码，用这个属性设置成不同的版本号，数值越大越复杂)  
             qrCodeEncoder.QRCodeVersion = version;
             //设置纠错等级  
-            qrCodeEncoder.QRCodeErrorCorrect = codeDegree;
+            qrCodeEncoder.QRCodeErrorCorrect = errorCorrection;
             Bitmap image = null;
             // Any encoder failure is reported as too much data and returns null, so callers must
             // check for null.
@@ -95,8 +95,7 @@ namespace Net.Raldevan.ApkIDE
             // with the code drawn at (1,1).
             Bitmap qrCode = new Bitmap(image.Width + 2, image.Height + 2);
             Graphics g = Graphics.FromImage(qrCode);
-            Color backColor = Color.White;
-            using (SolidBrush brush = new SolidBrush(backColor))
+            using (SolidBrush brush = new SolidBrush(Color.White))
             {
                 g.FillRectangle(brush, 0, 0, image.Width + 2, image.Height + 2);
             }
@@ -117,23 +116,23 @@ namespace Net.Raldevan.ApkIDE
             // cannot be loaded or drawn, the image comes back without a logo.
             try
             {
-                Image QRImage = Image.FromFile(iconPath);//取得Logo图片
+                Image logo = Image.FromFile(iconPath);//取得Logo图片
                 //设置Logo大小
-                int QRScale = (int)Math.Min(image.Width * 0.3, 24);
-                int QRHight = (int)Math.Min(image.Height * 0.3, 24);
-                if (QRImage.Height != QRScale || QRImage.Width != QRHight)
+                int logoWidth = (int)Math.Min(image.Width * 0.3, 24);
+                int logoHeight = (int)Math.Min(image.Height * 0.3, 24);
+                if (logo.Height != logoWidth || logo.Width != logoHeight)
                 {
-                    Image logo = QRImage;
-                    QRImage = resizeImage(QRImage, QRScale, QRHight, 0);
-                    logo.Dispose();
+                    Image original = logo;
+                    logo = ResizeImage(logo, logoWidth, logoHeight, 0);
+                    original.Dispose();
                 }
 
                 System.Drawing.Graphics g = System.Drawing.Graphics.FromImage(image);//画图片  
                 g.DrawImage(image, 0, 0, image.Width, image.Height);//重绘二维码图片  
                 //计算Logo图片放置位置(在二维码正中间放置)  
-                g.DrawImage(QRImage, (image.Width - QRImage.Width) / 2, (image.Width - QRImage.Width) / 2, QRImage.Width, QRImage.Height);//logo   
+                g.DrawImage(logo, (image.Width - logo.Width) / 2, (image.Width - logo.Width) / 2, logo.Width, logo.Height);//logo   
                 g.Dispose();
-                QRImage.Dispose();
+                logo.Dispose();
                 System.GC.Collect();
                 return image;
             }
@@ -143,17 +142,15 @@ namespace Net.Raldevan.ApkIDE
             }
         }
         //改变图片尺寸  
-        static Image resizeImage(Image imgToResize, int destWidth, int destHeight, int level)
+        static Image ResizeImage(Image imgToResize, int destWidth, int destHeight, int level)
         {
             // Stretches the whole source to exactly destWidth × destHeight, ignoring its aspect
             // ratio. On failure it returns null, and the catch in AddQRImage then returns the code
             // without a logo.
             try
             {
-                Image bau;
-
-                bau = new System.Drawing.Bitmap(destWidth, destHeight);
-                Graphics g = Graphics.FromImage(bau);
+                Image resized = new System.Drawing.Bitmap(destWidth, destHeight);
+                Graphics g = Graphics.FromImage(resized);
                 g.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
                 g.DrawImage(imgToResize
                     , new Rectangle(0, 0, destWidth, destHeight)
@@ -162,7 +159,7 @@ namespace Net.Raldevan.ApkIDE
                     );
                 g.Dispose();
 
-                return bau;
+                return resized;
             }
             catch
             {
@@ -231,7 +228,7 @@ namespace Net.Raldevan.ApkIDE
             // Index 5 selects scale 6.
             cbxScale.SelectedIndex = 5;
             LanguageStrings.ApplyLanguage(this, AppSession.Settings.LanguageFilePath, false);
-            // The caller's label texts are applied after CreateWord so that they override the
+            // The caller's label texts are applied after ApplyLanguage so that they override the
             // translated texts.
             if (!string.IsNullOrEmpty(this.ImageIconLabelText))
             {
@@ -243,11 +240,11 @@ namespace Net.Raldevan.ApkIDE
             }
             // This is a relative path, so it resolves against the current working directory. If
             // the file is there, it is the picture shown first.
-            string qrcodeImage = "Appres\\ApkIDE_QRCode.png";
-            if (File.Exists(qrcodeImage))
+            string qrCodeImagePath = "Appres\\ApkIDE_QRCode.png";
+            if (File.Exists(qrCodeImagePath))
             {
                 // A copy is shown, so the file is not held open while the dialog shows it.
-                using (Image image = Image.FromFile(qrcodeImage))
+                using (Image image = Image.FromFile(qrCodeImagePath))
                 {
                     DrawQRCodeImage(new Bitmap(image));
                 }

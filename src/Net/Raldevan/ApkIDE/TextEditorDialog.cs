@@ -10,7 +10,7 @@ namespace Net.Raldevan.ApkIDE
 {
 	public class TextEditorDialog : Form
 	{
-        private bool repChanged = false;
+        private bool textModified = false;
         private IContainer components;
         private TextEditor tbxEditor;
         private ContextMenuStrip cmsOpEdit;
@@ -47,11 +47,10 @@ namespace Net.Raldevan.ApkIDE
 			set
 			{
 				this.tbxEditor.Text = value;
-				ToolStripButton saveButton = this.tbtnSave;
                 // Assigning Text above raises TextChanged, which marks the text as changed. This
                 // reset must come after it, or newly loaded text would count as an edit.
-                this.repChanged = false;
-				saveButton.Enabled = false;
+                this.textModified = false;
+				this.tbtnSave.Enabled = false;
 			}
 		}
 
@@ -123,23 +122,22 @@ namespace Net.Raldevan.ApkIDE
             {
                 SaveAction(tbxEditor.Text);
                 tbtnSave.Enabled = false;
-                this.repChanged = false;
+                this.textModified = false;
             }
         }
 
 		private void tbxEditor_TextChanged(object sender, EventArgs e)
 		{
 			// The changed flag and the save button's state are set together.
-			ToolStripButton saveButton = this.tbtnSave;
-            this.repChanged = true;
-			saveButton.Enabled = true;
+            this.textModified = true;
+			this.tbtnSave.Enabled = true;
 		}
 
 		private void TextEditorDialog_FormClosing(object sender, FormClosingEventArgs e)
 		{
 			// Closing is never cancelled. No discards the edits, and Yes saves through the same
 			// handler, so with no SaveAction the edits are lost too.
-			if (this.repChanged && MessageBoxHelper.ShowQuestion(this, LanguageStrings.GetString("sAskSaveExtEditorText"), string.Empty, MessageBoxButtons.YesNo) == DialogResult.Yes)
+			if (this.textModified && MessageBoxHelper.ShowQuestion(this, LanguageStrings.GetString("sAskSaveExtEditorText"), string.Empty, MessageBoxButtons.YesNo) == DialogResult.Yes)
 			{
 				this.tbtnSave.PerformClick();
 			}

@@ -16,10 +16,10 @@ namespace Net.Raldevan.ApkIDE
             this.LoadXml(DefaultXml);
         }
 
-        public XmlConfig(string loadfromfile, bool create)
+        public XmlConfig(string path, bool create)
         {
             this.document = new XmlDocument();
-            this.LoadOrCreate(loadfromfile, create);
+            this.LoadOrCreate(path, create);
         }
 
         public bool Validate(bool silent)

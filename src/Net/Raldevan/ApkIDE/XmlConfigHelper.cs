@@ -10,62 +10,60 @@ namespace Net.Raldevan.ApkIDE
     {
         #region static method
 
-        internal static XmlDocument LoadXmlFile(string translatePath)
+        internal static XmlDocument LoadXmlFile(string path)
         {
-            XmlDocument xmlTemplateMaps = new XmlDocument();
+            XmlDocument document = new XmlDocument();
             // A null resolver keeps external DTDs and entities from being fetched while the file
             // loads.
-            xmlTemplateMaps.XmlResolver = null;
+            document.XmlResolver = null;
             // The file must already exist.
-            FileStream stream = new FileStream(translatePath, FileMode.Open);
+            FileStream stream = new FileStream(path, FileMode.Open);
             try
             {
-                xmlTemplateMaps.Load(stream);
+                document.Load(stream);
             }
             finally
             {
                 stream.Close();
             }
-            return xmlTemplateMaps;
+            return document;
         }
-        internal static void SaveXmlFile(string templateMapFile, XmlDocument xmlDocument)
+        internal static void SaveXmlFile(string path, XmlDocument xmlDocument)
         {
             // FileMode.Create truncates an existing file before the document is written.
-            FileStream stream = new FileStream(templateMapFile, FileMode.Create);
+            FileStream stream = new FileStream(path, FileMode.Create);
             xmlDocument.Save(stream);
             stream.Close();
         }
 
-        internal static Color GetNodeColor(XmlNode xmlNode, string selectSingleNode)
+        internal static Color GetNodeColor(XmlNode xmlNode, string path)
         {
             // Expects decimal "R,G,B" text, the same form ColorToString writes, e.g. "255,128,0".
             // Empty parts are dropped, so "255,,128,0" reads the same. A missing node or a value
             // outside 0–255 throws.
-            string textColor = xmlNode.SelectSingleNode(selectSingleNode).InnerText;
+            string textColor = xmlNode.SelectSingleNode(path).InnerText;
             string[] rgb = textColor.Split(",".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
-            Color color = Color.FromArgb(
+            return Color.FromArgb(
                 int.Parse(rgb[0]),
                 int.Parse(rgb[1]),
                 int.Parse(rgb[2]));
-            return color;
         }
-        internal static string[] GetNodeSplitValues(XmlNode xmlNode, string path, string spliter)
+        internal static string[] GetNodeSplitValues(XmlNode xmlNode, string path, string separator)
         {
-            string text = xmlNode.SelectSingleNode(path).InnerText;
-            return text.Split(spliter.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+            return xmlNode.SelectSingleNode(path).InnerText.Split(separator.ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
         }
         internal static void SetNodeText(XmlNode xmlNode, string path, object value)
         {
             xmlNode.SelectSingleNode(path).InnerText = value.ToString();
         }
-        internal static void SetNodeJoinedText(XmlNode xmlNode, string path, object[] entitys, string spliterFormat)
+        internal static void SetNodeJoinedText(XmlNode xmlNode, string path, object[] values, string separator)
         {
             StringBuilder sb = new StringBuilder();
-            foreach (object node in entitys)
+            foreach (object value in values)
             {
                 // Every value is followed by the separator, including the last: {1,2} with ","
                 // gives "1,2,". GetNodeSplitValues drops the empty tail when reading it back.
-                sb.Append(node).Append(spliterFormat);
+                sb.Append(value).Append(separator);
             }
             SetNodeText(xmlNode, path, sb.ToString());
         }
@@ -73,17 +71,17 @@ namespace Net.Raldevan.ApkIDE
         {
             return xmlNode.SelectSingleNode(path).InnerText;
         }
-        internal static bool GetBoolOrDefault(XmlNode xmlNode, string path, bool def)
+        internal static bool GetBoolOrDefault(XmlNode xmlNode, string path, bool defaultValue)
         {
 
-            // A missing node or text that does not parse yields def.
+            // A missing node or text that does not parse yields defaultValue.
             try
             {
                 return GetBool(xmlNode, path);
             }
             catch
             {
-                return def;
+                return defaultValue;
             }
         }
         internal static bool GetBool(XmlNode xmlNode, string path)
@@ -94,16 +92,16 @@ namespace Net.Raldevan.ApkIDE
         {
             return int.Parse(XmlConfigHelper.GetNodeText(xmlNode, path));
         }
-        internal static int GetIntOrDefault(XmlNode xmlNode, string path, int def)
+        internal static int GetIntOrDefault(XmlNode xmlNode, string path, int defaultValue)
         {
-            // A missing node, non-numeric text or a value outside the int range yields def.
+            // A missing node, non-numeric text or a value outside the int range yields defaultValue.
             try
             {
                 return GetInt(xmlNode, path);
             }
             catch
             {
-                return def;
+                return defaultValue;
             }
         }
         internal static string ColorToString(Color color)

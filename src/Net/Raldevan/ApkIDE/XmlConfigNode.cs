@@ -179,7 +179,7 @@ namespace Net.Raldevan.ApkIDE
                     {
                         name = segment.Substring(0, hashIndex);
                         string indexText = segment.Substring(hashIndex + 1);
-                        index = !(indexText == "#") ? int.Parse(indexText) : this.CountMatching(name) + 1;
+                        index = indexText == "#" ? this.CountMatching(name) + 1 : int.Parse(indexText);
                     }
                     else
                     {
@@ -216,13 +216,10 @@ namespace Net.Raldevan.ApkIDE
             }
             if (this.CountChildNames(false) != 0)
             {
-                using (IEnumerator<XmlConfigNode> enumerator = this.GetChildren().GetEnumerator())
+                foreach (XmlConfigNode child in this.GetChildren())
                 {
-                    while (enumerator.MoveNext())
-                    {
-                        if (!enumerator.Current.IsValid())
-                            return false;
-                    }
+                    if (!child.IsValid())
+                        return false;
                 }
             }
             return true;
@@ -237,7 +234,7 @@ namespace Net.Raldevan.ApkIDE
                 foreach (XmlConfigNode child in this.GetChildren())
                     child.CleanupEmpty();
             }
-            if (this.CountChildNames(false) != 0 || !(this.Value == ""))
+            if (this.CountChildNames(false) != 0 || this.Value != "")
                 return;
             this.RemoveFromParent();
         }
