@@ -13,7 +13,7 @@ namespace Net.Raldevan.ApkIDE
     /// </summary>
     public class CodeEditor : EditorControlBase
     {
-        private string originPath;
+        private string javaSourcePath;
         private string originLanguage;
 
         public const string LangAsm = "asm";
@@ -36,7 +36,7 @@ namespace Net.Raldevan.ApkIDE
         /// One viewer window is shared by every editor. It is created again after the user closes
         /// and disposes it.
         /// </summary>
-        private static JavaSrcViewDialog javaSrcViewDialog_0;
+        private static JavaSrcViewDialog javaSrcViewDialog;
 
         private System.ComponentModel.IContainer components;
         internal ScintillaNET.Scintilla CodeEdit;
@@ -71,7 +71,7 @@ namespace Net.Raldevan.ApkIDE
                 LanguageStrings.GetString("sTipConfirm") + ":" + this.currentFile.MFileName, MessageBoxButtons.YesNoCancel) == DialogResult.Yes)
             {
                 // Only Yes reloads; No and Cancel keep the current buffer.
-                this.Open(this.currentFile, new object[] { this.originPath, this.originLanguage });
+                this.Open(this.currentFile, new object[] { this.javaSourcePath, this.originLanguage });
                 base.IsDirty = false;
             }
         }
@@ -147,30 +147,29 @@ namespace Net.Raldevan.ApkIDE
             FileHelper.ExecuteFile(this.currentFile.Path);
         }
 
-        public override void OnOpened(params object[] object_0)
+        public override void OnOpened(params object[] args)
         {
             // Argument [0] is the Java source path or null; [1] is the language name. Fewer than
             // two arguments throws.
-            if (object_0.Length < 2)
+            if (args.Length < 2)
             {
                 throw new ApplicationException("CodeEditor: Need 2 params");
             }
-            originPath = object_0[0] == null ? null : object_0[0].ToString();
-            this.originLanguage = object_0[1].ToString();
+            javaSourcePath = args[0] == null ? null : args[0].ToString();
+            this.originLanguage = args[1].ToString();
 
             // If the file is missing, the editor stays empty and the encoding is left as it was.
             if (File.Exists(this.currentFile.AbsolutePath))
             {
                 // The detected encoding is kept on the entry so Save writes the file back in it.
                 this.currentFile.TextEncoding = EncodingDetector.DetectEncoding(this.currentFile.AbsolutePath);
-                Encoding encoding_ = this.currentFile.TextEncoding;
 
-                string str = FileHelper.GetString(this.currentFile.Path, encoding_);
+                string text = FileHelper.GetString(this.currentFile.Path, this.currentFile.TextEncoding);
                 CodeEdit.ConfigurationManager.Language = originLanguage;
                 // The control holds its text as UTF-8 whatever the file's encoding. SelectText
                 // depends on this when it turns character offsets into byte offsets.
                 CodeEdit.Encoding = Encoding.UTF8;
-                this.CodeEdit.Text = str;
+                this.CodeEdit.Text = text;
                 // Clears the undo history so undo cannot step back past the loaded text.
                 this.CodeEdit.UndoRedo.EmptyUndoBuffer();
             }
@@ -196,11 +195,9 @@ namespace Net.Raldevan.ApkIDE
             // 编辑器使用字节位置，需要把字符位置换算成字节位置
             int byteStart = this.CodeEdit.Encoding.GetByteCount(text.Substring(0, start));
             int byteLen = this.CodeEdit.Encoding.GetByteCount(text.Substring(start, len));
-            start = byteStart;
-            len = byteLen;
 
-            this.CodeEdit.Selection.Start = start;
-            this.CodeEdit.Selection.Length = len;
+            this.CodeEdit.Selection.Start = byteStart;
+            this.CodeEdit.Selection.Length = byteLen;
             this.CodeEdit.Scrolling.ScrollToCaret();
         }
 
@@ -208,32 +205,32 @@ namespace Net.Raldevan.ApkIDE
         {
             get
             {
-                return !(this.originPath == null);
+                return this.javaSourcePath != null;
             }
         }
 
         public void ViewAsJava()
         {
-            // originPath must be set. Class files go to jd-gui.exe, which is started by name alone
-            // and so must be found by the shell.
-            if (this.originPath.ToLower().EndsWith(".class"))
+            // javaSourcePath must be set. Class files go to jd-gui.exe, which is started by name
+            // alone and so must be found by the shell.
+            if (this.javaSourcePath.ToLower().EndsWith(".class"))
             {
-                System.Diagnostics.Process.Start("jd-gui.exe", "\"" + this.originPath + "\"");
+                System.Diagnostics.Process.Start("jd-gui.exe", "\"" + this.javaSourcePath + "\"");
                 return;
             }
 
-            if (javaSrcViewDialog_0 == null || javaSrcViewDialog_0.IsDisposed)
+            if (javaSrcViewDialog == null || javaSrcViewDialog.IsDisposed)
             {
-                javaSrcViewDialog_0 = new JavaSrcViewDialog();
-                javaSrcViewDialog_0.Icon = this.ParentForm.Icon;
+                javaSrcViewDialog = new JavaSrcViewDialog();
+                javaSrcViewDialog.Icon = this.ParentForm.Icon;
             }
             // Every call adds a tab to the shared viewer.
-            javaSrcViewDialog_0.OpenFile(this.originPath);
-            if (!javaSrcViewDialog_0.Visible)
+            javaSrcViewDialog.OpenFile(this.javaSourcePath);
+            if (!javaSrcViewDialog.Visible)
             {
-                javaSrcViewDialog_0.Visible = true;
+                javaSrcViewDialog.Visible = true;
             }
-            javaSrcViewDialog_0.BringToFront();
+            javaSrcViewDialog.BringToFront();
         }
 
         protected override void Dispose(bool disposing)

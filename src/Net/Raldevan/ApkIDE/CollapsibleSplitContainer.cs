@@ -210,26 +210,26 @@ namespace Net.Raldevan.ApkIDE {
 					bitmap.SetPixel(i, j, color);
 				}
 			}
-			for (int k = 50; k <= 75; k += 5) {
-				for (int l = 1; l <= 7; l += 3) {
-					bitmap.SetPixel(k, l, color);
+			for (int x = 50; x <= 75; x += 5) {
+				for (int y = 1; y <= 7; y += 3) {
+					bitmap.SetPixel(x, y, color);
 				}
 			}
 			if (!pointUp) {
-				int num = 0;
-				for (int m = 1; m <= 7; m++) {
-					for (int n = 35 + num; n <= 45 - num; n++) {
-						bitmap.SetPixel(n, m, color);
+				int inset = 0;
+				for (int y = 1; y <= 7; y++) {
+					for (int x = 35 + inset; x <= 45 - inset; x++) {
+						bitmap.SetPixel(x, y, color);
 					}
-					num++;
+					inset++;
 				}
 			} else {
-				int num2 = 0;
-				for (int num3 = 7; num3 >= 1; num3--) {
-					for (int num4 = 35 + num2; num4 <= 45 - num2; num4++) {
-						bitmap.SetPixel(num4, num3, color);
+				int inset = 0;
+				for (int y = 7; y >= 1; y--) {
+					for (int x = 35 + inset; x <= 45 - inset; x++) {
+						bitmap.SetPixel(x, y, color);
 					}
-					num2++;
+					inset++;
 				}
 			}
 			return bitmap;

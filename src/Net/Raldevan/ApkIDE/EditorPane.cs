@@ -18,13 +18,13 @@ namespace Net.Raldevan.ApkIDE
 			
 			// One EncodingItem per installed encoding, so the combo holds wrappers, not raw
 			// Encoding objects.
-			var encodings = Encoding.GetEncodings();
-			EncodingItem[] encodings2 = new EncodingItem[encodings.Length];
-			for (int i = 0; i < encodings2.Length; i++)
+			var encodingInfos = Encoding.GetEncodings();
+			EncodingItem[] encodingItems = new EncodingItem[encodingInfos.Length];
+			for (int i = 0; i < encodingItems.Length; i++)
 			{
-				encodings2[i] = new EncodingItem(encodings[i].GetEncoding());
+				encodingItems[i] = new EncodingItem(encodingInfos[i].GetEncoding());
 			}
-			tcbxEncoding.Items.AddRange(encodings2);
+			tcbxEncoding.Items.AddRange(encodingItems);
 			
 			// The Save button tracks the dirty state. An edit enables it and a save disables it.
 			Editors.ContentEdited = delegate(EventArgs e)
@@ -64,19 +64,19 @@ namespace Net.Raldevan.ApkIDE
 				tbtnOpenJavaSrc.Enabled = (editor is CodeEditor) && ((editor as CodeEditor).HasJavaSource);
 				
 				// 在项目树中定位当前文件
-				string text1 = editor.CurrentFile.Path;
+				string path = editor.CurrentFile.Path;
 				// The tree is only reselected when its selection differs from the active file, so
 				// a file already highlighted is left alone.
 				FileNode treeNode = MainLayout.ProjectExplorer.CategoryTree.SelectedFileNode;
-				if (treeNode == null || treeNode.Entry.Path != text1) {
+				if (treeNode == null || treeNode.Entry.Path != path) {
 					ApkWorkspace project = MainLayout.ProjectExplorer.Workspace;
 					if (project != null) {
 						// Maps a work-directory path to a tree path that starts at the root folder's
 						// name. For example, WorkDirPath "C:\w\pkg" and file "C:\w\pkg\smali\A.smali"
 						// give "pkg\smali\A.smali". Replace removes every occurrence, not just the
 						// prefix.
-						text1 = System.IO.Path.GetFileName(project.WorkDirPath) + text1.Replace(project.WorkDirPath, string.Empty);
-						MainLayout.ProjectExplorer.CategoryTree.SelectPath(new FilePath(text1));
+						path = System.IO.Path.GetFileName(project.WorkDirPath) + path.Replace(project.WorkDirPath, string.Empty);
+						MainLayout.ProjectExplorer.CategoryTree.SelectPath(new FilePath(path));
 					}
 				}
 				
@@ -136,22 +136,22 @@ namespace Net.Raldevan.ApkIDE
 	
 		void tbtnSave_Click(object sender, EventArgs e)
 		{
-			EditorControlBase gControl = Editors.SelectedEditor;
-			if (gControl != null)
+			EditorControlBase editor = Editors.SelectedEditor;
+			if (editor != null)
 			{
-				gControl.Save();
+				editor.Save();
 				tbtnSave.Enabled = false;
 			}
 		}
 		
 		void tbtnSaveAll_Click(object sender, EventArgs e)
 		{
-			EditorControlBase[] al = Editors.AllEditors;
-			foreach (EditorControlBase gControl in al)
+			EditorControlBase[] editors = Editors.AllEditors;
+			foreach (EditorControlBase editor in editors)
 			{
-				if (gControl.IsDirty)
+				if (editor.IsDirty)
 				{
-					gControl.Save();
+					editor.Save();
 				}
 			}
 			tbtnSave.Enabled = false;
@@ -159,10 +159,10 @@ namespace Net.Raldevan.ApkIDE
 		
 		void tbtnReload_Click(object sender, EventArgs e)
 		{
-			EditorControlBase gControl = Editors.SelectedEditor;
-			if (gControl != null)
+			EditorControlBase editor = Editors.SelectedEditor;
+			if (editor != null)
 			{
-				gControl.Reload(false);
+				editor.Reload(false);
 				tbtnSave.Enabled = false;
 			}
 		}
@@ -225,10 +225,10 @@ namespace Net.Raldevan.ApkIDE
 		
 		void tbtnOpenJavaSrc_Click(object sender, EventArgs e)
 		{
-			EditorControlBase gControl = Editors.SelectedEditor;
-			if (gControl != null && (gControl is CodeEditor))
+			EditorControlBase editor = Editors.SelectedEditor;
+			if (editor is CodeEditor)
 			{
-				(gControl as CodeEditor).ViewAsJava();
+				(editor as CodeEditor).ViewAsJava();
 			}
 		}
 
@@ -242,10 +242,10 @@ namespace Net.Raldevan.ApkIDE
 		
 		void tcbxEncoding_SelectedIndexChanged(object sender, EventArgs e)
 		{
-			EditorControlBase gControl = Editors.SelectedEditor;
-			if (gControl != null)
+			EditorControlBase editor = Editors.SelectedEditor;
+			if (editor != null)
 			{
-				gControl.CurrentFile.TextEncoding = (tcbxEncoding.SelectedItem as EncodingItem).Encoding;
+				editor.CurrentFile.TextEncoding = (tcbxEncoding.SelectedItem as EncodingItem).Encoding;
 			}
 		}
 		

@@ -74,9 +74,9 @@ namespace Net.Raldevan.ApkIDE
         {
             get
             {
-                EditorControlBase[] codeEditors = new EditorControlBase[dicOpenFile.Count];
-                dicOpenFile.Values.CopyTo(codeEditors, 0);
-                return codeEditors;
+                EditorControlBase[] editors = new EditorControlBase[dicOpenFile.Count];
+                dicOpenFile.Values.CopyTo(editors, 0);
+                return editors;
             }
         }
 
@@ -86,7 +86,7 @@ namespace Net.Raldevan.ApkIDE
             // The tab page is added to Controls before the path is recorded, so a selection event
             // raised here sees a shorter listOpenFile.
             editorKind = EditorKind.Code;
-            codeEditor.Open(file, new object[] { javaSourcePath, GetEditorType(file.FileStructType) });
+            codeEditor.Open(file, new object[] { javaSourcePath, GetLanguage(file.FileStructType) });
 
             var tabtitle = file.MFileName + " ";
             var tp = new TabPage(tabtitle);
@@ -119,10 +119,10 @@ namespace Net.Raldevan.ApkIDE
             {
                 // 发送文本变化的信号
                 this.ContentEdited(null);
-                ((EditorControlBase)codeEditor).IsDirty = true;
+                codeEditor.IsDirty = true;
             };
 
-            ((EditorControlBase)codeEditor).IsDirty = false;
+            codeEditor.IsDirty = false;
 
             // 发送选中的文件改变的信号
             this.EditorAdded(null);
@@ -150,21 +150,21 @@ namespace Net.Raldevan.ApkIDE
             // The path and editor are read before any removal. Both collections then drop index i
             // together with the tab page.
             var sPath = listOpenFile[i];
-            var codeEditor = this.dicOpenFile[sPath];
-            if (codeEditor is CodeEditor)
+            var editor = this.dicOpenFile[sPath];
+            if (editor is CodeEditor)
             {
-                CodeEditor editor = codeEditor as CodeEditor;
-                if (codeEditor.IsDirty)
+                CodeEditor codeEditor = editor as CodeEditor;
+                if (editor.IsDirty)
                 {
                     // Selects the tab being closed, so the prompt is shown over the file it names.
-                    this.SelectedIndex = this.listOpenFile.IndexOf(editor.CurrentFile.Path);
+                    this.SelectedIndex = this.listOpenFile.IndexOf(codeEditor.CurrentFile.Path);
                     var txt = LanguageStrings.GetString("sAskSaveFile");
-                    txt = string.Format(txt, editor.CurrentFile.Path);
+                    txt = string.Format(txt, codeEditor.CurrentFile.Path);
                     if (MessageBoxHelper.ShowAlert(this, txt, LanguageStrings.GetString("sTipSaveFile"),
                         MessageBoxButtons.YesNo, MessageBoxIcon.Question) ==
                             System.Windows.Forms.DialogResult.Yes)
                     {
-                        editor.Save();
+                        codeEditor.Save();
                     }
                 }
             }
@@ -187,7 +187,7 @@ namespace Net.Raldevan.ApkIDE
         /// <summary>
         /// Kinds not listed fall back to smali highlighting.
         /// </summary>
-        private string GetEditorType(FileKind fileKind)
+        private string GetLanguage(FileKind fileKind)
         {
             switch (fileKind)
             {

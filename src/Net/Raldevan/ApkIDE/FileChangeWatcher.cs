@@ -82,7 +82,7 @@ namespace Net.Raldevan.ApkIDE
                 }
             };
             
-            watcher.Changed += new FileSystemEventHandler(onChanged);
+            watcher.Changed += onChanged;
             //开始监视
             watcher.EnableRaisingEvents = enableRaisingEvents;
             //保存监视器

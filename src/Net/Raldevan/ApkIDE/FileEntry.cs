@@ -18,7 +18,7 @@ namespace Net.Raldevan.ApkIDE {
         /// <summary>
         /// 枚举，文件的类型是一个基础：文件/目录
         /// </summary>
-        private EntryKind efile;
+        private EntryKind entryKind;
         /// <summary>
         /// 文件的路径或目录
         /// </summary>
@@ -43,7 +43,7 @@ namespace Net.Raldevan.ApkIDE {
         public virtual string MFileName
         {
             get { 
-                switch (efile)
+                switch (entryKind)
                 {
                     case EntryKind.Unknown:  return string.Empty; 
                     case EntryKind.File: return new System.IO.FileInfo(path).Name; 
@@ -63,8 +63,8 @@ namespace Net.Raldevan.ApkIDE {
                 this.path = value;
                 // The kind is read from the disk when the path is assigned; a path that does not
                 // exist yet stays Unknown, and later reads do not refresh it.
-                this.efile = DetectPathKind(value);
-                switch (this.efile)
+                this.entryKind = DetectPathKind(value);
+                switch (this.entryKind)
                 {
                     case EntryKind.File:
                         {
@@ -98,7 +98,7 @@ namespace Net.Raldevan.ApkIDE {
         /// 文件类型
         /// </summary>
         public EntryKind FileType {
-            get { return this.efile; }
+            get { return this.entryKind; }
         }
 
         public PathDisplay Display
@@ -180,7 +180,7 @@ namespace Net.Raldevan.ApkIDE {
         {
             get
             {
-                switch (efile)
+                switch (entryKind)
                 {
                     case EntryKind.Unknown: return false; //将返回为假
                     case EntryKind.File: return System.IO.File.Exists(path);
@@ -199,28 +199,28 @@ namespace Net.Raldevan.ApkIDE {
         /// <summary>
         /// 通过给定的正则表达式去匹配当前文件的匹配项
         /// </summary>
-        public bool ContainsText(string reg, bool ignore, bool findall, bool noEscape) {
+        public bool ContainsText(string reg, bool matchCase, bool wholeWord, bool noEscape) {
             string template;
             if (noEscape) template = reg;
-            else template = WriteRegexText(reg);
+            else template = EscapeRegexChars(reg);
             string txt = FileHelper.GetString(this.Path, this.TextEncoding);
             bool isMatch;
             if (noEscape) isMatch = Regex.Match(txt, template).Success;
-            else isMatch = OnRegexMatch(template, txt, ignore, findall);
+            else isMatch = OnRegexMatch(template, txt, matchCase, wholeWord);
             return isMatch;
         }
-        public SearchResult FindMatches(string reg, bool ignore, bool findall, bool noEscape) {
+        public SearchResult FindMatches(string reg, bool matchCase, bool wholeWord, bool noEscape) {
             string template;
             if (noEscape) template = reg;
-            else template = WriteRegexText(reg);
+            else template = EscapeRegexChars(reg);
             string txt = FileHelper.GetString(this.Path, this.TextEncoding);
             string[] lines; List<SearchMatch> reslist;
-            int[] ints_index;
+            int[] lineAndColumn;
             MatchCollection matchCollection;
-            // With noEscape the pattern runs with default options, so the ignore and findall flags
-            // have no effect.
+            // With noEscape the pattern runs with default options, so the matchCase and wholeWord
+            // flags have no effect.
             if (noEscape) matchCollection = Regex.Matches(txt, template);
-            else matchCollection = OnRegexMatches(template, txt, ignore, findall);
+            else matchCollection = OnRegexMatches(template, txt, matchCase, wholeWord);
             if (matchCollection.Count > 0) {
                 reslist = new List<SearchMatch>();
                 // Lines are split on "\n" after CRLF is normalised, which keeps them aligned with
@@ -229,15 +229,15 @@ namespace Net.Raldevan.ApkIDE {
                 SearchResult res = new SearchResult();
                 res.FileName = this.Path;
                 foreach (Match item in matchCollection) {
-                    SearchMatch gsg = new SearchMatch();
-                    gsg.ResultString = item.Value;
-                    ints_index = getLineIndex(txt, item.Index);
-                    gsg.Line = ints_index[0];
-                    gsg.Column = ints_index[1];
-                    gsg.TxtIndex = item.Index;
+                    SearchMatch searchMatch = new SearchMatch();
+                    searchMatch.ResultString = item.Value;
+                    lineAndColumn = getLineIndex(txt, item.Index);
+                    searchMatch.Line = lineAndColumn[0];
+                    searchMatch.Column = lineAndColumn[1];
+                    searchMatch.TxtIndex = item.Index;
                     // Line is 1-based, so the line text is read from index Line-1.
-                    gsg.LineString = lines[gsg.Line-1];
-                    reslist.Add(gsg);
+                    searchMatch.LineString = lines[searchMatch.Line-1];
+                    reslist.Add(searchMatch);
                 }
                 res.Matches = reslist.ToArray();
                 return res;
@@ -251,23 +251,22 @@ namespace Net.Raldevan.ApkIDE {
         /// </summary>
         private int[] getLineIndex(string txt, int index) {
             if (index <= 0) return new int[] { 1, 0 };
-            string s1 = txt.Substring(0, index);
-            string[] bs = s1.Split("\n".ToCharArray());
-            int line = bs.Length;
-            int ILine = bs[bs.Length - 1].Length;
-            return new int[] { line, ILine };
+            string prefix = txt.Substring(0, index);
+            string[] parts = prefix.Split("\n".ToCharArray());
+            int line = parts.Length;
+            int column = parts[parts.Length - 1].Length;
+            return new int[] { line, column };
         }
         
-        private bool OnRegexMatch(string pattern, string txt, bool ignore, bool findall) {
+        private bool OnRegexMatch(string pattern, string txt, bool matchCase, bool wholeWord) {
             System.Text.RegularExpressions.RegexOptions regexOptions = System.Text.RegularExpressions.RegexOptions.Singleline;
-            // IgnoreCase is added when ignore is false, so the flag works in the opposite way to
-            // its name.
-            if (!ignore) {
+            // IgnoreCase is added when matchCase is false.
+            if (!matchCase) {
                 regexOptions |= System.Text.RegularExpressions.RegexOptions.IgnoreCase;
             }
                 
             string template = pattern;
-            if (findall) {
+            if (wholeWord) {
                 // With \b anchors the match can only start and end at word boundaries, so a
                 // pattern with non-word characters at either edge may never match.
                 template = @"\b" + template + @"\b";
@@ -275,14 +274,14 @@ namespace Net.Raldevan.ApkIDE {
             return Regex.Match(txt, template, regexOptions).Success;
         }
 
-        private MatchCollection OnRegexMatches(string pattern, string txt, bool ignore, bool findall) {
+        private MatchCollection OnRegexMatches(string pattern, string txt, bool matchCase, bool wholeWord) {
             System.Text.RegularExpressions.RegexOptions regexOptions = System.Text.RegularExpressions.RegexOptions.Singleline;
-            if (!ignore) {
+            if (!matchCase) {
                 regexOptions |= System.Text.RegularExpressions.RegexOptions.IgnoreCase;
             }
                 
             string template = pattern;
-            if (findall) {
+            if (wholeWord) {
                 template = @"\b" + template + @"\b";
             }
             return Regex.Matches(txt, template, regexOptions);
@@ -291,14 +290,14 @@ namespace Net.Raldevan.ApkIDE {
         /// <summary>
         /// 将当前的正则表达式进行转换为Regex正则
         /// </summary>
-        /// <param name="p"></param>
+        /// <param name="text"></param>
         /// <returns></returns>
-        private string WriteRegexText(string p) {
+        private string EscapeRegexChars(string text) {
             // Each special character is escaped one at a time; the backslash comes first, so
             // escapes added later are not escaped again. "]" and "}" are not in the list.
-            string regex = @"\.$^{[(|)*+?";
-            string val = p;
-            foreach (char item in regex) {
+            string specialChars = @"\.$^{[(|)*+?";
+            string val = text;
+            foreach (char item in specialChars) {
                 val = val.Replace(item.ToString(), "\\"+item.ToString());
             }
             return val;
@@ -308,23 +307,23 @@ namespace Net.Raldevan.ApkIDE {
         /// 实现替换方法，用新的字符串替换原匹配的正则
         /// </summary>
         /// <param name="reg">正则表达式</param>
-        /// <param name="NEW">用于文件的替换内容</param>
-        /// <param name="ignore">是否大小写</param>
-        /// <param name="findAll">是否开始匹配出所有</param>
+        /// <param name="replacement">用于文件的替换内容</param>
+        /// <param name="matchCase">是否大小写</param>
+        /// <param name="wholeWord">是否开始匹配出所有</param>
         /// <param name="noEscape">是否会根据正则表达式的转义字符进行处理</param>
         /// <returns>执行替换后执行结果</returns>
-        public bool ReplaceInFile(string reg, string NEW, bool ignore, bool findAll, bool noEscape) {
+        public bool ReplaceInFile(string reg, string replacement, bool matchCase, bool wholeWord, bool noEscape) {
             string okReg = null;
             System.Text.RegularExpressions.RegexOptions regexOptions;
             string template;
             if (noEscape) {
                 template = reg;
             } else {
-                template = WriteRegexText(reg);
+                template = EscapeRegexChars(reg);
             }
-            OnReplaceRegex(template, out okReg, out regexOptions, ignore, findAll);
+            OnReplaceRegex(template, out okReg, out regexOptions, matchCase, wholeWord);
             string txt = FileHelper.GetString(this.Path, this.TextEncoding);
-            txt = Regex.Replace(txt, okReg, NEW, regexOptions);
+            txt = Regex.Replace(txt, okReg, replacement, regexOptions);
             // If the text was not read as UTF-8 and now has characters that take more than one
             // byte in the system default code page, the file is rewritten as UTF-8 without a BOM.
             if (this.TextEncoding != System.Text.Encoding.UTF8) {
@@ -347,15 +346,15 @@ namespace Net.Raldevan.ApkIDE {
         /// <param name="pattern">正则表达式</param>
         /// <param name="newPattern">新的正则变量</param>
         /// <param name="regexOptions">正则验证类型</param>
-        /// <param name="ignore">是否支持大小写</param>
-        /// <param name="findAll">开启全部匹配，这将使用\b开头强匹配一个完整的字符，此功能不要随便开启，能匹配的不多，只能适用单词性选择</param>
-        private static void OnReplaceRegex(string pattern, out string newPattern, out System.Text.RegularExpressions.RegexOptions regexOptions, bool ignore, bool findAll) {
+        /// <param name="matchCase">是否支持大小写</param>
+        /// <param name="wholeWord">开启全部匹配，这将使用\b开头强匹配一个完整的字符，此功能不要随便开启，能匹配的不多，只能适用单词性选择</param>
+        private static void OnReplaceRegex(string pattern, out string newPattern, out System.Text.RegularExpressions.RegexOptions regexOptions, bool matchCase, bool wholeWord) {
             regexOptions = System.Text.RegularExpressions.RegexOptions.Singleline;
-            if (!ignore) {
+            if (!matchCase) {
                 regexOptions |= System.Text.RegularExpressions.RegexOptions.IgnoreCase;
             }
             newPattern = pattern;
-            if (findAll) {
+            if (wholeWord) {
                 newPattern = @"\b" + newPattern + @"\b";
             }
         }

@@ -18,9 +18,9 @@ namespace Net.Raldevan.ApkIDE
             
             // Returns only the subfolders, never the starting directory itself. All children of a
             // folder are added before any of their own subfolders.
-            DirectoryCollector comparer = new DirectoryCollector(includeSubfolders);
-            comparer.Collect(directory);
-            return comparer.Directories.ToArray();
+            DirectoryCollector collector = new DirectoryCollector(includeSubfolders);
+            collector.Collect(directory);
+            return collector.Directories.ToArray();
         }
 
         /// <summary>
@@ -32,10 +32,10 @@ namespace Net.Raldevan.ApkIDE
         public static FileInfo[] ListFiles(DirectoryInfo directory, bool includeSubfolders, List<string> fileTypes)
         {
             // Null or an empty fileTypes list returns every file.
-            FileCollector comparer = new FileCollector(includeSubfolders, fileTypes);
-            comparer.Collect(directory);
+            FileCollector collector = new FileCollector(includeSubfolders, fileTypes);
+            collector.Collect(directory);
 
-            return comparer.Files.ToArray();
+            return collector.Files.ToArray();
         }
 
         private class DirectoryCollector

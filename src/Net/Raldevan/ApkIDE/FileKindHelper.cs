@@ -6,14 +6,14 @@ using System.IO;
 namespace Net.Raldevan.ApkIDE {
     internal class FileKindHelper
     {
-        private static List<FileKind> smaliFileTypes;
+        private static List<FileKind> binaryKinds;
         /// <summary>
         /// 获取文件扩展名
         /// </summary>
-        /// <param name="fiels"></param>
+        /// <param name="kind"></param>
         /// <returns></returns>
-        public static string GetExtension(FileKind fiels) {
-            switch (fiels) {
+        public static string GetExtension(FileKind kind) {
+            switch (kind) {
                 case FileKind.APK:return ".apk";
                 case FileKind.SO: return ".so";
                 case FileKind.LIB: return ".lib";
@@ -48,51 +48,50 @@ namespace Net.Raldevan.ApkIDE {
         /// <param name="fileExtension">文件扩展名。 形如： .xml, .java</param>
         /// <returns>获得的枚举形</returns>
         public static FileKind GetKindFromExtension(string fileExtension) {
-            List<string> li = new List<string>();
+            List<string> extensions = new List<string>();
             // The loop relies on FileKind's first 27 values lining up with the extension table, so
             // the list index can be cast back to the enum. Values with no extension add "", which
             // means an empty extension resolves to the first such value.
             for (int i = 0; i < 27; i++) {
-                li.Add(GetExtension((FileKind)i));
+                extensions.Add(GetExtension((FileKind)i));
             }
-            if (!li.Contains(fileExtension.ToLower())) {
+            if (!extensions.Contains(fileExtension.ToLower())) {
                 return FileKind.Unknown;
             } else {
-                return (FileKind)li.IndexOf(fileExtension.ToLower());
+                return (FileKind)extensions.IndexOf(fileExtension.ToLower());
             }
         }
         /// <summary>
         /// The list is built lazily with no locking; it holds the binary kinds plus Unknown, which
         /// are not text.
         /// </summary>
-        public static bool IsTextKind(FileKind smaliFileType) {
-            if (smaliFileTypes == null) {
-                smaliFileTypes = new List<FileKind>();
-                FileKind[] s = new FileKind[] { 
+        public static bool IsTextKind(FileKind kind) {
+            if (binaryKinds == null) {
+                binaryKinds = new List<FileKind>();
+                FileKind[] kinds = new FileKind[] { 
                     FileKind.Unknown, FileKind.APK, FileKind.DLL, FileKind.GIF, FileKind.ICO, 
                     FileKind.JPEG, FileKind.JPG, FileKind.LIB, FileKind.PNG, FileKind.SO,
                     FileKind.MP3, FileKind.WAV, FileKind.MID };
-                foreach (FileKind item in s) {
-                    smaliFileTypes.Add(item);
+                foreach (FileKind item in kinds) {
+                    binaryKinds.Add(item);
                 }
             }
-            return !smaliFileTypes.Contains(smaliFileType);
+            return !binaryKinds.Contains(kind);
         }
     }
     public class EncodingDetector
     {
         
-        public static Encoding DetectEncoding(string fileString)
+        public static Encoding DetectEncoding(string path)
         {
             Ude.CharsetDetector detector = new Ude.CharsetDetector();
-            using (FileStream fs = new FileStream(fileString, FileMode.Open, FileAccess.Read))
+            using (FileStream fs = new FileStream(path, FileMode.Open, FileAccess.Read))
             {
                 detector.Feed(fs);
                 detector.DataEnd();
             }
             // Falls back to the system default code page when Ude reports nothing or names a
             // charset that .NET cannot resolve.
-            Encoding ed = Encoding.Default;
             try
             {
                 if (!string.IsNullOrEmpty(detector.Charset))
@@ -102,7 +101,7 @@ namespace Net.Raldevan.ApkIDE {
             {
 
             }
-            return ed;
+            return Encoding.Default;
         }
     }
 }

@@ -22,28 +22,26 @@ namespace Net.Raldevan.ApkIDE
         /// </summary>
         public void AddFiles(System.IO.FileInfo[] files)
         {
-            int _max_length = GetMaxNameLength(files);
-            System.IO.FileInfo[] infos = files;
-            for (int i = 0; i < infos.Length; i++)
+            int maxNameLength = GetMaxNameLength(files);
+            for (int i = 0; i < files.Length; i++)
             {
-                System.IO.FileInfo fi = infos[i];
+                System.IO.FileInfo fi = files[i];
                 FileEntry entry = new FileEntry(fi.FullName);
                 entry.Display = FileEntry.PathDisplay.PaddedWithPath;
-                entry.PadWidth = _max_length + 5;
+                entry.PadWidth = maxNameLength + 5;
                 Items.Add(entry);
             }
         }
         private int GetMaxNameLength(System.IO.FileInfo[] files)
         {
             // Starts at 0, so an empty array yields 0.
-            int num = 0;
-            System.IO.FileInfo[] array = files;
-            for (int i = 0; i < array.Length; i++)
+            int maxLength = 0;
+            for (int i = 0; i < files.Length; i++)
             {
-                System.IO.FileInfo fileInfo = array[i];
-                num = Math.Max(num, fileInfo.Name.Length);
+                System.IO.FileInfo fileInfo = files[i];
+                maxLength = Math.Max(maxLength, fileInfo.Name.Length);
             }
-            return num;
+            return maxLength;
         }
 
     }

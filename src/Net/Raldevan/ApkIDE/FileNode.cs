@@ -28,9 +28,9 @@ namespace Net.Raldevan.ApkIDE{
 			return FileNode.iconMap[kind];
 		}
 
-		public FileNode(FileEntry mfile)
+		public FileNode(FileEntry entry)
 		{
-			this.Entry = mfile;
+			this.Entry = entry;
 		}
 
 		public FileEntry Entry
@@ -120,17 +120,17 @@ namespace Net.Raldevan.ApkIDE{
 
 		public void AddChildren(FileEntry[] childEntries)
 		{
-			FileNode[] array = new FileNode[childEntries.Length];
-			for (int i = 0; i < array.Length; i++)
+			FileNode[] nodes = new FileNode[childEntries.Length];
+			for (int i = 0; i < nodes.Length; i++)
 			{
-				array[i] = new FileNode(childEntries[i]);
-				array[i].ImageIndex = (array[i].SelectedImageIndex = FileNode.GetIconIndex(array[i].Entry.FileStructType));
-				if (array[i].Entry.FileType == EntryKind.Directory)
+				nodes[i] = new FileNode(childEntries[i]);
+				nodes[i].ImageIndex = (nodes[i].SelectedImageIndex = FileNode.GetIconIndex(nodes[i].Entry.FileStructType));
+				if (nodes[i].Entry.FileType == EntryKind.Directory)
 				{
-					array[i].AddPlaceholder();
+					nodes[i].AddPlaceholder();
 				}
 			}
-			base.Nodes.AddRange(array);
+			base.Nodes.AddRange(nodes);
 		}
 
 		/// <summary>

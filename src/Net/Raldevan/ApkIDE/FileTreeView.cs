@@ -86,9 +86,8 @@ namespace Net.Raldevan.ApkIDE
 			FileNode found = null;
 			string[] parts = filePath.SplitPath();
 			int index = 0;
-			foreach (object obj in this.Nodes)
+			foreach (FileNode node in this.Nodes)
 			{
-				FileNode node = (FileNode)obj;
 				if (node.Entry.MFileName == parts[index])
 				{
 					found = node;
@@ -110,9 +109,8 @@ namespace Net.Raldevan.ApkIDE
 		public FileNode FindChildNode(FileNode parent, string[] parts, int index)
 		{
 			FileNode result = null;
-			foreach (object obj in parent.Nodes)
+			foreach (FileNode node in parent.Nodes)
 			{
-				FileNode node = (FileNode)obj;
 				if (node.Entry.MFileName == parts[index])
 				{
 					result = node;

@@ -5,24 +5,24 @@ namespace Net.Raldevan.ApkIDE
 {
     class QuotedStringExtractor
     {
-        public static string[] ExtractQuotedStrings(string input)
+        public static string[] ExtractQuotedStrings(string path)
         {
-            string deHtml = FileHelper.RemoveHtmlComment(input, EncodingDetector.DetectEncoding(input));
+            string text = FileHelper.RemoveHtmlComment(path, EncodingDetector.DetectEncoding(path));
 
             // Matches a single- or double-quoted run that may contain backslash escapes and the
             // other quote character. Each result keeps its surrounding quotes.
             string pattern = @"([""'])(?:(?!\1)[^\\]|\\.)*\1";
 
             Regex regex = new Regex(pattern, RegexOptions.Multiline | RegexOptions.IgnoreCase);
-            MatchCollection matches = regex.Matches(deHtml);
+            MatchCollection matches = regex.Matches(text);
 
-            string[] urls = new string[matches.Count];
-            for (int i = 0; i < urls.Length; i++)
+            string[] quotedStrings = new string[matches.Count];
+            for (int i = 0; i < quotedStrings.Length; i++)
             {
-                urls[i] = matches[i].Value;
+                quotedStrings[i] = matches[i].Value;
             }
 
-            return urls;
+            return quotedStrings;
         }
     }
 }

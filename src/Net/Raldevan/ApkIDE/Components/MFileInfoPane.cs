@@ -62,13 +62,8 @@ namespace Net.Raldevan.ApkIDE.Components
 				{
 					// Loads the whole image only to read its size; the using block releases the
 					// file so it can be replaced later.
-					int[] array = this.GetImageSize(entry);
-					this.lblMFileInfo.Text = string.Format("{0} {1}×{2}", new object[]
-					{
-						entry.Extension,
-						array[0],
-						array[1]
-					});
+					int[] size = this.GetImageSize(entry);
+					this.lblMFileInfo.Text = string.Format("{0} {1}×{2}", entry.Extension, size[0], size[1]);
 					this.picMFileInfo.ImageLocation = entry.Path;
 					this.btnReplaceImage.Enabled = true;
 					this.isImage = true;
@@ -141,7 +136,7 @@ namespace Net.Raldevan.ApkIDE.Components
 			{
 				if (length >= 1073741824L)
 				{
-					text = Math.Round(Convert.ToDouble((double)length / 1073741824.0), 2).ToString() + "GB";
+					text = Math.Round(length / 1073741824.0, 2).ToString() + "GB";
 				}
 				else if (length < 1048576L)
 				{
@@ -151,14 +146,12 @@ namespace Net.Raldevan.ApkIDE.Components
 					}
 					else
 					{
-						double num = Math.Round(Convert.ToDouble((double)length / 1024.0), 2);
-						text = num.ToString() + "KB";
+						text = Math.Round(length / 1024.0, 2).ToString() + "KB";
 					}
 				}
 				else
 				{
-					double num2 = Math.Round(Convert.ToDouble((double)length / 1048576.0), 2);
-					text = num2.ToString() + "MB";
+					text = Math.Round(length / 1048576.0, 2).ToString() + "MB";
 				}
 			}
 			else
@@ -172,9 +165,9 @@ namespace Net.Raldevan.ApkIDE.Components
 		{
 			// The dialog only offers files with the entry's own extension, so a replacement keeps
 			// the same format.
-			string str = "*" + FileKindHelper.GetExtension(this.currentEntry.FileStructType);
-			this.openFileDialog.Filter = str + "|" + str;
-			this.openFileDialog.DefaultExt = str;
+			string filter = "*" + FileKindHelper.GetExtension(this.currentEntry.FileStructType);
+			this.openFileDialog.Filter = filter + "|" + filter;
+			this.openFileDialog.DefaultExt = filter;
 			if (this.openFileDialog.ShowDialog() != DialogResult.OK)
 			{
 				return;
@@ -213,7 +206,7 @@ namespace Net.Raldevan.ApkIDE.Components
 				case 0:
 					// Open replaces any earlier clip and wires OnAudioEnded so the button returns
 					// to the stopped state when the clip finishes.
-					MFileInfoPane.audioPlayer.Open(this.currentEntry.AbsolutePath, new Action<object>(this.OnAudioEnded));
+					MFileInfoPane.audioPlayer.Open(this.currentEntry.AbsolutePath, this.OnAudioEnded);
 					MFileInfoPane.audioPlayer.Play();
 					this.btnPlayPauseAudio.Tag = "1";
 					this.btnPlayPauseAudio.Image = Resources.PausePlayImage;
