@@ -201,8 +201,7 @@ namespace ConsoleControl
                         this.richTextBoxConsole.SelectionColor = color;
                         this.inputStart = this.richTextBoxConsole.Text.Length;
                         this.richTextBoxConsole.SelectionStart = this.inputStart;
-                        RichTextBox textBox = this.richTextBoxConsole;
-                        textBox.SelectedText = textBox.SelectedText + command + "\r\n";
+                        this.richTextBoxConsole.SelectedText += command + "\r\n";
                         this.inputStart = this.richTextBoxConsole.SelectionStart;
                         this.richTextBoxConsole.ScrollToCaret();
                     }

@@ -34,8 +34,8 @@ namespace Net.Raldevan.ApkIDE
                 catch
                 {
                 }
-                bool compiled;
-                if (compiled = ApkToolRunner.CompileApk(this.smaliDirPath, this.apkFilePath, this.frameworkList))
+                bool compiled = ApkToolRunner.CompileApk(this.smaliDirPath, this.apkFilePath, this.frameworkList);
+                if (compiled)
                 {
                     text = LanguageStrings.GetString("sTipSuccessfully");
                 }
@@ -44,8 +44,7 @@ namespace Net.Raldevan.ApkIDE
                     text = LanguageStrings.GetString("sTipFailedCompiling");
                 }
                 // A failure jumps the bar to 100; success stops at 60 to leave room for signing.
-                int progressPercentage = (!compiled) ? 100 : 60;
-                this.backgroundWorker.ReportProgress(progressPercentage, new ProgressInfo(text, LogPanel.LogStyle.DetailLine));
+                this.backgroundWorker.ReportProgress(compiled ? 60 : 100, new ProgressInfo(text, LogPanel.LogStyle.DetailLine));
                 if (!compiled)
                 {
                     // Early returns skip setting e.Result, so completion reads the workResult
@@ -64,7 +63,7 @@ namespace Net.Raldevan.ApkIDE
             try
             {
                 this.backgroundWorker.ReportProgress(70, new ProgressInfo(text, LogPanel.LogStyle.PromptInline));
-                string signedFilePath = null;
+                string signedFilePath;
                 // Signing settings come from the properties, which must be set before this point.
                 if (!ApkToolRunner.SignApk(this.apkFilePath, out signedFilePath, this.UseJarsigner, this.KeystorePath, this.KeyAlias, this.StorePassword, this.KeyPassword))
                 {
@@ -83,20 +82,20 @@ namespace Net.Raldevan.ApkIDE
                         System.IO.File.Move(signedFilePath, this.apkFilePath);
                         this.workResult = new WorkResult(this.apkFilePath, true);
                     }
-                    catch (Exception ex2)
+                    catch (Exception ex)
                     {
                         // If the move fails, the result points at the signed file but is marked
                         // failed, so no creation message is logged.
                         this.apkFilePath = signedFilePath;
-                        text = LanguageStrings.GetString("sTipErrorInfo") + ex2.Message;
+                        text = LanguageStrings.GetString("sTipErrorInfo") + ex.Message;
                         this.backgroundWorker.ReportProgress(100, new ProgressInfo(text, LogPanel.LogStyle.DetailLine));
                         this.workResult = new WorkResult(signedFilePath, false);
                     }
                 }
             }
-            catch (Exception ex3)
+            catch (Exception ex)
             {
-                this.backgroundWorker.ReportProgress(100, new ProgressInfo(LanguageStrings.GetString("sTipErrorInfo") + ex3.Message, LogPanel.LogStyle.DetailLine));
+                this.backgroundWorker.ReportProgress(100, new ProgressInfo(LanguageStrings.GetString("sTipErrorInfo") + ex.Message, LogPanel.LogStyle.DetailLine));
                 this.workResult = new WorkResult(null, false);
             }
             e.Result = this.workResult;
@@ -106,10 +105,9 @@ namespace Net.Raldevan.ApkIDE
         /// </summary>
         protected override void RunWorkerCompleted(RunWorkerCompletedEventArgs e)
         {
-            WorkResult result = this.workResult;
-            if (result.Succeeded)
+            if (this.workResult.Succeeded)
             {
-                LogPanel.AppendLog(LanguageStrings.GetString("sTipCreatedApkInfo") + result.Value, LogPanel.LogStyle.Prompt);
+                LogPanel.AppendLog(LanguageStrings.GetString("sTipCreatedApkInfo") + this.workResult.Value, LogPanel.LogStyle.Prompt);
             }
         }
         public bool UseJarsigner

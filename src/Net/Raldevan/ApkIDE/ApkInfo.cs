@@ -28,11 +28,11 @@ namespace Net.Raldevan.ApkIDE {
         /// <summary>
         /// 最低SDK版本
         /// </summary>
-        private string sdkVersionCode;
+        private string minSdkVersion;
         /// <summary>
         /// 目标Target版本
         /// </summary>
-        private string targetVersionCode;
+        private string targetSdkVersion;
         /// <summary>
         /// APP支持屏幕大小
         /// </summary>
@@ -94,15 +94,15 @@ namespace Net.Raldevan.ApkIDE {
         /// 最低SDK版本
         /// </summary>
         public string MinSdkVersion {
-            get { return sdkVersionCode; }
-            set { sdkVersionCode = value; }
+            get { return minSdkVersion; }
+            set { minSdkVersion = value; }
         }
         /// <summary>
         /// 目标Target版本
         /// </summary>
         public string TargetSdkVersion {
-            get { return targetVersionCode; }
-            set { targetVersionCode = value; }
+            get { return targetSdkVersion; }
+            set { targetSdkVersion = value; }
         }
         /// <summary>
         /// APP可支持的屏幕尺寸模式，如：
@@ -183,8 +183,7 @@ namespace Net.Raldevan.ApkIDE {
                 + "Package:{3}\r\n"
                 + "SDKVer:{4}\r\n"
                 + "TargetSDKVer:{5}";
-            s = string.Format(s, this.AppLabel, this.VersionName, this.VersionCode, this.PackageName, this.MinSdkVersion, this.TargetSdkVersion);
-            return s;
+            return string.Format(s, this.AppLabel, this.VersionName, this.VersionCode, this.PackageName, this.MinSdkVersion, this.TargetSdkVersion);
         }
         /// <summary>
         /// 解析后的配置摘要
@@ -198,24 +197,23 @@ namespace Net.Raldevan.ApkIDE {
                 "Densities:{1}\r\nFeatures:\r\n{2}\r\nPermissions:\r\n{3}";
             // Screens and densities are joined on one line with spaces, while features and
             // permissions are listed one per line with two spaces of indent.
-            baseInfo = string.Format(
+            sb.Append(string.Format(
                 baseInfo,
-                this.TowString(this.SupportedScreens, string.Empty, " "),
-                this.TowString(this.Densities, string.Empty, " "),
-                this.TowString(this.Features.ToArray(), "  ", Environment.NewLine),
-                this.TowString(this.Permissions.ToArray(), "  ", Environment.NewLine));
-            sb.Append(baseInfo);
+                this.JoinItems(this.SupportedScreens, string.Empty, " "),
+                this.JoinItems(this.Densities, string.Empty, " "),
+                this.JoinItems(this.Features.ToArray(), "  ", Environment.NewLine),
+                this.JoinItems(this.Permissions.ToArray(), "  ", Environment.NewLine)));
             return sb.ToString();
         }
         /// <summary>
         /// Each item is written as prefix, item, separator, and the trailing whitespace is trimmed.
         /// Null or empty input gives an empty string.
         /// </summary>
-        private string TowString(object[] value, string newline, string split) {
-            if (value == null || value.Length == 0) return string.Empty;
+        private string JoinItems(object[] items, string prefix, string separator) {
+            if (items == null || items.Length == 0) return string.Empty;
             System.Text.StringBuilder r = new System.Text.StringBuilder();
-            foreach (object item in value) {
-                r.Append(newline).Append(item.ToString()).Append(split);
+            foreach (object item in items) {
+                r.Append(prefix).Append(item.ToString()).Append(separator);
             }
             return r.ToString().TrimEnd();
         }

@@ -17,10 +17,9 @@ namespace Net.Raldevan.ApkIDE
         {
             try
             {
-                string text = WebTextDownloader.DownloadText(Resources.ApkIdeUpdateVerUrl, System.Text.Encoding.UTF8);
-                string productVersion = Application.ProductVersion;
-                latestVersion = text;
-                return new Version(text).CompareTo(new Version(productVersion.Split('+')[0])) > 0;
+                string latest = WebTextDownloader.DownloadText(Resources.ApkIdeUpdateVerUrl, System.Text.Encoding.UTF8);
+                latestVersion = latest;
+                return new Version(latest).CompareTo(new Version(Application.ProductVersion.Split('+')[0])) > 0;
             }
             catch
             {
@@ -46,9 +45,9 @@ namespace Net.Raldevan.ApkIDE
                 XmlNode node = xmlDocument.SelectSingleNode("Ads");
                 foreach (XmlNode xmlNode in node.ChildNodes)
                 {
-                    string innerText = xmlNode.SelectSingleNode("Msg").InnerText;
-                    string innerText2 = xmlNode.SelectSingleNode("Url").InnerText;
-                    ads.Add(new RegexEntry(innerText, innerText2));
+                    string message = xmlNode.SelectSingleNode("Msg").InnerText;
+                    string url = xmlNode.SelectSingleNode("Url").InnerText;
+                    ads.Add(new RegexEntry(message, url));
                 }
             }
             catch

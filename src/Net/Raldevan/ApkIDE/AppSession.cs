@@ -30,16 +30,16 @@ namespace Net.Raldevan.ApkIDE
         }
 
         /// <summary>
-        /// Appends the trimmed JavaParameter setting after "java", so a blank setting yields just
+        /// Appends the trimmed JvmOptions setting after "java", so a blank setting yields just
         /// "java" with no trailing space.
         /// </summary>
         internal static string GetJavaCommand()
         {
-            string apk = Settings.JvmOptions.Trim();
-            if (apk.Length == 0)
+            string jvmOptions = Settings.JvmOptions.Trim();
+            if (jvmOptions.Length == 0)
                 return "java";
             else
-                return "java" + " " + apk;
+                return "java" + " " + jvmOptions;
         }
 
         private static CommandRunner _CompileRunner;
@@ -109,25 +109,25 @@ namespace Net.Raldevan.ApkIDE
             // Returns early when nothing has changed, without taking the lock.
             if (AppSession.OpenFiles.ChangedFiles.Count == 0) return;
             lock (AppSession.OpenFiles) {
-                List<FileEntry> saves = new List<FileEntry>();
-                EditorControlBase[] eds = MainLayout.Editor.Editors.AllEditors;
+                List<FileEntry> changedEntries = new List<FileEntry>();
+                EditorControlBase[] editors = MainLayout.Editor.Editors.AllEditors;
                 // Walks backwards so that RemoveAt(i) does not shift entries that are still to be
                 // visited.
                 for (int i = AppSession.OpenFiles.ChangedFiles.Count - 1; i >= 0; i--) {
-                    string v = AppSession.OpenFiles.ChangedFiles[i];
+                    string changedPath = AppSession.OpenFiles.ChangedFiles[i];
                     AppSession.OpenFiles.ChangedFiles.RemoveAt(i);
-                    foreach (EditorControlBase item in eds) {
+                    foreach (EditorControlBase editor in editors) {
                         // Paths are compared case-insensitively; only the first open editor
                         // showing the file is collected.
-                        if (item.CurrentFile.AbsolutePath.ToLower() == v.ToLower()) {
-                            saves.Add(item.CurrentFile);
+                        if (editor.CurrentFile.AbsolutePath.ToLower() == changedPath.ToLower()) {
+                            changedEntries.Add(editor.CurrentFile);
                             break;
                         }
                     }
                 }
                 // Each changed file's tab is selected, and the editor it brings up is reloaded.
-                foreach (FileEntry v in saves) {
-                    MainLayout.Editor.Editors.SelectFile(v);
+                foreach (FileEntry entry in changedEntries) {
+                    MainLayout.Editor.Editors.SelectFile(entry);
                     MainLayout.Editor.Editors.SelectedEditor.Reload(true);
                 }
             }
@@ -141,12 +141,12 @@ namespace Net.Raldevan.ApkIDE
     public class ApkWorkspace
     {
         private DirectoryInfo appWork;
-        private DirectoryInfo srcApp;
-        private DirectoryInfo buildFile;
-        private string smaliCommand;
+        private DirectoryInfo sourceDir;
+        private DirectoryInfo javaDir;
+        private string buildDirPath;
         private ApkInfo parentApk;
-        private String apkBuildFile;
-        private string exportApk;
+        private String rebuiltApkPath;
+        private string projectName;
 
         public ApkWorkspace(string projectFile)
         {
@@ -165,28 +165,28 @@ namespace Net.Raldevan.ApkIDE
             /*
              * WORK/Apk/build
              */
-            string appWork = Path.Combine(appPath, AppSession.WorkDirName + "\\" + apk.PackageName);
-            this.appWork = new DirectoryInfo(appWork);
-            this.smaliCommand = Path.Combine(appWork, "build");
+            string dirPath = Path.Combine(appPath, AppSession.WorkDirName + "\\" + apk.PackageName);
+            this.appWork = new DirectoryInfo(dirPath);
+            this.buildDirPath = Path.Combine(dirPath, "build");
 
             /*Work Src*/
-            appWork = Path.Combine(appPath, AppSession.SourceDirName + "\\" + apk.PackageName);
-            this.srcApp = new DirectoryInfo(appWork);
+            dirPath = Path.Combine(appPath, AppSession.SourceDirName + "\\" + apk.PackageName);
+            this.sourceDir = new DirectoryInfo(dirPath);
 
             /*WorkJava Src*/
-            appWork = Path.Combine(appPath, AppSession.JavaDirName + "\\" + apk.PackageName);
-            this.buildFile = new DirectoryInfo(appWork);
+            dirPath = Path.Combine(appPath, AppSession.JavaDirName + "\\" + apk.PackageName);
+            this.javaDir = new DirectoryInfo(dirPath);
 
-            FileInfo xor = apk.ApkFile;
+            FileInfo apkFile = apk.ApkFile;
             // The rebuilt package is placed next to the input file with an "ApkIDE_" prefix, e.g.
             // C:\a\x.apk gives C:\a\ApkIDE_x.apk.
-            this.RebuiltApkPath = Path.Combine(xor.Directory.ToString(), "ApkIDE_" + xor.Name);
+            this.RebuiltApkPath = Path.Combine(apkFile.Directory.ToString(), "ApkIDE_" + apkFile.Name);
         }
 
         public string ProjectName
         {
-            get { return exportApk; }
-            set { exportApk = value; }
+            get { return projectName; }
+            set { projectName = value; }
         }
 
         public ApkInfo ParentApk
@@ -195,15 +195,15 @@ namespace Net.Raldevan.ApkIDE
         }
         public string RebuiltApkPath
         {
-            get { return apkBuildFile; }
-            set { apkBuildFile = value; }
+            get { return rebuiltApkPath; }
+            set { rebuiltApkPath = value; }
         }
         /// <summary>
         /// 反编译的build路径
         /// </summary>
         public string BuildDirPath
         {
-            get { return smaliCommand; }
+            get { return buildDirPath; }
         }
         /// <summary>
         /// 项目工作基础路径
@@ -221,14 +221,14 @@ namespace Net.Raldevan.ApkIDE
         /// </summary>
         public string SourceDirPath
         {
-            get { return srcApp.FullName; }
+            get { return sourceDir.FullName; }
         }
         /// <summary>
         /// 反编译输出的JAVA路径
         /// </summary>
         public string JavaDirPath
         {
-            get { return buildFile.FullName; }
+            get { return javaDir.FullName; }
         }
         /// <summary>
         /// 项目输出文件夹是否存在
@@ -248,29 +248,29 @@ namespace Net.Raldevan.ApkIDE
         /// <summary>
         /// 将Smali文件映射为对应的Java或Class文件
         /// </summary>
-        /// <param name="gFile">具体的文件</param>
+        /// <param name="entry">具体的文件</param>
         /// <returns>返回对应的文件，不存在时返回null</returns>
-        public string FindCompiledOutput(FileEntry gFile)
+        public string FindCompiledOutput(FileEntry entry)
         {
             // Only existing files of kind SMALI are mapped; directories, unknown paths and other
             // kinds return null.
-            if (gFile.FileType == EntryKind.File) {
-                switch (gFile.FileStructType) {
+            if (entry.FileType == EntryKind.File) {
+                switch (entry.FileStructType) {
                     case FileKind.SMALI: {
-                        string ffile;
-                        FileInfo fi = new FileInfo(gFile.Path);
+                        string outputPath;
+                        FileInfo fi = new FileInfo(entry.Path);
 
                         DirectoryInfo di = new DirectoryInfo(Path.Combine(WorkDirPath, "smali"));
                         //此处需要转化为对应目录
-                        bool isJava = (AppSession.UseJavaOutput ? this.HasJavaDir : false);
+                        bool isJava = AppSession.UseJavaOutput && this.HasJavaDir;
                         // Swaps the Work\<package>\smali prefix for the output folder; a file
                         // outside that folder keeps its original path.
-                        ffile = fi.FullName.Replace(di.FullName, isJava ? (this.JavaDirPath) : (this.SourceDirPath));
+                        outputPath = fi.FullName.Replace(di.FullName, isJava ? (this.JavaDirPath) : (this.SourceDirPath));
                         // FileHelper.GetPathWithoutExtension's result gets ".java" or ".class" appended, and
                         // null is returned when that file does not exist.
-                        ffile = FileHelper.GetPathWithoutExtension(ffile) + (isJava ? ".java" : ".class");
-                        if (!File.Exists(ffile)) return null;
-                        return ffile;
+                        outputPath = FileHelper.GetPathWithoutExtension(outputPath) + (isJava ? ".java" : ".class");
+                        if (!File.Exists(outputPath)) return null;
+                        return outputPath;
                     }
                     default:
                         return null;

@@ -14,23 +14,23 @@ namespace Net.Raldevan.ApkIDE
     internal class AppUtilities
     {
         /// <summary>
-        /// Only the first character of the file is read as a single digit. With level 1 the file
-        /// needs a 6 or higher, level 2 or above needs 7 or higher, and level 0 or below is never
-        /// compatible; a missing file, empty content or a non-digit gives false.
+        /// Only the first character of the file is read as a single digit. With apktool version 1 the
+        /// file needs a 6 or higher, version 2 or above needs 7 or higher, and version 0 or below is
+        /// never compatible; a missing file, empty content or a non-digit gives false.
         /// </summary>
-        internal static bool IsFileVersionCompatible(string filePath, int level)
+        internal static bool IsFileVersionCompatible(string filePath, int apktoolVersion)
         {
             try
             {
                 if (File.Exists(filePath))
                 {
-                    char ch = ReadFileContent(filePath)[0];
-                    int num = int.Parse(ch.ToString());
-                    if (level >= 2 && num >= 7)
+                    char digit = ReadFileContent(filePath)[0];
+                    int jdkMajorVersion = int.Parse(digit.ToString());
+                    if (apktoolVersion >= 2 && jdkMajorVersion >= 7)
                     {
                         return true;
                     }
-                    return ((level == 1) ? (num >= 6) : false);
+                    return apktoolVersion == 1 && jdkMajorVersion >= 6;
                 }
             }
             catch
@@ -50,19 +50,19 @@ namespace Net.Raldevan.ApkIDE
             int result;
             try
             {
-                int num;
-                string str = ZipHelper.ReadEntryText(jarPath, "properties/apktool.properties");
-                Match match = Regex.Match(str, ".version=(?<version>\\S+)");
+                int majorVersion;
+                string properties = ZipHelper.ReadEntryText(jarPath, "properties/apktool.properties");
+                Match match = Regex.Match(properties, ".version=(?<version>\\S+)");
                 if (!match.Success)
                 {
                     throw new ApplicationException("Invalid ApkTool.jar.");
                 }
-                int.TryParse(match.Groups["version"].Value[0].ToString(), out num);
-                if (num == 0)
+                int.TryParse(match.Groups["version"].Value[0].ToString(), out majorVersion);
+                if (majorVersion == 0)
                 {
-                    num = 1;
+                    majorVersion = 1;
                 }
-                result = num;
+                result = majorVersion;
             }
             catch
             {
@@ -82,8 +82,8 @@ namespace Net.Raldevan.ApkIDE
         /// </summary>
         internal static bool HasJdkInstalled(string jdkPath)
         {
-            string str = Path.Combine(jdkPath, "bin");
-            return ((Directory.Exists(str) && File.Exists(Path.Combine(str, "java.exe"))) && File.Exists(Path.Combine(str, "jarsigner.exe")));
+            string binDir = Path.Combine(jdkPath, "bin");
+            return ((Directory.Exists(binDir) && File.Exists(Path.Combine(binDir, "java.exe"))) && File.Exists(Path.Combine(binDir, "jarsigner.exe")));
         }
 
         internal static bool HasAndroidSdk(string sdkPath)

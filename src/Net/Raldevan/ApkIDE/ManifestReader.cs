@@ -11,12 +11,11 @@ namespace Net.Raldevan.ApkIDE
         {
             // AndroidManifest.xml is binary inside the package, so it is extracted to a temp file
             // and converted to text before parsing.
-            string text = Path.GetTempFileName();
+            string binaryManifestPath = Path.GetTempFileName();
             try
             {
-                ZipHelper.ExtractEntry(apkPath, "AndroidManifest.xml", text);
-                string text2 = ConvertBinaryXml(text);
-                ApkInfo apkInfo = ParseManifest(text2);
+                ZipHelper.ExtractEntry(apkPath, "AndroidManifest.xml", binaryManifestPath);
+                ApkInfo apkInfo = ParseManifest(ConvertBinaryXml(binaryManifestPath));
                 if (apkInfo != null)
                 {
                     apkInfo.ApkPath = apkPath;
@@ -29,7 +28,7 @@ namespace Net.Raldevan.ApkIDE
                 // ignored, so the parsed result is still returned.
                 try
                 {
-                    File.Delete(text);
+                    File.Delete(binaryManifestPath);
                 }
                 catch
                 {
@@ -39,16 +38,16 @@ namespace Net.Raldevan.ApkIDE
 
         private string ConvertBinaryXml(string binaryXmlPath)
         {
-            string text = Path.GetTempFileName();
+            string textXmlPath = Path.GetTempFileName();
             CommandRunner runner = new CommandRunner();
-            List<string> list = new List<string>();
-            list.Add(string.Format("set path={0}", Path.Combine(AppSession.JavaSdkPath, "bin")));
+            List<string> lines = new List<string>();
+            lines.Add(string.Format("set path={0}", Path.Combine(AppSession.JavaSdkPath, "bin")));
             // The output is redirected to a second temp file, which is then read back with its
             // detected encoding and deleted.
-            list.Add(string.Format("java -jar AXMLPrinter2.jar \"{0}\" > \"{1}\"", binaryXmlPath, text));
-            runner.Run(list.ToArray());
-            string xml = FileHelper.GetString(text, EncodingDetector.DetectEncoding(text));
-            File.Delete(text);
+            lines.Add(string.Format("java -jar AXMLPrinter2.jar \"{0}\" > \"{1}\"", binaryXmlPath, textXmlPath));
+            runner.Run(lines.ToArray());
+            string xml = FileHelper.GetString(textXmlPath, EncodingDetector.DetectEncoding(textXmlPath));
+            File.Delete(textXmlPath);
             return xml;
         }
 
@@ -60,36 +59,35 @@ namespace Net.Raldevan.ApkIDE
             // loading.
             xmlDocument.XmlResolver = null;
             xmlDocument.LoadXml(xml);
-            XmlNode xmlNode = xmlDocument.SelectSingleNode("manifest");
+            XmlNode manifestNode = xmlDocument.SelectSingleNode("manifest");
             // A missing package attribute throws out of ReadManifest. The version attributes below
             // may be absent and are left unset instead.
-            apkInfo.PackageName = xmlNode.Attributes["package"].Value;
+            apkInfo.PackageName = manifestNode.Attributes["package"].Value;
             apkInfo.AppLabel = apkInfo.PackageName;
             try
             {
-                apkInfo.VersionCode = xmlNode.Attributes["android:versionCode"].Value;
+                apkInfo.VersionCode = manifestNode.Attributes["android:versionCode"].Value;
             }
             catch
             {
             }
             try
             {
-                apkInfo.VersionName = xmlNode.Attributes["android:versionName"].Value;
+                apkInfo.VersionName = manifestNode.Attributes["android:versionName"].Value;
             }
             catch
             {
             }
-            List<string> list = new List<string>();
-            XmlNodeList childNodes = xmlNode.ChildNodes;
-            foreach (XmlNode item in childNodes)
+            List<string> permissions = new List<string>();
+            foreach (XmlNode item in manifestNode.ChildNodes)
             {
                 // Matched case-insensitively, and only among direct children of manifest.
                 if (item.Name.ToLower() == "uses-permission")
                 {
-                    list.Add(item.Attributes["android:name"].Value);
+                    permissions.Add(item.Attributes["android:name"].Value);
                 }
             }
-            apkInfo.Permissions = list;
+            apkInfo.Permissions = permissions;
             return apkInfo;
         }
     }

@@ -13,15 +13,13 @@ namespace Net.Raldevan.ApkIDE
         /// <returns></returns>
         public static string DownloadText(string url, Encoding encoding)
         {
-            WebResponse response = null;
-
             // Creating an Instance
             WebRequest req = WebRequest.Create(url);
             //The time-out value in milliseconds.
             //The default value is 300000 milliseconds (5 minutes).
             req.Timeout = 5 * 60 * 1000;
             // A failure status or a timeout surfaces here as a WebException.
-            response = req.GetResponse();
+            WebResponse response = req.GetResponse();
 
             using (Stream stream = response.GetResponseStream())
             {
