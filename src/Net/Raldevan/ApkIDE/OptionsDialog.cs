@@ -313,7 +313,7 @@ namespace Net.Raldevan.ApkIDE
                 }
                 CommandRunner runner = new CommandRunner();
                 // Two command lines run in order: the first sets PATH to the bin folder under
-                // JavaHome so the second resolves "java". Each argument is wrapped in double
+                // JavaSdkPath so the second resolves "java". Each argument is wrapped in double
                 // quotes, which is why quoted values were rejected above.
                 runner.Run(new[]
                                 {

@@ -362,7 +362,7 @@ namespace Net.Raldevan.ApkIDE
                 return MainLayout.ProjectExplorer.Workspace.WorkDirPath;
             }
             FileNode selectedNode = MainLayout.ProjectExplorer.CategoryTree.SelectedFileNode;
-            // The selected node counts only if it has an entry whose kind is not None. Otherwise
+            // The selected node counts only if it has an entry whose kind is not Unknown. Otherwise
             // the search falls back to the project root, so there is always a path to search.
             if (((selectedNode != null) && (selectedNode.Entry != null)) && (selectedNode.Entry.FileType != EntryKind.Unknown))
             {
